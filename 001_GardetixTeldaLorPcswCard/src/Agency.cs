@@ -11,7 +11,8 @@ namespace Gardetix.TeldaLor.Pcsw.Card {
 	Executing,
 	Waiting,
 	Finished,
-	Replace
+	Replace,
+	Active
     }
 
     /// <summary>
@@ -49,6 +50,10 @@ namespace Gardetix.TeldaLor.Pcsw.Card {
 	DormantSuspend	= 0x00000800,
 	Connected	= 0x00001000,
     	RadioOff	= 0x00002000,
+	Init		= 0x00004000,
+	Locked		= 0x00008000,
+	Connecting	= 0x00010000,
+	Disconnecting	= 0x00020000,
 
 	Normal		= NoService | Idle | DormantEcb | DormantSuspend | Connected,
 
@@ -62,14 +67,16 @@ namespace Gardetix.TeldaLor.Pcsw.Card {
 	AgentThenOS	= Sim,
 	PowerOnScan	= NoService | Limited | Idle,
 	Dial		= Idle | DormantEcb | DormantSuspend,
-	Radio		= NoService | Idle | DormantEcb | DormantSuspend | Connected | RadioOff
+	Radio		= NoService | Idle | DormantEcb | DormantSuspend | Connected | RadioOff,
+	All		= Network | RADIO | Sim | Init | Locked | Connecting | Disconnecting
     }
 
     internal enum AgentPriority {
 	Background,
 	Normal,
 	Interactive,
-	Real
+	Real,
+	Rush
     }
 
     internal enum AgentAction {
@@ -319,6 +326,324 @@ namespace Gardetix.TeldaLor.Pcsw.Card {
 	    myDelay -= time;	// Should be signed
 	    if(myDelay<0)
 		myDelay=0;
+	}
+    }
+
+    /// <summary>
+    /// Queues the agents and hands their commands to the command center, one at a time. An agent
+    /// is picked when its Access mask holds the current AccessLevel and its delay has run out; the
+    /// highest Priority goes first and agents of equal priority take turns in queue order. Access is
+    /// checked only when a pass starts, so a pass that changes the level (AgentInit) still ends.
+    /// Agents register from thread-pool threads, so the queue and the alerts are locked.
+    /// </summary>
+    internal class Agency
+    {
+	private readonly CardCore myCard;
+	private readonly object myLock = new object();
+	private readonly List<Agent> myAgents;		// Queued agents, in turn order
+	private readonly List<Alert> myAlerts;		// Registration order; the first match wins
+	private Agent myCurrent;			// Agent whose commands go out now
+	private Agent myExpress;			// Agent whose single non-AT command runs now
+	private AgentAccess myAccessLevel;
+	private bool myStarted;
+
+	internal Agency( CardCore card )
+	{
+	    myCard = card;
+	    myAgents = new List<Agent>();
+	    myAlerts = new List<Alert>();
+	    myAccessLevel = AgentAccess.Init;
+	    Agent.TheAgency = this;
+	}
+
+	/// <summary>
+	/// The single card state that agents' Access masks are tested against.
+	/// </summary>
+	internal AgentAccess AccessLevel
+	{
+	    get { return myAccessLevel; }
+	}
+
+	/// <summary>
+	/// Agents registered before Start wait; Start is called once all systems have started.
+	/// </summary>
+	internal void Start()
+	{
+	    lock (myLock)
+	    {
+		myStarted = true;
+		UpdateAccessLevel();
+		Log.Card("Agency Start with " + myAgents.Count + " agents, access " + myAccessLevel);
+	    }
+	}
+
+	/// <summary>
+	/// Queues the agent from the start of its command list. An agent registered again while it
+	/// runs is marked Replace and queued again when its pass ends; one that is already queued
+	/// restarts at once. Returns false when the agent was already queued.
+	/// </summary>
+	internal bool AddAgent( Agent agent )
+	{
+	    lock (myLock)
+	    {
+		if (agent == myCurrent || agent == myExpress)
+		{
+		    agent.Status = AgentStatus.Replace;
+		    return true;
+		}
+		agent.Initialize();
+		agent.Delay = 0;
+		if (myAgents.Contains(agent))
+		{
+		    return false;
+		}
+		myAgents.Add(agent);
+		agent.Status = AgentStatus.Idle;
+		return true;
+	    }
+	}
+
+	internal void AddAlert( Alert alert )
+	{
+	    lock (myLock)
+	    {
+		myAlerts.Add(alert);
+	    }
+	}
+
+	/// <summary>
+	/// Hands the whole line, prefix included, to the first alert whose prefix it starts with.
+	/// </summary>
+	internal bool HandleAlert( string line )
+	{
+	    Alert found = null;
+	    lock (myLock)
+	    {
+		foreach (Alert alert in myAlerts)
+		{
+		    if (line.StartsWith(alert.Prefix, StringComparison.Ordinal))
+		    {
+			found = alert;
+			break;
+		    }
+		}
+	    }
+	    if (found == null)
+	    {
+		return false;
+	    }
+	    return found.Process(line);
+	}
+
+	/// <summary>
+	/// Called every tick after the command center: counts down the delays of the queued agents.
+	/// </summary>
+	internal void Run( int elapsedMs )
+	{
+	    lock (myLock)
+	    {
+		if (!myStarted)
+		{
+		    return;
+		}
+		UpdateAccessLevel();
+		foreach (Agent agent in myAgents)
+		{
+		    if (agent != myCurrent && agent != myExpress)
+		    {
+			agent.TimePassed(elapsedMs);
+		    }
+		}
+	    }
+	}
+
+	/// <summary>
+	/// The command of the running agent at its cursor. When its pass has ended the agent is
+	/// queued again or finished, and the next ready agent takes over.
+	/// </summary>
+	internal Cmd ActiveCmd()
+	{
+	    lock (myLock)
+	    {
+		if (!myStarted)
+		{
+		    return null;
+		}
+		UpdateAccessLevel();
+		// Bounded, because an agent without commands may be queued again at once.
+		for (int turns = myAgents.Count + 1; turns > 0; turns--)
+		{
+		    if (myCurrent == null)
+		    {
+			myCurrent = NextAgent(false);
+			if (myCurrent == null)
+			{
+			    return null;
+			}
+			myCurrent.Status = AgentStatus.Active;
+		    }
+		    Cmd cmd = myCurrent.ActiveCmd;
+		    if (cmd != null)
+		    {
+			return cmd;
+		    }
+		    Agent done = myCurrent;
+		    myCurrent = null;
+		    EndPass(done);
+		}
+		return null;
+	    }
+	}
+
+	/// <summary>
+	/// The command of the next ready express agent (one non-AT command), run by the command
+	/// center at once; ExpressCmdComplete follows.
+	/// </summary>
+	internal Cmd GetExpressCmd()
+	{
+	    lock (myLock)
+	    {
+		if (!myStarted || myExpress != null)
+		{
+		    return null;
+		}
+		UpdateAccessLevel();
+		for (int turns = myAgents.Count + 1; turns > 0; turns--)
+		{
+		    Agent agent = NextAgent(true);
+		    if (agent == null)
+		    {
+			return null;
+		    }
+		    Cmd cmd = agent.ActiveCmd;
+		    if (cmd != null)
+		    {
+			myExpress = agent;
+			agent.Status = AgentStatus.Active;
+			return cmd;
+		    }
+		    EndPass(agent);
+		}
+		return null;
+	    }
+	}
+
+	/// <summary>
+	/// The express command's handler has moved the agent's cursor: a cursor still on the command
+	/// (ImmediateRetry) runs it again, otherwise the pass has ended.
+	/// </summary>
+	internal void ExpressCmdComplete()
+	{
+	    lock (myLock)
+	    {
+		Agent agent = myExpress;
+		myExpress = null;
+		if (agent == null)
+		{
+		    return;
+		}
+		if (agent.ActiveCmd != null && agent.Status == AgentStatus.Active)
+		{
+		    agent.Status = AgentStatus.Idle;
+		}
+		else
+		{
+		    EndPass(agent);
+		}
+	    }
+	}
+
+	/// <summary>
+	/// Highest priority first; the first queued wins among equals. Delayed agents and agents whose
+	/// Access lacks the current level wait.
+	/// </summary>
+	private Agent NextAgent( bool express )
+	{
+	    Agent best = null;
+	    foreach (Agent agent in myAgents)
+	    {
+		if (agent == myCurrent || agent == myExpress || agent.IsDelayed
+		    || (agent.Access & myAccessLevel) == 0 || agent.IsExpress != express)
+		{
+		    continue;
+		}
+		if (best == null || agent.Priority > best.Priority)
+		{
+		    best = agent;
+		}
+	    }
+	    return best;
+	}
+
+	/// <summary>
+	/// Requeues the agent at the back of the line if it was registered again while it ran or if
+	/// PrepareToRepeat asks for it; otherwise it is finished and leaves the queue.
+	/// </summary>
+	private void EndPass( Agent agent )
+	{
+	    myAgents.Remove(agent);
+	    if (agent.Status == AgentStatus.Replace)
+	    {
+		agent.Initialize();
+		myAgents.Add(agent);
+		agent.Status = AgentStatus.Idle;
+	    }
+	    else if (agent.PrepareToRepeat())
+	    {
+		myAgents.Add(agent);
+		agent.Status = agent.IsDelayed ? AgentStatus.Waiting : AgentStatus.Idle;
+	    }
+	    else
+	    {
+		agent.Finish();
+	    }
+	}
+
+	/// <summary>
+	/// Derives the level from the card: not yet communicating, then a connection under way, then
+	/// the SIM lock, the radio and the network service.
+	/// </summary>
+	private void UpdateAccessLevel()
+	{
+	    AgentAccess level;
+	    ConnectionState connection = myCard.Connection.Status.State;
+	    if (!myCard.Startup.Communicating.IsCommunicating)
+	    {
+		level = AgentAccess.Init;
+	    }
+	    else if (connection == ConnectionState.Connected)
+	    {
+		level = AgentAccess.Connected;
+	    }
+	    else if (connection == ConnectionState.Disconnecting)
+	    {
+		level = AgentAccess.Disconnecting;
+	    }
+	    else if (connection != ConnectionState.Disconnected)
+	    {
+		level = AgentAccess.Connecting;
+	    }
+	    else if (!myCard.Hardware.Lock.IsSimUnlocked)
+	    {
+		level = AgentAccess.Locked;
+	    }
+	    else if (!myCard.Hardware.Radio.IsOn)
+	    {
+		level = AgentAccess.RadioOff;
+	    }
+	    else if (!myCard.Network.Service.HasService)
+	    {
+		level = AgentAccess.NoService;
+	    }
+	    else
+	    {
+		level = AgentAccess.Idle;
+	    }
+	    if (level != myAccessLevel)
+	    {
+		Log.Card("Agency access " + myAccessLevel + " --> " + level);
+		myAccessLevel = level;
+	    }
 	}
     }
 }

@@ -1,8 +1,5 @@
 using System;
 using Gardetix.TeldaLor.Pcsw.Card;
-using Gardetix.TeldaLor.Pcsw.Common.Request;
-using Gardetix.Technology.Common;
-using Gardetix.Technology.TeldaLor.CommonServices.Pcsw.Contract;
   
 namespace Gardetix.TeldaLor.Pcsw.Card
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Text;
 using Gardetix.TeldaLor.Pcsw.Card;
-using Gardetix.TeldaLor.Pcsw.Common.Request;
-using Gardetix.Technology.Common;
-using Gardetix.Technology.TeldaLor.CommonServices.Pcsw.Contract;
 
 namespace Gardetix.TeldaLor.Pcsw.Card
 {

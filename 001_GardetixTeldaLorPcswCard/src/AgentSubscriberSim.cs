@@ -1,17 +1,17 @@
 using System;
-using BitGate;
 
 namespace Gardetix.TeldaLor.Pcsw.Card
 {
 	// Defines valid MNC lengths for the SIM
-  internal enum MncLengthType
+  public enum MncLengthType
   {
     /// <summary>
     /// Ambiguous also results when the PLMN entries disagree on MNC length.
     /// </summary>
     Ambiguous       = 0,    // Not set, or contradictory
     TwoDigit        = 2,
-    ThreeDigit      = 3
+    ThreeDigit      = 3,
+    Unknown         = -1    // Erased, not read yet
   };
 
   /// <summary>

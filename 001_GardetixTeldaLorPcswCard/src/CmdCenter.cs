@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 
-using Gardetix.TeldaLor.Pcsw.Card.OsWrapper;
 using Gardetix.TeldaLor.Pcsw.Device;
 
 namespace Gardetix.TeldaLor.Pcsw.Card

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Gardetix.Technology.Common;
 
 namespace Gardetix.TeldaLor.Pcsw.Card
 {

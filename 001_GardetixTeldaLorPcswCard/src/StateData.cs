@@ -1,6 +1,18 @@
 namespace Gardetix.TeldaLor.Pcsw.Card
 {
     /// <summary>
+    /// States of the command center: looking for the device, sending commands, or waiting after a
+    /// busy reply.
+    /// </summary>
+    internal enum CmdCenterState
+    {
+        Init,
+        Search,
+        Active,
+        Wait
+    }
+
+    /// <summary>
     /// Holds the command center state; starts and resets to Init with IsValid false.
     /// </summary>
     internal sealed class StateData : DataAbstractBase

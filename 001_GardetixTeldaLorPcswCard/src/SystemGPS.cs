@@ -110,7 +110,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
                 if (ret)
                     return true;
             }
-            else if (mode == GPSMode.Disable)
+            else if (mode == GPSMode.Disabled)
             {
                 // Disable goes through EnableGPS too, but only after the IsFound and interval
                 // checks have passed.
@@ -211,7 +211,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         {
             // When the card is removed, all GPS data is erased and every listener is told without
             // data (false), so the UI can clear itself.
-            if (myCard.Startup.Identity.Type == CardType.NoCard)
+            if (myCard.Startup.Identity.Type == CardType.None)
             {
                 // no card: close the port and clear the GPS data
                 CloseGPSPort();
@@ -272,13 +272,13 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         {
             // A status of On while the mode is Disable, or the reverse, triggers a fresh mode
             // query so the two stay in step.
-            if (myGPSStatusData.Status == DataGPSStatus.On
-                && myGPSControlData.Mode == GPSMode.Disable)
+            if (myGPSStatusData.GPSReceiverOn
+                && myGPSControlData.Mode == GPSMode.Disabled)
             {
                 myAgentGPSControl.QueryMode();
             }
-            else if (myGPSStatusData.Status != DataGPSStatus.On
-                && myGPSControlData.Mode != GPSMode.Disable)
+            else if (!myGPSStatusData.GPSReceiverOn
+                && myGPSControlData.Mode != GPSMode.Disabled)
             {
                 myAgentGPSControl.QueryMode();
             }

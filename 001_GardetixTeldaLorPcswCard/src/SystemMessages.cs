@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Gardetix.TeldaLor.Pcsw.Card.Sms;
 
 namespace Gardetix.TeldaLor.Pcsw.Card
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using BitGate;
 
 namespace Gardetix.TeldaLor.Pcsw.Card
 {

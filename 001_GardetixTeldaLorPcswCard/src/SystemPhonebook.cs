@@ -1,8 +1,5 @@
 using System;
 using Gardetix.TeldaLor.Pcsw.Card;
-using Gardetix.TeldaLor.Pcsw.Common.Request;
-using Gardetix.Technology.Common;
-using Gardetix.Technology.TeldaLor.CommonServices.Pcsw.Contract;
 
 
 namespace Gardetix.TeldaLor.Pcsw.Card
@@ -315,7 +312,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             // Erased before the type check so a removed card leaves no stale entries.
             myPhonebookData.Erase(); // in all cases erase first the phonebook data
             // and check the cardtype
-            if (myCard.Startup.Identity.Type == CardType.NotPresent)
+            if (myCard.Startup.Identity.Type == CardType.None)
             {
                 PhonebookData.MirrorState = PhonebookDataState.NotAvailable;
                 PhonebookData.Notify(false);

@@ -184,7 +184,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                           switch( mncLength )
                           {
                              case MncLengthType.Unknown:
-                             case MncLengthType.Three:
+                             case MncLengthType.ThreeDigit:
 
                                // With unknown or three-digit length, a three-digit profile MNC
                                // also matches the two-digit code times ten, e.g. 20 read from the
@@ -203,7 +203,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                                }
                                break;
 
-                             case MncLengthType.Two:
+                             case MncLengthType.TwoDigit:
 
                                // When the SIM reports a two-digit MNC, the three-digit value or
                                // ten times it is compared, e.g. 15 or 150.

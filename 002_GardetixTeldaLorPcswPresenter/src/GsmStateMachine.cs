@@ -146,7 +146,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 {
                     return RadioState.NoSim;
                 }
-                else if (myCard.Hardware.Lock.Lock != Card.LockType.Type1)
+                else if (myCard.Hardware.Lock.Lock != Card.LockType.Ready)
                 {
                     return RadioState.SimLocked;
                 }

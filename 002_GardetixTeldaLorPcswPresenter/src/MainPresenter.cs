@@ -1632,12 +1632,12 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         public void OnConnectionEvent(object sender, EventArgs ea)
         {
             // Each connection event first clears the failure flag. A failure is reported only for
-            // a failed disconnect, or for a terminated connection that ends as Disconnected while
+            // a failed connect (CmeError reason), or for a terminated connection that ends as Disconnected while
             // the card is still inserted.
             Utilities.CultureOverride();
 
             this.myConnectionFailed = false;
-            if ((this.myCard.Connection.Status.Reason == ConnectionReason.DisconnectFailed)
+            if ((this.myCard.Connection.Status.Reason == ConnectionReason.CmeError)
                 || (this.myMain.ConnectionTerminatedFlag && this.myCard.Connection.Status.State == ConnectionState.Disconnected && this.myCard.Startup.Inserted.IsInserted))
             {
                 // Resetting the CME code to -1 and clearing ConnectionTerminatedFlag makes the

@@ -462,7 +462,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             
             // When roaming, or when the registered PLMN is listed on the SIM, the SPN leads and
             // bit 0 of DisplayCondition decides whether the network name is shown with it.
-            if ((myCard.Network.Service.Registration == RegistrationType.RoamingRegistered) ||
+            if ((myCard.Network.Service.Registration == RegistrationType.Roaming) ||
                PlmnIsInSimList(myCard.Network.Service.Plmn))
             {
                if (myCard.Subscriber.Sim.ServiceProviderName != string.Empty)
@@ -952,7 +952,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
          
          if (myCard.Connection.Status.IsValid)
          {
-            if (myCard.Connection.Status.Reason != ConnectionReason.ProfileRequest)
+            if (myCard.Connection.Status.Reason != ConnectionReason.UserInitiated)
             {
                Log.Error("Connection State " + state + " Reason " + myCard.Connection.Status.Reason);
             }
@@ -1171,32 +1171,32 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       #endregion
       #region " Computed data "
       /// <summary>
-      /// Falls back to a bar count derived from dBm only when the card reports NoSignal while
-      /// service exists. Without service the result stays NoSignal, which later maps to the
+      /// Falls back to a bar count derived from dBm only when the card reports ZeroBars while
+      /// service exists. Without service the result stays ZeroBars, which later maps to the
       /// NoService image.
       /// </summary>
       private void SetGsmBars()
       {
          SignalStrength newBars = myCard.Network.Signal.Bars;
 
-         if (newBars == SignalStrength.NoSignal)
+         if (newBars == SignalStrength.ZeroBars)
          {
             // Derive the bars from the dBm value
             int dbm = myCard.Network.Signal.Dbm;
             if (myCard.Network.Service.HasService)
             {
                // Thresholds run from the strongest band down. For example, -80 dBm fails -75 but
-               // meets -83, so it gives Equal3, and anything below -93 still shows one bar.
+               // meets -83, so it gives ThreeBars, and anything below -93 still shows one bar.
                if (dbm >= -65)
-                  newBars = SignalStrength.GreaterThan4;
+                  newBars = SignalStrength.FiveBars;
                else if (dbm >= -75)
-                  newBars = SignalStrength.Equal4;
+                  newBars = SignalStrength.FourBars;
                else if (dbm >= -83)
-                  newBars = SignalStrength.Equal3;
+                  newBars = SignalStrength.ThreeBars;
                else if (dbm >= -93)
-                  newBars = SignalStrength.Equal2;
+                  newBars = SignalStrength.TwoBars;
                else
-                  newBars = SignalStrength.Equal1;
+                  newBars = SignalStrength.OneBar;
             }
          }
 
@@ -1215,11 +1215,11 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
          SetGsmBars();
          bool connected = GsmConnected;
-         ServiceType type = ServiceType.Gsm;
+         ServiceType type = ServiceType.Gprs;
          
          // With Show3GforUMTS set, WCDMA uses its own image column so it appears as 3G.
-         if (GsmServiceType == ServiceType.Wcdma && myCore.ApplicationSettings.Show3GforUMTS)  // show a UMTS as 3G
-            type = ServiceType.WcdmaDisplayAs3G;
+         if (GsmServiceType == ServiceType.Umts && myCore.ApplicationSettings.Show3GforUMTS)  // show a UMTS as 3G
+            type = ServiceType.ThreeG;
          else
             type = GsmServiceType;
 
@@ -1227,7 +1227,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
          // No service type, or no signal, always means the NoService image whatever the connection
          // state, so the index arithmetic is skipped.
-         if ((type == ServiceType.None) || (bars == SignalStrength.NoSignal))
+         if ((type == ServiceType.None) || (bars == SignalStrength.ZeroBars))
          {
             myGsmSignalImageIndex = SignalStrengthImageIdentifier.NoService;
             return;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Gardetix.TeldaLor.Pcsw.Card;
-using Gardetix.TeldaLor.Pcsw.Common;
 
 namespace Gardetix.TeldaLor.Pcsw.Presenter
 {
@@ -690,7 +689,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             // reported from one call.
             if (returnState == false)
             {
-                if (myCore.PhonebookCenter.FileErrorType != CsvFileErrorType.NoError)
+                if (myCore.PhonebookCenter.FileErrorType != CsvFileErrorType.FileOk)
                 {
                     switch (myCore.PhonebookCenter.FileErrorType)
                     {

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Gardetix.TeldaLor.Pcsw.Card;
-using Gardetix.TeldaLor.Pcsw.Card.Data;
-using Gardetix.TeldaLor.Pcsw.Card.Reply;
-using Gardetix.TeldaLor.Pcsw.Card.Request;
 
 namespace Gardetix.TeldaLor.Pcsw.Presenter
 {

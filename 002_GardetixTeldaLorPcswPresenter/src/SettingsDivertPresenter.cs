@@ -453,39 +453,39 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         }
 
         /// <summary>
-        /// The first result in this fixed order that is Busy or Failure is returned, so one failure
+        /// The first result in this fixed order that is NetworkBusy or RetrieveFailure is returned, so one failure
         /// hides any later ones. NotActive is never returned from here, so the NotActive case in
         /// OnDivertCall is not reached through this method.
         /// </summary>
         private DivertCallResults CallForwardErrors()
         {
-            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceAlways == DivertCallResults.Busy ||
-                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceAlways == DivertCallResults.Failure)
+            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceAlways == DivertCallResults.NetworkBusy ||
+                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceAlways == DivertCallResults.RetrieveFailure)
             {
                 return myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceAlways;
             }
-            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceMobileBusy == DivertCallResults.Busy ||
-                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceMobileBusy == DivertCallResults.Failure)
+            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceMobileBusy == DivertCallResults.NetworkBusy ||
+                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceMobileBusy == DivertCallResults.RetrieveFailure)
             {
                 return myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceMobileBusy;
             }
-            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNoReply == DivertCallResults.Busy ||
-                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNoReply == DivertCallResults.Failure)
+            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNoReply == DivertCallResults.NetworkBusy ||
+                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNoReply == DivertCallResults.RetrieveFailure)
             {
                 return myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNoReply;
             }
-            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNotReachable == DivertCallResults.Busy ||
-                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNotReachable == DivertCallResults.Failure)
+            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNotReachable == DivertCallResults.NetworkBusy ||
+                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNotReachable == DivertCallResults.RetrieveFailure)
             {
                 return myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultVoiceNotReachable;
             }
-            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultFaxAlways == DivertCallResults.Busy ||
-                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultFaxAlways == DivertCallResults.Failure)
+            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultFaxAlways == DivertCallResults.NetworkBusy ||
+                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultFaxAlways == DivertCallResults.RetrieveFailure)
             {
                 return myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultFaxAlways;
             }
-            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultDataAlways == DivertCallResults.Busy ||
-                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultDataAlways == DivertCallResults.Failure)
+            if (myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultDataAlways == DivertCallResults.NetworkBusy ||
+                myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultDataAlways == DivertCallResults.RetrieveFailure)
             {
                 return myPresenter.PresenterCore.CardCore.Network.Service.CallForwardResultDataAlways;
             }
@@ -583,7 +583,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
                 switch (CallForwardErrors())
                 {
-                    case DivertCallResults.Busy:
+                    case DivertCallResults.NetworkBusy:
                         MessageDisplay.ShowStatusMessage(
                             Messages.CallForwardingRetrieveResult_Message_Busy,
                             MessageDisplay.Severity.Information,
@@ -595,7 +595,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                             MessageDisplay.Severity.Information,
                             this.myView.SettingsViewStatusStrip.Items[0] as ToolStripStatusLabel);
                         break;
-                    case DivertCallResults.Failure:
+                    case DivertCallResults.RetrieveFailure:
                         MessageDisplay.ShowStatusMessage(
                             Messages.CallForwardingRetrieveResult_Message_Failure,
                             MessageDisplay.Severity.Critical,

@@ -2,6 +2,7 @@ using System;
 using Gardetix.TeldaLor.Pcsw.Card;
 using System.Windows.Forms;
 using System.IO;
+using Resources = Gardetix.TeldaLor.Pcsw.Card.Resources;
 
 namespace Gardetix.TeldaLor.Pcsw.Presenter
 {

@@ -127,7 +127,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             ChangingPinState = false;
             SuppressStatusBarMessages = false;
 
-            mySimLocked = myCore.CardCore.Hardware.Lock.Lock == LockType.SimLock;
+            mySimLocked = myCore.CardCore.Hardware.Lock.Lock == LockType.Sim;
             myInitialOnOffState = myCore.CardCore.Hardware.FacilityLockData.IsActiveSC;
             myInitialPhoneLockState = myCore.CardCore.Hardware.FacilityLockData.PhoneLockState;
 
@@ -353,7 +353,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         /// </summary>
         public void OnCardChange(Object sender, EventArgs e)
         {
-            if (myCore.CardCore.Startup.Identity.Type == CardType.Missing && myView != null)
+            if (myCore.CardCore.Startup.Identity.Type == CardType.None && myView != null)
             {
                 myView.EnableApplyButton(false);
                 myView.EnableChangePinButton(false);
@@ -381,7 +381,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 string helpText;
                 switch (myCore.CardCore.Hardware.FacilityLockData.FacilityLockResponse)
                 {
-                    case FacilityLockResponse.Success:
+                    case FacilityLockResponse.ResponseOk:
                         myView.HideEntryError();
                         if (!SuppressStatusBarMessages)
                         {
@@ -396,11 +396,11 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                         // marks the page dirty.
                         PhoneLockCheckedChanged();
                         break;
-                    case FacilityLockResponse.PinIncorrect:
-                    case FacilityLockResponse.PhoneLockCodeIncorrect:
+                    case FacilityLockResponse.ResponseBadPin:
+                    case FacilityLockResponse.ResponseBadPhoneLockCode:
                         // The two incorrect-code cases share one path and differ only in which
                         // error is shown.
-                        if (myCore.CardCore.Hardware.FacilityLockData.FacilityLockResponse == FacilityLockResponse.PinIncorrect)
+                        if (myCore.CardCore.Hardware.FacilityLockData.FacilityLockResponse == FacilityLockResponse.ResponseBadPin)
                         {
                             helpText = myView.GetPukLockEntryErrorText(PukLockEntryErrors.PinIncorrect);
                             myView.ShowEntryError(PukLockEntryErrors.PinIncorrect);
@@ -561,15 +561,15 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             
             if (myView.GetPhoneLockAutoCheckedState())
             {
-                currentPhoneLockState = PSLockState.AutoOn;
+                currentPhoneLockState = PSLockState.StateAuto;
             }
             else if (myView.GetPhoneLockOffCheckedState())
             {
-                currentPhoneLockState = PSLockState.Off;
+                currentPhoneLockState = PSLockState.StateOff;
             }
             else
             {
-                currentPhoneLockState = PSLockState.AlwaysOn;
+                currentPhoneLockState = PSLockState.StateOn;
             }
 
             bool phoneLockStatusChanged = myCore.CardCore.Hardware.FacilityLockData.PhoneLockState != currentPhoneLockState;
@@ -586,8 +586,8 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 // A code can be changed only while the lock is on both in the view and on the
                 // card.
                 myView.EnableChangePhoneLockCodeButton(
-                    currentPhoneLockState != PSLockState.Off && 
-                     ! (myCore.CardCore.Hardware.FacilityLockData.PhoneLockState == PSLockState.Off));
+                    currentPhoneLockState != PSLockState.StateOff && 
+                     ! (myCore.CardCore.Hardware.FacilityLockData.PhoneLockState == PSLockState.StateOff));
                 myChangingPhoneLockCodeState = false;
             }
             else

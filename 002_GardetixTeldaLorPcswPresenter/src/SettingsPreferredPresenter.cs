@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Gardetix.TeldaLor.Pcsw.Card;
 using System.Windows.Forms;
-using Gardetix.TeldaLor.Pcsw.Presenter.Resources.Views;
 using Gardetix.TeldaLor.Pcsw.Card.Resources;
 
 namespace Gardetix.TeldaLor.Pcsw.Presenter

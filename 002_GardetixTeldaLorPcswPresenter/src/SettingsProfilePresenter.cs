@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using Gardetix.TeldaLor.Pcsw.Card;
 using Gardetix.TeldaLor.Pcsw.Card.Resources;
-using ConnectionMode = Gardetix.TeldaLor.Pcsw.Card.Plugin.ConnectionMode;
 
 namespace Gardetix.TeldaLor.Pcsw.Presenter
 {
@@ -956,9 +955,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             ObtainIpAddressAutomatically = myEditProfile.DnsAddress != null ? myEditProfile.ObtainIpAddressAutomatically : true;
             EnableHeaderCompression = myEditProfile.EnableHeaderCompression;
             EnableDataCompression = myEditProfile.EnableDataCompression;
-            // An Unknown mode from an unset profile shows as Automatic.
-            RadioConnectionMode = myEditProfile.RadioConnectionMode != ConnectionMode.Unknown ?
-                myEditProfile.RadioConnectionMode : ConnectionMode.Automatic;
+            // An unset profile has mode None, which is also the automatic choice.
+            RadioConnectionMode = myEditProfile.RadioConnectionMode != ConnectionMode.None ?
+                myEditProfile.RadioConnectionMode : ConnectionMode.None;
             AuthenticationProtocols = myEditProfile.AuthenticationProtocols;
 
 

@@ -56,12 +56,12 @@ namespace Gardetix.TeldaLor.Pcsw.View
 
             // Define the set of button types 
             buttonList = new List<ConnectButtonData>();
-            buttonList.Add(new ConnectButtonData(ConnectButtonState.Nothing, null, myButtonImageList.Images[0], myButtonImageList.Images[0]));
+            buttonList.Add(new ConnectButtonData(ConnectButtonState.Disabled, null, myButtonImageList.Images[0], myButtonImageList.Images[0]));
             // Connect and Cancel share the same released and pressed frames and differ only in
             // caption.
-            buttonList.Add(new ConnectButtonData(ConnectButtonState.Connect, MainViews.ConnectButton_Connect, myButtonImageList.Images[1], myButtonImageList.Images[2]));
-            buttonList.Add(new ConnectButtonData(ConnectButtonState.Cancel, MainViews.ConnectButton_Cancel, myButtonImageList.Images[1], myButtonImageList.Images[2]));
-            buttonList.Add(new ConnectButtonData(ConnectButtonState.Disconnect, MainViews.ConnectButton_Disconnect, myButtonImageList.Images[3], myButtonImageList.Images[4]));
+            buttonList.Add(new ConnectButtonData(ConnectButtonState.Disconnected, MainViews.ConnectButton_Connect, myButtonImageList.Images[1], myButtonImageList.Images[2]));
+            buttonList.Add(new ConnectButtonData(ConnectButtonState.Connecting, MainViews.ConnectButton_Cancel, myButtonImageList.Images[1], myButtonImageList.Images[2]));
+            buttonList.Add(new ConnectButtonData(ConnectButtonState.Connected, MainViews.ConnectButton_Disconnect, myButtonImageList.Images[3], myButtonImageList.Images[4]));
         }
 
         public void PressDown()

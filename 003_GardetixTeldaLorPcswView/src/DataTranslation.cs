@@ -39,76 +39,76 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 			// Dictionary.Add throws ArgumentException on a repeated key, so each error code may
 			// appear only once in this list.
 			cmeeErrorVerboseDictionary = new Dictionary<Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes, string>();
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.PhoneFailure, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhoneFailure);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NoConnectionToPhone, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NoConnectionToPhone);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.OperationNotAllowed, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_OperationNotAllowed);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.OperationNotSupported, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_OperationNotSupported);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.PhSimPinRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhSimPinRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.PhFsimPinRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhFsimPinRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.PhFsimPukRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhFsimPukRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimNotInserted, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SIMNotInserted);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimPinRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimPinRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimPukRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimPukRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimFailure, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimFailure);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimBusy, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimBusy);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimWrong, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimWrong);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.IncorrectPassword, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_IncorrectPassword);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimPin2Required, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimPin2Required);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimPuk2Required, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimPuk2Required);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.MemoryOrListFull, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_MemoryOrListFull);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.InvalidIndexWithinList, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidIndexWithinList);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ItemNotAvailableOrListEmpty, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ItemNotAvailableOrListEmpty);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.MemoryFailure, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_MemoryFailure);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.TextStringOrParameterTooLong, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_TextStringOrParameterTooLong);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.InvalidCharactersInTextString, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidCharactersInTextString);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.DialStringTooLong, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_DialStringTooLong);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.InvalidCharactersInDialString, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidCharactersInDialString);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NoNetworkService, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NoNetworkService);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NetworkTimeout, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkTimeout);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NetworkNotAllowedEmergencyCallsOnly, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkNotAllowedEmergencyCallsOnly);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NetworkPersonalizationPinRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkPersonalizationPinRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NetworkPersonalizationPukRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkPersonalizationPukRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NetworkSubsetPersonalizationPinRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkSubsetPersonalizationPinRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NetworkSubsetPersonalizationPukRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkSubsetPersonalizationPukRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ServiceProviderPersonalizationPinRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceProviderPersonalizationPinRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ServiceProviderPersonalizationPukRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceProviderPersonalizationPukRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.CorporatePersonalizationPinRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_CorporatePersonalizationPinRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.CorporatePersonalizationPukRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_CorporatePersonalizationPukRequired);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Unknown, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_Unknown);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.IllegalMS, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_IllegalMS);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.IllegalME, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_IllegalME);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.GprsServicesNotAllowed, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_GprsServicesNotAllowed);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.PlmnNotAllowed, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PlmnNotAllowed);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.LocationAreaNotAllowed, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_LocationAreaNotAllowed);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.RoamingNotAllowedInThisLocationArea, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_RoamingNotAllowedInThisLocationArea);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ServiceOptionNotSupported, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceOptionNotSupported);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.RequestedServiceOptionNotSubscribed, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_RequestedServiceOptionNotSubscribed);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ServiceOptionTemporarilyOutOfOrder, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceOptionTemporarilyOutOfOrder);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.PdpAuthenticationFailure, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PdpAuthenticationFailure);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.UnspecifiedGprsError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_UnspecifiedGprsError);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.InvalidMobileClass, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidMobileClass);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SyntaxError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SyntaxError);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.InvalidParameter, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidParameter);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.LengthError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_LengthError);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimAuthenticationFailure, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimAuthenticationFailure);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SimFileError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimFileError);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.GdfsError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_GdfsError);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ServiceUnavailable, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceUnavailable);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.PhonebookNotReady, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhonebookNotReady);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.PhonebookNotSupported, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhonebookNotSupported);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.CommandLineTooLong, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_CommandLineTooLong);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ParameterOutOfRange, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ParameterOutOfRange);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.BandNotAllowed, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_BandNotAllowed);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.SupplementaryServiceFailure, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SupplementaryServiceFailure);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.CommandAborted, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_CommandAborted);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ActionAlreadyInProgress, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ActionAlreadyInProgress);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.LinkOrConnectionNotAvailable, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_LinkOrConnectionNotAvailable);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NoMoreLinksOrConinectionsAllowed, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NoMoreLinksOrConinectionsAllowed);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.NoMoreMultiplexChannelsAvailable, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NoMoreMultiplexChannelsAvailable);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.InvalidParameterOrOutOfRange, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidParameterOrOutOfRange);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ApplicationNotRespondingAborted, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ApplicationNotRespondingAborted);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.LinkNotIntendedToBeTowardsAPP, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_LinkNotIntendedToBeTowardsAPP);
-			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.DeviceAlreadyExists, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_DeviceAlreadyExists);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee0, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhoneFailure);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee1, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NoConnectionToPhone);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee3, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_OperationNotAllowed);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee4, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_OperationNotSupported);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee5, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhSimPinRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee6, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhFsimPinRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee7, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhFsimPukRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee10, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SIMNotInserted);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee11, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimPinRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee12, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimPukRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee13, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimFailure);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee14, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimBusy);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee15, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimWrong);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee16, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_IncorrectPassword);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee17, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimPin2Required);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee18, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimPuk2Required);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee20, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_MemoryOrListFull);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee21, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidIndexWithinList);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee22, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ItemNotAvailableOrListEmpty);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee23, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_MemoryFailure);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee24, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_TextStringOrParameterTooLong);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee25, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidCharactersInTextString);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee26, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_DialStringTooLong);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee27, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidCharactersInDialString);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee30, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NoNetworkService);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee31, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkTimeout);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee32, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkNotAllowedEmergencyCallsOnly);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee40, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkPersonalizationPinRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee41, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkPersonalizationPukRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee42, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkSubsetPersonalizationPinRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee43, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NetworkSubsetPersonalizationPukRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee44, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceProviderPersonalizationPinRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee45, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceProviderPersonalizationPukRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee46, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_CorporatePersonalizationPinRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee47, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_CorporatePersonalizationPukRequired);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee100, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_Unknown);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee103, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_IllegalMS);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee106, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_IllegalME);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee107, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_GprsServicesNotAllowed);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee111, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PlmnNotAllowed);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee112, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_LocationAreaNotAllowed);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee113, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_RoamingNotAllowedInThisLocationArea);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee132, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceOptionNotSupported);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee133, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_RequestedServiceOptionNotSubscribed);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee134, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceOptionTemporarilyOutOfOrder);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee149, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PdpAuthenticationFailure);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee148, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_UnspecifiedGprsError);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee150, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidMobileClass);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee257, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SyntaxError);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee258, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidParameter);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee259, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_LengthError);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee260, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimAuthenticationFailure);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee261, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SimFileError);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee262, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_GdfsError);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee263, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ServiceUnavailable);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee264, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhonebookNotReady);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee265, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_PhonebookNotSupported);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee266, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_CommandLineTooLong);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee267, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ParameterOutOfRange);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee268, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_BandNotAllowed);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee269, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_SupplementaryServiceFailure);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee270, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_CommandAborted);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee271, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ActionAlreadyInProgress);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee300, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_LinkOrConnectionNotAvailable);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee301, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NoMoreLinksOrConinectionsAllowed);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee302, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_NoMoreMultiplexChannelsAvailable);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee303, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_InvalidParameterOrOutOfRange);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee304, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ApplicationNotRespondingAborted);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee305, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_LinkNotIntendedToBeTowardsAPP);
+			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.Cmee306, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_DeviceAlreadyExists);
 			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.RasError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_RasError);
 			cmeeErrorVerboseDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.CmeeErrorCodes.ConnectionFailed, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Cmee_ConnectionFailed);
 		}
@@ -117,10 +117,10 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 		/// BuildSMCauseTextDictionary
 		/// </summary>
 		private static void BuildSMCauseTextDictionary() {
-			// Only None is mapped here, and it maps to an empty string. Every other cause reaches
+			// Only Unknown is mapped here, and it maps to an empty string. Every other cause reaches
 			// the empty-string fallback in SMCauseText, so the result is the same text either way.
 			smCauseTextDictionary = new Dictionary<Gardetix.TeldaLor.Pcsw.Card.SMCauses, string>();
-			smCauseTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.SMCauses.None, string.Empty);
+			smCauseTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.SMCauses.Unknown, string.Empty);
 
 		}
 
@@ -131,15 +131,15 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 			// A PukLockEntryErrors value added to the enum also needs an entry here, or
 			// PukEntryErrorDescription throws for it.
 			pukEntryErrorDictionary = new Dictionary<Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors, string>();
-			pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PukLength, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PukLength);
-			pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PinLength, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PinLength);
-			pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PinPinRepeatingMismatch, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_SimPinConfirmPinMismatch);
+			pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PukLengthError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PukLength);
+			pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PinLengthError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PinLength);
+			pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.Pin12Mismatch, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_SimPinConfirmPinMismatch);
             pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PukDisableImminent, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PukDisableImminent);
             pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.UnknownError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_Unknown);
             pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PinIncorrect, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PinIncorrect);
-            pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.LockCodeLength, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PhoneLockCodeLength);
-            pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.LockCodeRepeatingMismatch, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PhoneLockCode12Mismatch);
-            pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.LockCodeIncorrect, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PhoneLockCodeIncorrect);
+            pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PhoneLockCodeLengthError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PhoneLockCodeLength);
+            pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PhoneLockCode12Mismatch, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PhoneLockCode12Mismatch);
+            pukEntryErrorDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.PukLockEntryErrors.PhoneLockCodeIncorrect, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Puk_Error_PhoneLockCodeIncorrect);
 		}
 
 		/// <summary>
@@ -150,7 +150,7 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 			// Messages.
 			miscMessageDictionary = new Dictionary<Gardetix.TeldaLor.Pcsw.Presenter.MiscMessages, string>();
 			miscMessageDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.MiscMessages.ApplicationName, Gardetix.TeldaLor.Pcsw.Card.Resources.MiscStrings.ApplicationName);
-			miscMessageDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.MiscMessages.ExitApplicationConfirmation, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_ConfirmExit);
+			miscMessageDictionary.Add(Gardetix.TeldaLor.Pcsw.Presenter.MiscMessages.ConfirmExitText, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_ConfirmExit);
 		}
 
 		/// <summary>
@@ -162,10 +162,10 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 			connectionTextDictionary = new Dictionary<Card.ConnectionState, string>();
 			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.Disconnected, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_Disconnected);
 			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.Connected, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_Connected);
-			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.OpeningDevice, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_OpeningDevice);
+			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.ConnectingOpen, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_OpeningDevice);
 			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.ConnectingDevice, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_ConnectingDevice);
-			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.Authenticating, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_Authenticating);
-			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.EstablishingConnection, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EstablishingConnection);
+			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.ConnectingAuthenticating, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_Authenticating);
+			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.ConnectingAuthenticated, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EstablishingConnection);
 			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.Disconnecting, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_Disconnecting);
 			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.Error, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Error_GeneralError);
 			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.ChannelDown, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_Unknown);
@@ -176,17 +176,17 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 		/// BuildLockTextDictionary
 		/// </summary>
 		private static void BuildLockTextDictionary() {
-			// SimCoverActive and SimCoverInactive map to empty strings, so callers get blank text
+			// Ready and Unknown map to empty strings, so callers get blank text
 			// for them rather than an exception.
 			lockTextDictionary = new Dictionary<Card.LockType, string>();
-			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.SimPinRequired, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterPin);
-			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.SimCoverActive, string.Empty);
-			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.SimCoverInactive, string.Empty);
-			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.SimLockLevelsActive, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterSimLockPin);
-			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.PhonebookIncorrect, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterSimPuk);
-			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.PhoneLockActive, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterPhoneLockPin);
-			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.NetworkLockActive, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterNetworkLockPin);
-            lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.IncorrectSIM, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_IncorrectSIM);
+			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.Sim, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterPin);
+			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.Ready, string.Empty);
+			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.Unknown, string.Empty);
+			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.Network0Retry, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterSimLockPin);
+			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.Puk, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterSimPuk);
+			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.Phone, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterPhoneLockPin);
+			lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.Network, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_EnterNetworkLockPin);
+            lockTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.LockType.NoSim, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_IncorrectSIM);
 		}
 
 		/// <summary>
@@ -352,9 +352,9 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 			gpsModeTextDictionary = new Dictionary<Gardetix.TeldaLor.Pcsw.Card.GPSMode, string>();
 			gpsModeTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.GPSMode.Disabled, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.GPS_Message_GPSModeDisabled);
 			gpsModeTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.GPSMode.Standalone, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.GPS_Message_GPSModeStandalone);
-			gpsModeTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.GPSMode.LongTermOrbit, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.GPS_Message_GPSModeLTO);
-			gpsModeTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.GPSMode.AssistedMeBased, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.GPS_Message_GPSModeAssistedMEBased);
-			gpsModeTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.GPSMode.AssistedMeAssist, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.GPS_Message_GPSModeAssistedMEAssist);
+			gpsModeTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.GPSMode.LTO, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.GPS_Message_GPSModeLTO);
+			gpsModeTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.GPSMode.AssistedMEBased, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.GPS_Message_GPSModeAssistedMEBased);
+			gpsModeTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.GPSMode.AssistedMEAssist, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.GPS_Message_GPSModeAssistedMEAssist);
 		}
 
 		/// <summary>

@@ -7,6 +7,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
 	using System.Windows.Forms;
 	using Gardetix.TeldaLor.Pcsw.Presenter;
 	using Gardetix.TeldaLor.Pcsw.Card;
+	using Log = Gardetix.TeldaLor.Pcsw.Presenter.Log;
 
 	public partial class GPSMainView : BlankForm, IGPSMainView
 	{
@@ -362,7 +363,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
 					}
 
 					//Set clock button
-					if(myPresenter.ReceiverStatus == GPSStatus.Time)
+					if(myPresenter.ReceiverStatus == GPSStatus.LockedAndTracking)
 					{
 						buttonSetWindowsClock.Enabled = true;
 					}

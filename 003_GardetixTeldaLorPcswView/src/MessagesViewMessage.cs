@@ -43,7 +43,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
 			imageListMessage.Images.AddStrip(Properties.Resources.sms_small_envelopes);
 
             foldernames.Add(MessageFolder.SimInbox, MessagesViews.MessagesView_TreeViewNode_SimInbox);
-            foldernames.Add(MessageFolder.SavedInbox, MessagesViews.MessagesView_TreeViewNode_SavedInbox);
+            foldernames.Add(MessageFolder.Received, MessagesViews.MessagesView_TreeViewNode_SavedInbox);
             foldernames.Add(MessageFolder.Sent, MessagesViews.MessagesView_TreeViewNode_Sent);
             foldernames.Add(MessageFolder.Outbox, MessagesViews.MessagesView_TreeViewNode_Outbox);
 
@@ -173,7 +173,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
             labelFolder.Text = foldernames[myPresenter.ActiveMessageFolder];
 
             // The inboxes show who sent a message, Sent and Outbox show who it goes to.
-            if ((myPresenter.ActiveMessageFolder == MessageFolder.SimInbox) || (myPresenter.ActiveMessageFolder == MessageFolder.SavedInbox))
+            if ((myPresenter.ActiveMessageFolder == MessageFolder.SimInbox) || (myPresenter.ActiveMessageFolder == MessageFolder.Received))
             {
                 columnFrom.HeaderText = MiscStrings.From;
             }

@@ -346,11 +346,11 @@ namespace Gardetix.TeldaLor.Pcsw.View
                    // The value must match an item string exactly, such as "9600" or "14400". Any
                    // other value gives -1, which leaves no speed selected.
                    comboBoxPreferrencConnecitonSpeed.SelectedIndex = comboBoxPreferrencConnecitonSpeed.Items.IndexOf(myPresenter.PreferredConnectionSpeed);
-                   // The Analog radio button covers the AnalogV110 pair. A T mode also sets the
+                   // The Analog radio button covers the Analog pair. A transparent mode also sets the
                    // transparent box, and an unknown mode clears all four controls.
                    switch (myPresenter.RadioConnectionMode)
                    {
-                       case ConnectionMode.AnalogV110:
+                       case ConnectionMode.Analog:
                            {
                                radioButtonAnalog.Checked = true;
                                radioButtonIsdnV110.Checked = false;
@@ -358,7 +358,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
                                checkBoxTransparentMode.Checked = false;
                            }
                            break;
-                       case ConnectionMode.AnalogV110T:
+                       case ConnectionMode.Analog_Transparent:
                            {
                                radioButtonAnalog.Checked = true;
                                radioButtonIsdnV110.Checked = false;
@@ -366,7 +366,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
                                checkBoxTransparentMode.Checked = true;
                            }
                            break;
-                       case ConnectionMode.IsdnV110:
+                       case ConnectionMode.ISDN_V110:
                            {
                                radioButtonAnalog.Checked = false;
                                radioButtonIsdnV110.Checked = true;
@@ -374,7 +374,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
                                checkBoxTransparentMode.Checked = false;
                            }
                            break;
-                       case ConnectionMode.IsdnV110T:
+                       case ConnectionMode.ISDN_V110_Transparent:
                            {
                                radioButtonAnalog.Checked = false;
                                radioButtonIsdnV110.Checked = true;
@@ -382,7 +382,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
                                checkBoxTransparentMode.Checked = true;
                            }
                            break;
-                       case ConnectionMode.IsdnV120:
+                       case ConnectionMode.ISDN_V120:
                            {
                                radioButtonAnalog.Checked = false;
                                radioButtonIsdnV110.Checked = false;
@@ -390,7 +390,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
                                checkBoxTransparentMode.Checked = false;
                            }
                            break;
-                       case ConnectionMode.IsdnV120T:
+                       case ConnectionMode.ISDN_V120_Transparent:
                            {
                                radioButtonAnalog.Checked = false;
                                radioButtonIsdnV110.Checked = false;
@@ -924,11 +924,11 @@ namespace Gardetix.TeldaLor.Pcsw.View
             {
                 if (checkBoxTransparentMode.Checked == true)
                 {
-                    myPresenter.RadioConnectionMode = ConnectionMode.AnalogV110T;
+                    myPresenter.RadioConnectionMode = ConnectionMode.Analog_Transparent;
                 }
                 else
                 {
-                    myPresenter.RadioConnectionMode = ConnectionMode.AnalogV110;
+                    myPresenter.RadioConnectionMode = ConnectionMode.Analog;
                 }
             }
         }
@@ -940,11 +940,11 @@ namespace Gardetix.TeldaLor.Pcsw.View
             {
                 if (checkBoxTransparentMode.Checked == true)
                 {
-                    myPresenter.RadioConnectionMode = ConnectionMode.IsdnV110T;
+                    myPresenter.RadioConnectionMode = ConnectionMode.ISDN_V110_Transparent;
                 }
                 else
                 {
-                    myPresenter.RadioConnectionMode = ConnectionMode.IsdnV110;
+                    myPresenter.RadioConnectionMode = ConnectionMode.ISDN_V110;
                 }
             }
         }
@@ -956,11 +956,11 @@ namespace Gardetix.TeldaLor.Pcsw.View
             {
                 if (checkBoxTransparentMode.Checked == true)
                 {
-                    myPresenter.RadioConnectionMode = ConnectionMode.IsdnV120T;
+                    myPresenter.RadioConnectionMode = ConnectionMode.ISDN_V120_Transparent;
                 }
                 else
                 {
-                    myPresenter.RadioConnectionMode = ConnectionMode.IsdnV120;
+                    myPresenter.RadioConnectionMode = ConnectionMode.ISDN_V120;
                 }
             }
         }
@@ -970,44 +970,44 @@ namespace Gardetix.TeldaLor.Pcsw.View
         {
             if (!(isInDataUpdate))
             {
-                // Flips the T variant of the stored mode rather than reading the check box, so it
+                // Flips the transparent variant of the stored mode rather than reading the check box, so it
                 // relies on the presenter and the check box being in step. With no known mode
-                // stored, the mode becomes Undefined.
+                // stored, the mode becomes None.
                 switch (myPresenter.RadioConnectionMode)
                 {
-                    case ConnectionMode.AnalogV110:
+                    case ConnectionMode.Analog:
                         {
-                            myPresenter.RadioConnectionMode = ConnectionMode.AnalogV110T;
+                            myPresenter.RadioConnectionMode = ConnectionMode.Analog_Transparent;
                         }
                         break;
-                    case ConnectionMode.AnalogV110T:
+                    case ConnectionMode.Analog_Transparent:
                         {
-                            myPresenter.RadioConnectionMode = ConnectionMode.AnalogV110;
+                            myPresenter.RadioConnectionMode = ConnectionMode.Analog;
                         }
                         break;
-                    case ConnectionMode.IsdnV110:
+                    case ConnectionMode.ISDN_V110:
                         {
-                            myPresenter.RadioConnectionMode = ConnectionMode.IsdnV110T;
+                            myPresenter.RadioConnectionMode = ConnectionMode.ISDN_V110_Transparent;
                         }
                         break;
-                    case ConnectionMode.IsdnV110T:
+                    case ConnectionMode.ISDN_V110_Transparent:
                         {
-                            myPresenter.RadioConnectionMode = ConnectionMode.IsdnV110;
+                            myPresenter.RadioConnectionMode = ConnectionMode.ISDN_V110;
                         }
                         break;
-                    case ConnectionMode.IsdnV120:
+                    case ConnectionMode.ISDN_V120:
                         {
-                            myPresenter.RadioConnectionMode = ConnectionMode.IsdnV120T;
+                            myPresenter.RadioConnectionMode = ConnectionMode.ISDN_V120_Transparent;
                         }
                         break;
-                    case ConnectionMode.IsdnV120T:
+                    case ConnectionMode.ISDN_V120_Transparent:
                         {
-                            myPresenter.RadioConnectionMode = ConnectionMode.IsdnV120;
+                            myPresenter.RadioConnectionMode = ConnectionMode.ISDN_V120;
                         }
                         break;
                     default:
                         {
-                            myPresenter.RadioConnectionMode = ConnectionMode.Undefined;
+                            myPresenter.RadioConnectionMode = ConnectionMode.None;
                         }
                         break;
                 }

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using Gardetix.TeldaLor.Pcsw.View.Widgets;
 using Gardetix.TeldaLor.Pcsw.Presenter;
 
 namespace Gardetix.TeldaLor.Pcsw.View

@@ -248,9 +248,9 @@ namespace Gardetix.TeldaLor.Pcsw.View
             // These three assignments can each raise CheckedChanged, so PhoneLockCheckedChanged
             // may run more than once during one refresh. If InitialPhoneLockState is none of On,
             // Off or Auto, all three end up unchecked.
-            this.radioButtonPhoneOn.Checked = (this.myPresenter.InitialPhoneLockState == PSLockState.On);
-            this.radioButtonPhoneOff.Checked = (this.myPresenter.InitialPhoneLockState == PSLockState.Off);
-            this.radioButtonPhoneLockAuto.Checked = (this.myPresenter.InitialPhoneLockState == PSLockState.Auto);
+            this.radioButtonPhoneOn.Checked = (this.myPresenter.InitialPhoneLockState == PSLockState.StateOn);
+            this.radioButtonPhoneOff.Checked = (this.myPresenter.InitialPhoneLockState == PSLockState.StateOff);
+            this.radioButtonPhoneLockAuto.Checked = (this.myPresenter.InitialPhoneLockState == PSLockState.StateAuto);
 
             // The phone lock group shares the SIM group's width bounds, so changing either
             // constant moves both groups.

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Gardetix.TeldaLor.Pcsw.Presenter;
 using Gardetix.TeldaLor.Pcsw.Card;
-using Gardetix.TeldaLor.Pcsw.View.Widgets;
 
 namespace Gardetix.TeldaLor.Pcsw.View
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Gardetix.TeldaLor.Pcsw.Presenter;
-using Gardetix.TeldaLor.Pcsw.Presenter.PcswTheme.PcswVisibleObject;
 using Gardetix.TeldaLor.Pcsw.View.Resources;
 
 namespace Gardetix.TeldaLor.Pcsw.View

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Gardetix.TeldaLor.Pcsw.Card;
 using Gardetix.TeldaLor.Pcsw.Presenter;
-using Gardetix.TeldaLor.Pcsw.Presenter.PcswTheme.PcswVisibleObject;
 using Gardetix.TeldaLor.Pcsw.View.Resources;
 
 

@@ -54,7 +54,7 @@ namespace Hawaii
 			Environment.CurrentDirectory = Path.GetDirectoryName((Assembly.GetEntryAssembly()).Location);
 
 			/// dump all logs to file
-			Log.SaveToFileSupported(true);
+			Gardetix.TeldaLor.Pcsw.Presenter.Log.SaveToFileSupported(true);
 		
 			// This must run before any control is created, so it comes before the view is built.
 			Application.EnableVisualStyles();

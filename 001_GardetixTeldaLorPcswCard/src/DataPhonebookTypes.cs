@@ -1,0 +1,32 @@
+namespace Gardetix.TeldaLor.Pcsw.Card
+{
+    /// <summary>
+    /// State of the SIM phonebook mirror in DataPhonebook.
+    /// </summary>
+    public enum PhonebookDataState
+    {
+        /// <summary>No card, or nothing read yet.</summary>
+        NotAvailable = 0,
+        /// <summary>A card arrived and the SIM phonebook is being read.</summary>
+        PbInitializing,
+        /// <summary>Changes are being written to the SIM.</summary>
+        Changing,
+        /// <summary>Read or written; the SIM phonebook has no entries.</summary>
+        Empty,
+        /// <summary>Read or written; the mirror holds the SIM entries.</summary>
+        Ready
+    }
+
+    /// <summary>
+    /// The change that DataPhonebook.ProcessSimCardPhonebookChange applies to the SIM and the
+    /// mirror.
+    /// </summary>
+    public enum PhonebookMirrorChangeType
+    {
+        NoChange = 0,
+        AddEntries,
+        DeleteEntries,
+        ModifyEntry,
+        ReplaceAllEntries
+    }
+}
