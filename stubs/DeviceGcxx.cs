@@ -268,7 +268,7 @@ namespace Gardetix.TeldaLor.Pcsw.Device
         {
             lock (myLock)
             {
-                myIn.Append(text); Console.Error.WriteLine("TX> " + text.Replace("\r","<CR>").Replace("\n","<LF>"));
+                myIn.Append(text);
                 string line;
                 while ((line = NextInput()) != null)
                 {
@@ -296,7 +296,7 @@ namespace Gardetix.TeldaLor.Pcsw.Device
                 RunDueEvents();
                 int count = Math.Min(max, myOut.Length);
                 string text = myOut.ToString(0, count);
-                myOut.Remove(0, count); if (text.Length > 0) Console.Error.WriteLine("RX< " + text.Replace("\r","<CR>").Replace("\n","<LF>"));
+                myOut.Remove(0, count);
                 return text;
             }
         }

@@ -148,7 +148,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
 
         private AgentAction ParserAT(CmdAt cmd)
         {
-            if (cmd.Result == AtResult.Ok)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 //we have s valid reply
                 String[] parsedAnswer = Utilities.ParseLine(cmd.ResponseLine(0));

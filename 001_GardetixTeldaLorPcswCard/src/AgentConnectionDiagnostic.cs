@@ -40,7 +40,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <returns></returns>
         AgentAction ErrorParser(CmdAt cmd)
         {
-            if (cmd.Result == CmdAtResult.Ok)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 string[] words = Utilities.ParseLine(cmd.ResponseLine(0));
                 // Only a reply that parses to exactly one word is mapped; any other count is

@@ -189,7 +189,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             myLockAgent.GetUnlockRetries();
             myData.LatestATCmdResult = cmd.Result;
             myData.ErrorCode = cmd.ErrorCode;
-            if (cmd.Result == CmdAt.Level0100.Ok)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 // IsActiveSC is also set from myEnableSIMLock after PS commands and CPWD. The SC
                 // read-back that follows puts the real value back.
@@ -238,7 +238,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <summary>Receive the SC level</summary>
         private AgentAction ParserSC(CmdAt cmd)
         {
-            if (cmd.Result == CmdAt.Level0100.Ok && cmd.ResponseCount >= 2)
+            if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount >= 2)
             {
                 // Any "1" in the first reply line counts as locked. Fewer than two reply lines, or
                 // a non-OK result, gives an immediate retry.
@@ -256,7 +256,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <summary>Receive the PS level</summary>
         private AgentAction ParserPS(CmdAt cmd)
         {
-            if (cmd.Result == CmdAt.Level0100.Ok && cmd.ResponseCount >= 2)
+            if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount >= 2)
             {
                 // "10" must be checked before "1", because any line containing "10" also contains
                 // "1".

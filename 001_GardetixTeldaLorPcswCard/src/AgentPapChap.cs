@@ -35,7 +35,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         {
             // Exactly two response lines are needed, but only the first is parsed; any other count
             // is logged and retried.
-            if (cmd.Result == CmdAtResult.Ok && cmd.ResponseCount == 2)
+            if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2)
             {
                 string response = cmd.ResponseLine(0);
                 // One entry object is made per response and refilled for each row, so every row
@@ -100,7 +100,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <returns></returns>
         AgentAction SetParser(CmdAt cmd)
         {
-            if (cmd.Result == CmdAtResult.Ok)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 return AgentAction.Next;
             }

@@ -279,7 +279,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <summary>Receive the result of a SIM write</summary>
         private AgentAction OkParser(CmdAt cmd)
         {
-            if (cmd.Result == CmdAt.Level0100.Ok)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 // how much of the update has been done
                 writeProgressCount++;
@@ -324,7 +324,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <summary>Receive the SIM memory parameters</summary>
         private AgentAction rangeParser(CmdAt cmd)
         {
-            if (cmd.Result == CmdAt.Level0100.Ok)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 // The +CPBS reply is split on commas and must have exactly three fields: storage,
                 // used and total. Any other shape gives a retry.

@@ -34,7 +34,7 @@ class AgentPowerState : Agent
 
  private AgentAction ParserOk( CmdAt cmd )
  {
-   if( cmd.Result == CmdResult.Ok )
+   if( cmd.Result == ATCmdResult.Ok )
    {           
      Log.Card( InfoString() + " got OK" );
      return AgentAction.Next;

@@ -154,7 +154,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <returns>Agent Action</returns>
         private AgentAction Parser(CmdAt cmd)
         {
-            if (cmd.Result == AtResult.Ok)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 return AgentAction.Next;
             }

@@ -47,7 +47,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <summary>Receive the Ok level</summary>
         private AgentAction OkParser(CmdAt cmd)
         {
-            if (cmd.Result == CmdAt.Level0100.Ok)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 return AgentAction.Next;
             }
@@ -63,7 +63,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         {
             Log.Card("AgentReadMessage ");
 
-            if (cmd.Result == CmdAt.Level0100.Ok)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 // Only a reply of exactly three lines is parsed: the header, the PDU and the final
                 // result. Any other OK reply is passed over without adding a message.

@@ -109,7 +109,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
 
             // ResponseCount of 2 means one +CREG information line plus the final result code; any
             // other count is ignored and leaves the stored registration unchanged.
-            if ( cmd.Result == ATCmdResult.Success && cmd.ResponseCount == 2 )
+            if ( cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2 )
             {
                 // With unsolicited mode 2 the line reads "n,stat,lac,ci", so stat is the second
                 // field. For example 2,1,"00C3","0A2B" gives Home, LocationAreaCode 00C3 and
@@ -189,7 +189,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
                 return LostService();
             }
 
-            if ( cmd.Result == ATCmdResult.Success && cmd.ResponseCount == 2 )
+            if ( cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2 )
             {
                 string name = string.Empty;
 
@@ -263,7 +263,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             {
                 return LostService();
             }
-            if ( cmd.Result == ATCmdResult.Success && cmd.ResponseCount == 2 )
+            if ( cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2 )
             {
                 string[] fields = Utilities.ParseLine( cmd.ResponseLine( 0 ) );
                 // Exactly four fields are expected: mode, format, operator and access technology.
@@ -291,7 +291,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             myData.LatestATCmdResult = cmd.Result;
             myData.ErrorCode = cmd.ErrorCode;
 
-            if ( cmd.Result == ATCmdResult.Success && cmd.ResponseCount == 2 )
+            if ( cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2 )
             {
                 int gprs, umts;
 
@@ -347,7 +347,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             myData.LatestATCmdResult = cmd.Result;
             myData.ErrorCode = cmd.ErrorCode;
 
-            if ( cmd.Result == ATCmdResult.Success && cmd.ResponseCount == 2 )
+            if ( cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2 )
             {
                 int gprs, umts;
 
@@ -423,7 +423,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             myData.LatestATCmdResult = cmd.Result;
             myData.ErrorCode = cmd.ErrorCode;
 
-            if (cmd.Result == ATCmdResult.Success && cmd.ResponseCount == 2)
+            if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2)
             {
                 int gprs;
 
@@ -596,7 +596,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
                     break;
             }
 
-            if (cmd.Result == ATCmdResult.Success)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 // A command containing "0,1" to "3,1" (reason, then mode 1) counts as an enable;
                 // anything else that succeeds counts as a disable and clears the stored number.
@@ -815,7 +815,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             }
 
 
-            if (cmd.Result == ATCmdResult.Success)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 // ResponseCount minus one skips the final result code and leaves only the +CCFC
                 // lines.
@@ -1062,7 +1062,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
 
             //Add all response lines
             myData.OperatorList.Clear();
-            if (cmd.Result == ATCmdResult.Success)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 ArrayList tmpoperatorlist = Utilities.parseOperator(cmd.ResponseLine(0));
                 myData.OperatorList.InsertRange(0, tmpoperatorlist);
@@ -1146,7 +1146,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         {
             // A count of 1 is the final result alone, since a set command returns no information
             // line.
-            if (cmd.Result == ATCmdResult.Success && cmd.ResponseCount == 1)
+            if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 1)
             {
                 Log.Card(InfoString() + " CFUN set");
                 // Pending turning-on and shutting-down flags become the settled state, and both
@@ -1176,7 +1176,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
 
         private AgentAction GetCfunParser(CmdAt cmd)
         {
-            if (cmd.Result == ATCmdResult.Success)
+            if (cmd.Result == ATCmdResult.Ok)
             {
                 int read;
                 string[] fields = Utilities.ParseLine(cmd.ResponseLine(0));

@@ -11,7 +11,8 @@ namespace Gardetix.TeldaLor.Pcsw.Card
     Ambiguous       = 0,    // Not set, or contradictory
     TwoDigit        = 2,
     ThreeDigit      = 3,
-    Unknown         = -1    // Erased, not read yet
+    Unknown         = -1,   // Erased, not read yet
+    One             = 1
   };
 
   /// <summary>
@@ -40,7 +41,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
 
     private AgentAction ParserOk(CmdAt cmd)
     {
-      if (cmd.Result == CmdResult.Ok)
+      if (cmd.Result == ATCmdResult.Ok)
       {
         return AgentAction.Next;
       }
@@ -56,7 +57,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
 		{
       // The reply must be the IMSI line plus a final status line, and at least 6 digits long for
       // the 3+3 substrings.
-      if (cmd.Result == CmdResult.Ok && cmd.ResponseCount == 2 && cmd.ResponseLine(0).Length >= 6)
+      if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2 && cmd.ResponseLine(0).Length >= 6)
       {
         myData.Imsi = cmd.ResponseLine(0);
         string strMCC = myData.Imsi.Substring(0, 3);
@@ -98,7 +99,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
     private AgentAction SpnParser(CmdAt cmd)
     {
       string strSpn = string.Empty;
-      if (cmd.Result == CmdResult.Ok && cmd.ResponseCount == 2)
+      if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2)
       {
         string[] tokens;
         tokens = Utilities.ParseLine(cmd.ResponseLine(0));
@@ -153,7 +154,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
       // Holds up to 30 strings, two per entry, plus a terminating empty string.
       string[] arrStr = new string[31];
       myData.PlmnStrings = null;
-      if (cmd.Result == CmdResult.Ok && cmd.ResponseCount == 2)
+      if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2)
       {
         string[] tokens;
         tokens = Utilities.ParseLine(cmd.ResponseLine(0));
@@ -222,7 +223,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
     private AgentAction EfadParser(CmdAt cmd)
     {
       myData.MncLengthEfad = MncLengthType.Ambiguous;
-      if (cmd.Result == CmdResult.Ok && cmd.ResponseCount == 2 && cmd.ResponseLine(0).Length >= 4)
+      if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2 && cmd.ResponseLine(0).Length >= 4)
       {
         string[] tokens;
         tokens = Utilities.ParseLine(cmd.ResponseLine(0));
@@ -265,7 +266,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
     {
       // Defaults to 2G unless the application list contains the 3GPP RID.
       myData.SimTechnology = SIMTechnology.TwoG;
-      if (cmd.Result == CmdResult.Ok && cmd.ResponseCount == 2 && cmd.ResponseLine(0).Length >= 3)
+      if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2 && cmd.ResponseLine(0).Length >= 3)
       {
         string[] tokens;
         tokens = Utilities.ParseLine(cmd.ResponseLine(0));
@@ -280,7 +281,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
 
     private AgentAction PLMNModeBitParser(CmdAt cmd)
     {
-      if (cmd.Result == CmdResult.Ok && cmd.ResponseCount == 2 && cmd.ResponseLine(0).Length >= 3)
+      if (cmd.Result == ATCmdResult.Ok && cmd.ResponseCount == 2 && cmd.ResponseLine(0).Length >= 3)
       {
         string[] tokens;
         tokens = Utilities.ParseLine(cmd.ResponseLine(0));

@@ -25,26 +25,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         CmsError = 3,
         Unused,
         Special,
-        Timeout,
-        Success = Ok
-    }
-
-    /// <summary>Another name the agents use for ATCmdResult.Ok.</summary>
-    internal static class CmdResult
-    {
-        public const ATCmdResult Ok = ATCmdResult.Ok;
-    }
-
-    /// <summary>Another name the agents use for ATCmdResult.Ok.</summary>
-    internal static class AtResult
-    {
-        public const ATCmdResult Ok = ATCmdResult.Ok;
-    }
-
-    /// <summary>Another name the agents use for ATCmdResult.Ok.</summary>
-    internal static class CmdAtResult
-    {
-        public const ATCmdResult Ok = ATCmdResult.Ok;
+        Timeout
     }
 
     internal delegate AgentAction CmdAtHandler(CmdAt cmd);
@@ -62,12 +43,6 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         private static int ourCount;
         private readonly CmdType myType;
         private readonly int myNumber;
-
-        /// <summary>Names the result level of CmdAt commands, as CmdAt.Level0100.Ok.</summary>
-        internal static class Level0100
-        {
-            public const ATCmdResult Ok = ATCmdResult.Ok;
-        }
 
         protected Cmd(CmdType type)
         {

@@ -21,7 +21,9 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <summary>PH-NET PIN with no retries left.</summary>
         Network0Retry,
         /// <summary>No SIM, or the SIM could not be read.</summary>
-        NoSim
+        NoSim,
+        /// <summary>Fixed dialling code (8 digits or more) required.</summary>
+        FixedDial
     }
 
     /// <summary>
@@ -33,7 +35,9 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         ResponseBadPin,
         ResponseBadPhoneLockCode,
         ResponsePukRequired,
-        ResponseOther
+        ResponseOther,
+        /// <summary>The lock state changed; the Presenter then closes the lock page.</summary>
+        StateChanged
     }
 
     /// <summary>

@@ -14,7 +14,15 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// <summary>Read or written; the SIM phonebook has no entries.</summary>
         Empty,
         /// <summary>Read or written; the mirror holds the SIM entries.</summary>
-        Ready
+        Ready,
+        /// <summary>The Presenter's saved phonebook holds entries.</summary>
+        Normal,
+        /// <summary>The SIM is locked.</summary>
+        Locked,
+        /// <summary>Reading or writing the SIM phonebook failed.</summary>
+        ErrorOccured,
+        /// <summary>SIM entries are being read in.</summary>
+        EntriesAvailable
     }
 
     /// <summary>

@@ -12,6 +12,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
     // EncodedBytes
     //
 
+    [Serializable]
     internal class EncodedBytes
     {
         private string myText;

@@ -10,6 +10,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
     /// <remarks>
     /// PDU format defines how SMS messages should be decoded and is defined in GSM 03.40.
     /// </remarks>
+    [Serializable]
     public sealed class PduMessage
     {
         // encoding from pdu

@@ -6,14 +6,15 @@ namespace Gardetix.TeldaLor.Pcsw.Card
 {
     /// <summary>
     /// Alphabet of a message body (TP-DCS, 3GPP 23.038 section 4). Unknown lets EncodedBytes
-    /// choose the smallest one that holds the text.
+    /// choose the smallest one that holds the text. The values are bits, as in the SMS character
+    /// set the user allows (UserSettings.SmsCharacterSet).
     /// </summary>
     public enum MessageFormat
     {
         Unknown = 0,
-        SevenBit,
-        EightBit,
-        SixteenBit
+        SevenBit = 1,
+        EightBit = 2,
+        SixteenBit = 4
     }
 
     /// <summary>

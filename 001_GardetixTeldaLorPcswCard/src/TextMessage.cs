@@ -9,6 +9,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
     /// from the SIM (parts of a concatenated message are joined in sequence order), a message to
     /// send, or a status report.
     /// </summary>
+    [Serializable]
     public class TextMessage
     {
         private static int ourReferenceNumber = new Random().Next(256);
@@ -22,6 +23,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         private int mySimIndex;
         private bool mySendFailed;
         private bool myStatusReport;
+        private MessageFormat myFormat;
 
         /// <summary>Sender of a received message, recipient of one to send.</summary>
         public string Address
@@ -95,6 +97,15 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             set { myStatusReport = value; }
         }
 
+        /// <summary>
+        /// Alphabet to send the text in; Unknown picks the smallest one that holds it.
+        /// </summary>
+        public MessageFormat Format
+        {
+            get { return myFormat; }
+            set { myFormat = value; }
+        }
+
         /// <summary>Makes a message from a PDU read from the SIM.</summary>
         public TextMessage(PduMessage pdu)
         {
@@ -160,7 +171,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         /// </summary>
         internal void CreatePdus(MessageValidityPeriod period)
         {
-            EncodedBytes body = new EncodedBytes(myText, MessageFormat.Unknown);
+            EncodedBytes body = new EncodedBytes(myText, myFormat);
             List<EncodedBytes> parts = body.Fragment();
             int reference;
             lock (ourReferenceLock)

@@ -293,9 +293,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         {
             get
             {
-                // A map can be shown only when the receiver reports a Fine status and the card has
+                // A map can be shown only when the receiver reports LockedAndTracking and the card has
                 // a live data connection.
-                if (myCore.CardCore.GPS.GPSReceiverStatus.Status == GPSStatus.Fine && myCore.CardCore.Connection.Status.IsConnected)
+                if (myCore.CardCore.GPS.GPSReceiverStatus.Status == GPSStatus.LockedAndTracking && myCore.CardCore.Connection.Status.IsConnected)
                     return true;
                 else
                     return false;
@@ -693,7 +693,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 {
                     if (myLatestNMEASentence != null && IsNMEASentence(myLatestNMEASentence))
                     {
-                        if (myCore.CardCore.GPS.GPSReceiverStatus.Status == GPSStatus.Fine)
+                        if (myCore.CardCore.GPS.GPSReceiverStatus.Status == GPSStatus.LockedAndTracking)
                         {
                             // The text before the first '$' is not a sentence, so the loop starts
                             // at index 1 and puts the '$' back on each piece.

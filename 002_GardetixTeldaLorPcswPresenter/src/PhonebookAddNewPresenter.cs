@@ -100,12 +100,12 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             if (initialName == string.Empty)
             {
                 // Can't modify nothing, so we want Add View.
-                this.myView.Start(initialNumber, initialName, initialType, PhonebookViewControlText.AddTitle, caller);
+                this.myView.Start(initialNumber, initialName, initialType, PhonebookViewControlText.AddNewTitle, caller);
             }
             else
             {
                 // There is stuff to modify, so we want Modify View.
-                this.myView.Start(initialNumber, initialName, initialType, PhonebookViewControlText.ModifyTitle, caller);
+                this.myView.Start(initialNumber, initialName, initialType, PhonebookViewControlText.ModifyEntry, caller);
             }
         }
 
@@ -221,7 +221,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
                 if (alreadyExists)
                 {
-                    this.myView.PopupErrorInfoMessage(PhonebookViewControlText.AddNewEntryAlreadyExists);
+                    this.myView.PopupErrorInfoMessage(PhonebookViewControlText.AddNewDuplicateEntryError);
                     return;
                 }
             }
@@ -237,7 +237,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
                 if (!this.myCore.PhonebookCenter.NameLengthOkForType(newPhoneEntry))
                 {
-                    this.myView.PopupErrorInfoMessage(PhonebookViewControlText.AddNewEntryNameTooLong);
+                    this.myView.PopupErrorInfoMessage(PhonebookViewControlText.AddNewEntryCodeNameFieldTooLongError);
                     return;
                 }
             }
@@ -250,13 +250,13 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
                 if (!this.myCore.PhonebookCenter.ProcessNewEntryAdd(newPhoneEntry, activeIsSim))
                 {
-                    this.myView.PopupErrorInfoMessage(PhonebookViewControlText.AddNewEntryFailed);
+                    this.myView.PopupErrorInfoMessage(PhonebookViewControlText.AddNewEntryCodeGeneralError);
                     return;
                 }
             }
             else
             {
-                this.myView.PopupErrorInfoMessage(PhonebookViewControlText.EmptyTextBoxes);
+                this.myView.PopupErrorInfoMessage(PhonebookViewControlText.AddEntryNameAndNumberBlank);
                 return;
             }
 
@@ -297,7 +297,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             if (this.myCore.PhonebookCenter.IsSimPhonebookActive &&
                     !this.myCore.PhonebookCenter.NameLengthOkForType(newPhoneNumber))
             {
-                this.myView.PopupErrorInfoMessage(PhonebookViewControlText.AddNewEntryNameTooLong);
+                this.myView.PopupErrorInfoMessage(PhonebookViewControlText.AddNewEntryCodeNameFieldTooLongError);
                 return;
             }
 
@@ -305,7 +305,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             // added, so UpdateActiveStorage sees only this edit.
             this.myCore.PhonebookCenter.ClearPhonebookChangeData();
 
-            this.myCore.PhonebookCenter.SetMirrorChangeType(PhonebookMirrorChangeType.Modified);
+            this.myCore.PhonebookCenter.SetMirrorChangeType(PhonebookMirrorChangeType.ModifyEntry);
 
             this.myCore.PhonebookCenter.TheActiveBook[index].Type = newPhoneNumber.Type;
             this.myCore.PhonebookCenter.TheActiveBook[index].Name = newPhoneNumber.Name;

@@ -337,12 +337,12 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
     {
       if (IsSimPhonebookActive)
       {
-        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.RemoveSingle;
+        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.DeleteEntries;
       }
       else
       {
         // Flag the saved book as changing while we delete
-        SavedDataState = PhonebookDataState.NewAdd;
+        SavedDataState = PhonebookDataState.Changing;
         SavedDataChanged.Notify(false);
       }
 
@@ -378,15 +378,15 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
     }
 
     // property used to determine whether it is worth granting sim 
-    // update, since if mirror state is Locked/NoService, the SIM is down. 
+    // update, since if mirror state is Locked/NotAvailable, the SIM is down. 
     // In this case we should just update the desktop phonebook instead.
     // Use this in all cases where we allow a phonebook database update.
     public Boolean CheckSimAccessPossible()
     {
       Boolean returnValue = true;
-      // SimCheckBypass lets a caller push changes even while the mirror reports NoService or
+      // SimCheckBypass lets a caller push changes even while the mirror reports NotAvailable or
       // Locked.
-      if (GetMirrorState() == PhonebookDataState.NoService
+      if (GetMirrorState() == PhonebookDataState.NotAvailable
         || GetMirrorState() == PhonebookDataState.Locked)
       {
         if (SimCheckBypass == true)
@@ -580,10 +580,10 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       }
       else
       {
-        // The NoService test here comes before CheckSimAccessPossible, so SimCheckBypass cannot
+        // The NotAvailable test here comes before CheckSimAccessPossible, so SimCheckBypass cannot
         // force an update while there is no service. It can still force one while the mirror is
         // Locked.
-        if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.NoService)
+        if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.NotAvailable)
         {
           if(myCore.PhonebookCenter.CheckSimAccessPossible() == true)
             myCore.CardCore.Phonebook.PhonebookData.ProcessSimCardPhonebookChange();
@@ -609,7 +609,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       }
       else
       {
-        if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.NoService)
+        if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.NotAvailable)
         {
           myCore.CardCore.Phonebook.PhonebookData.ProcessSimCardPhonebookChange();
         }
@@ -640,7 +640,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         {
           // the PhonebookItemAdd method will add the new change entry as required
           ClearPhonebookChangeData();
-          SetMirrorChangeType(PhonebookMirrorChangeType.AddSingle);
+          SetMirrorChangeType(PhonebookMirrorChangeType.AddEntries);
           if (PhonebookItemAddIfNotDup(pbEntry, simPhonebook) == true)
           {
             SortPhonebook(simPhonebook, LastSimSort);
@@ -654,7 +654,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         return true;
       }
 
-      SavedDataState = PhonebookDataState.NewAdd;
+      SavedDataState = PhonebookDataState.Changing;
       SavedDataChanged.Notify(false);
       // Adding to the saved book only returns false for a null book or entry, so its result is
       // ignored and the file is always rewritten.
@@ -784,14 +784,14 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       if (isCopyAction == false)
       {
         if (theActiveBook == SimPhonebook)
-          myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.RemoveSingle;
+          myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.DeleteEntries;
         else
-          myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.AddSingle;
+          myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.AddEntries;
       }
       else if (theActiveBook == SimPhonebook)
-        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.None;
+        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.NoChange;
       else
-        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.AddSingle;
+        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.AddEntries;
 
       ResortInactiveBook();
       return returnValue;
@@ -861,13 +861,13 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
       if (IsSimPhonebookActive)
       {
-        myCore.CardCore.Phonebook.PhonebookData.MirrorState = PhonebookDataState.NewAdd;
+        myCore.CardCore.Phonebook.PhonebookData.MirrorState = PhonebookDataState.Changing;
         returnValue = ReadPhonebookFile(sourceFileName, theActiveBook);
 
         // Care-ful! This does a bunch of stuff to the model thread..
         // We must blow away whatever is there, since it is all stuff we want to erase first.
         myCore.CardCore.Phonebook.PhonebookData.EraseChangeData();
-        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.SetSim;
+        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.ReplaceAllEntries;
         // Establish SimIndex Field..
         for (int i = 0; i < SimBookSize; i++)
         {
@@ -882,7 +882,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       }
       else
       {
-        SavedDataState = PhonebookDataState.NewAdd;
+        SavedDataState = PhonebookDataState.Changing;
         SavedDataChanged.Notify(false);
         returnValue = ReadPhonebookFile(sourceFileName, theActiveBook);
         ResortActiveBook();
@@ -904,9 +904,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
       if (IsSimPhonebookActive)
       {
-        myCore.CardCore.Phonebook.PhonebookData.MirrorState = PhonebookDataState.NewAdd;
+        myCore.CardCore.Phonebook.PhonebookData.MirrorState = PhonebookDataState.Changing;
         myCore.CardCore.Phonebook.PhonebookData.EraseChangeData();
-        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.AddSingle;
+        myCore.CardCore.Phonebook.PhonebookData.MirrorChangeType = PhonebookMirrorChangeType.AddEntries;
 
         for (int i = 0; i < itemsAdded; i++)
         {
@@ -918,7 +918,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       }
       else
       {
-        SavedDataState = PhonebookDataState.NewAdd;
+        SavedDataState = PhonebookDataState.Changing;
         SavedDataChanged.Notify(false);
 
         for (int i = 0; i < itemsAdded; i++)
@@ -992,18 +992,18 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
         switch (state)
         {
-          case(PhonebookDataState.NoService):
+          case(PhonebookDataState.NotAvailable):
           case(PhonebookDataState.Empty):
           case(PhonebookDataState.Locked):
-          case(PhonebookDataState.Busy):
-          case(PhonebookDataState.NewAdd):
+          case(PhonebookDataState.PbInitializing):
+          case(PhonebookDataState.Changing):
             SimDataChangedPropagate.Notify(true);
             break;
           case (PhonebookDataState.Normal):
-          case(PhonebookDataState.User):
-            // Only the User state reloads simPhonebook from the mirror data. Normal keeps the
+          case(PhonebookDataState.Ready):
+            // Only the Ready state reloads simPhonebook from the mirror data. Normal keeps the
             // current list and only re-sorts it.
-            if (state == PhonebookDataState.User)
+            if (state == PhonebookDataState.Ready)
             {
               // These statements are just in case the user is mid update in case the save
               // gets hit before the sim save succeeds, or if the sim save times out.
@@ -1060,7 +1060,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         return true;
       }
       
-      SavedDataState = PhonebookDataState.NewAdd;
+      SavedDataState = PhonebookDataState.Changing;
       SavedDataChanged.Notify(false);
       returnValue = ReadPhonebookFile(theFile, savedPhonebook);
       // The saved book always loads by name ascending, even if LastSavedSort says otherwise.

@@ -134,7 +134,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             myCore.PhonebookCenter.SetSimBookActive();
             myView.ShowSimPhonebookSelected(myCore.PhonebookCenter.SimPhonebook.Count,
                 myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount, myCore.PhonebookCenter.SavedPhonebook.Count);
-            myView.ShowPhonebookStatus(PhonebookType.SimBook, myCore.PhonebookCenter.GetMirrorState());
+            myView.ShowPhonebookStatus(PhonebookType.SimPhonebook, myCore.PhonebookCenter.GetMirrorState());
             myView.Disconnect();
             if (myCore.PhonebookCenter.TheActiveBook.Count > 0)
             {
@@ -143,9 +143,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 myView.Synchronize();
             }
 
-            // The grid accepts input only when the SIM mirror is Idle or ErrorOccured. In any
+            // The grid accepts input only when the SIM mirror is Ready or ErrorOccured. In any
             // other state it stays disabled until OnSimDataChange sees one of those two states.
-            if ((myCore.PhonebookCenter.GetMirrorState() == PhonebookDataState.Idle) ||
+            if ((myCore.PhonebookCenter.GetMirrorState() == PhonebookDataState.Ready) ||
                 (myCore.PhonebookCenter.GetMirrorState() == PhonebookDataState.ErrorOccured))
             {
                 myView.DataGridEnable(true);
@@ -167,19 +167,19 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             myView.ShowSavedPhonebookSelected(myCore.PhonebookCenter.SimPhonebook.Count,
                 myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount, myCore.PhonebookCenter.SavedPhonebook.Count);
             myView.Disconnect();
-            // The saved book's state follows from its size: Idle if it has entries, NoData if
+            // The saved book's state follows from its size: Ready if it has entries, Empty if
             // empty.
             if (myCore.PhonebookCenter.TheActiveBook.Count > 0)
             {
                 ReplicateActiveBook();
                 myView.Synchronize();
-                myCore.PhonebookCenter.SavedDataState = PhonebookDataState.Idle;
+                myCore.PhonebookCenter.SavedDataState = PhonebookDataState.Ready;
             }
             else
             {
-                myCore.PhonebookCenter.SavedDataState = PhonebookDataState.NoData;
+                myCore.PhonebookCenter.SavedDataState = PhonebookDataState.Empty;
             }
-            myView.ShowPhonebookStatus(PhonebookType.SavedBook, myCore.PhonebookCenter.SavedDataState);
+            myView.ShowPhonebookStatus(PhonebookType.SavedPhonebook, myCore.PhonebookCenter.SavedDataState);
             myView.DataGridEnable(true);
 
             bypassSelectionChangedEvent = true;
@@ -285,7 +285,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     if (myCore.PhonebookCenter.SimBookSize ==
                                 myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount)
                     {
-                        myView.PopupErrorInfoMessage(PhonebookViewControlText.ERRMSG_SIMBOOK_FULL);
+                        myView.PopupErrorInfoMessage(PhonebookViewControlText.ImportSimPhonebookFull);
                         return null;
                     }
                 }
@@ -302,7 +302,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             {
                 return;
             }
-            DialogResult check = myView.PopupConfirmMessage(PhonebookViewControlText.QUEST_DELETE, countSelected);
+            DialogResult check = myView.PopupConfirmMessage(PhonebookViewControlText.DeleteSelectedItems, countSelected);
             if (check != DialogResult.Yes)
             {
                 return;
@@ -312,7 +312,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             // The change data is cleared and the change type is set before deleting, so the mirror
             // sees this operation as a delete.
             myCore.PhonebookCenter.ClearPhonebookChangeData();
-            myCore.PhonebookCenter.SetMirrorChangeType(PhonebookMirrorChangeType.Delete);
+            myCore.PhonebookCenter.SetMirrorChangeType(PhonebookMirrorChangeType.DeleteEntries);
             myCore.PhonebookCenter.DeleteSelectedEntries();
             myCore.PhonebookCenter.UpdateActiveStorage();
             // When the delete leaves the book empty, the grid stays disconnected. The count
@@ -377,31 +377,31 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 // shown, even when it is zero.
                 if (myCore.PhonebookCenter.SkippedEntryCount > myCore.PhonebookCenter.ExcessNameLengthCount)
                 {
-                    myView.PopupInfoDoubleMessage(PhonebookViewControlText.ERRMSG_EXCESS_NAME, myCore.PhonebookCenter.ExcessNameLengthCount,
-                        PhonebookViewControlText.ERRMSG_SIMBOOK_SKIPPED, myCore.PhonebookCenter.SkippedEntryCount);
+                    myView.PopupInfoDoubleMessage(PhonebookViewControlText.CopyToSimNameFieldTooLongError, myCore.PhonebookCenter.ExcessNameLengthCount,
+                        PhonebookViewControlText.ImportSimPhonebookFullEntriesIgnored, myCore.PhonebookCenter.SkippedEntryCount);
                 }
                 else
                 {
-                    myView.PopupInfoMessage(PhonebookViewControlText.ERRMSG_EXCESS_NAME, myCore.PhonebookCenter.ExcessNameLengthCount);
+                    myView.PopupInfoMessage(PhonebookViewControlText.CopyToSimNameFieldTooLongError, myCore.PhonebookCenter.ExcessNameLengthCount);
                 }
             }
             else
             {
-                myView.PopupInfoMessage(PhonebookViewControlText.ERRMSG_SIMBOOK_SKIPPED, myCore.PhonebookCenter.SkippedEntryCount);
+                myView.PopupInfoMessage(PhonebookViewControlText.ImportSimPhonebookFullEntriesIgnored, myCore.PhonebookCenter.SkippedEntryCount);
             }
         }
 
         public void ClickMenuActionCopyTo()
         {
-            // From the saved book, copying proceeds only when the SIM mirror is Idle, ErrorOccured
-            // or NoData. Any other state returns without a message.
+            // From the saved book, copying proceeds only when the SIM mirror is Ready, ErrorOccured
+            // or Empty. Any other state returns without a message.
             if (!myCore.PhonebookCenter.IsSimPhonebookActive)
             {
-                if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.Idle)
+                if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.Ready)
                 {
                     if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.ErrorOccured)
                     {
-                        if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.NoData)
+                        if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.Empty)
                         {
                             return;
                         }
@@ -435,11 +435,11 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         {
             if (!myCore.PhonebookCenter.IsSimPhonebookActive)
             {
-                if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.Idle)
+                if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.Ready)
                 {
                     if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.ErrorOccured)
                     {
-                        if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.NoData)
+                        if (myCore.CardCore.Phonebook.PhonebookData.MirrorState != PhonebookDataState.Empty)
                         {
                             return;
                         }
@@ -481,7 +481,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             // count.
             LastFindRowIndex = -1;
             SearchFailCount = 0;
-            myView.SetFindControlCaptions(PhonebookViewControlText.ERRMSG_PRESS_SEARCH);
+            myView.SetFindControlCaptions(PhonebookViewControlText.ActionFind);
             myView.CancelRowSelections();
         }
 
@@ -622,7 +622,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                         // A hit resets the miss count, so the next call continues from this row in
                         // the same book instead of finishing an earlier wrap.
                         SearchFailCount = 0;
-                        myView.SetFindControlCaptions(PhonebookViewControlText.ERRMSG_SEARCH_NEXT);
+                        myView.SetFindControlCaptions(PhonebookViewControlText.ActionFindNext);
                         return;
                     }
                 }
@@ -634,7 +634,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     myCore.PhonebookCenter.SetSavedBookActive();
                     myView.ShowSavedPhonebookSelected(myCore.PhonebookCenter.SimPhonebook.Count,
                         myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount, myCore.PhonebookCenter.SavedPhonebook.Count);
-                    myView.ShowPhonebookStatus(PhonebookType.SavedBook, myCore.PhonebookCenter.SavedDataState);
+                    myView.ShowPhonebookStatus(PhonebookType.SavedPhonebook, myCore.PhonebookCenter.SavedDataState);
                     if (myCore.PhonebookCenter.SavedPhonebook.Count > 0)
                     {
                         myView.Disconnect();
@@ -647,7 +647,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     myCore.PhonebookCenter.SetSimBookActive();
                     myView.ShowSimPhonebookSelected(myCore.PhonebookCenter.SimBookSize, myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount,
                         myCore.PhonebookCenter.SavedPhonebook.Count);
-                    myView.ShowPhonebookStatus(PhonebookType.SimBook, myCore.PhonebookCenter.GetMirrorState());
+                    myView.ShowPhonebookStatus(PhonebookType.SimPhonebook, myCore.PhonebookCenter.GetMirrorState());
                     if (myCore.PhonebookCenter.SimPhonebook.Count > 0)
                     {
                         myView.Disconnect();
@@ -656,7 +656,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     }
                 }
             }
-            myView.PopupErrorInfoMessage(PhonebookViewControlText.ERRMSG_STRING_NOT_FOUND);
+            myView.PopupErrorInfoMessage(PhonebookViewControlText.NoFindResults);
             // Resets the count so the next call searches again from the current position rather
             // than stopping at once.
             SearchFailCount = 0;
@@ -694,10 +694,10 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     switch (myCore.PhonebookCenter.FileErrorType)
                     {
                         case CsvFileErrorType.FileCorrupted:
-                            myView.PopupInfoMessage(PhonebookViewControlText.ERRMSG_FILE_CORRUPTED, myCore.PhonebookCenter.BadFormatCount);
+                            myView.PopupInfoMessage(PhonebookViewControlText.ImportFileErrorCorrupted, myCore.PhonebookCenter.BadFormatCount);
                             break;
                         case CsvFileErrorType.FileNonexistentOrZeroLength:
-                            myView.PopupErrorInfoMessage(PhonebookViewControlText.ERRMSG_FILE_NONEXISTRENT);
+                            myView.PopupErrorInfoMessage(PhonebookViewControlText.ImportFileErrorNonExistant);
                             break;
                         default:
                             break;
@@ -705,7 +705,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 }
                 if (myCore.PhonebookCenter.SimOverFillAttempt)
                 {
-                    myView.PopupInfoMessage(PhonebookViewControlText.ERRMSG_SIMBOOK_SKIPPED, myCore.PhonebookCenter.SkippedEntryCount);
+                    myView.PopupInfoMessage(PhonebookViewControlText.ImportSimPhonebookFullEntriesIgnored, myCore.PhonebookCenter.SkippedEntryCount);
                 }
             }
         }
@@ -748,7 +748,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             // then see a count of 0 and return.
             if (myCore.PhonebookCenter.SelectedList.Count == 0)
             {
-                myView.PopupErrorInfoMessage(PhonebookViewControlText.ERRMSG_NOTHING_SELECTED);
+                myView.PopupErrorInfoMessage(PhonebookViewControlText.CopyNothingSelected);
             }
         }
 
@@ -820,17 +820,17 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             // makes this handler do nothing.
             if ((myView != null) && (myCore.PhonebookCenter.IsSimPhonebookActive == false))
             {
-                myView.ShowPhonebookStatus(PhonebookType.SavedBook, myCore.PhonebookCenter.SavedDataState);
+                myView.ShowPhonebookStatus(PhonebookType.SavedPhonebook, myCore.PhonebookCenter.SavedDataState);
                 myView.UpdatePhonebookCountDisplays(myCore.PhonebookCenter.SimBookSize, 
                                 myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount, 
                                 myCore.PhonebookCenter.SavedPhonebook.Count);
                 PhonebookDataState tempState = myCore.PhonebookCenter.SavedDataState;
                 myView.Disconnect();
-                // Only the Idle state rebuilds the grid. In every other state the grid stays
+                // Only the Ready state rebuilds the grid. In every other state the grid stays
                 // disconnected after the status update.
                 switch (tempState)
                 {
-                    case PhonebookDataState.Idle:
+                    case PhonebookDataState.Ready:
                         ReplicateActiveBook();
                         myView.Synchronize();
                         break;
@@ -844,19 +844,19 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         {
             if ((myView != null) && (myCore.PhonebookCenter.IsSimPhonebookActive == true))
             {
-                myView.ShowPhonebookStatus(PhonebookType.SimBook, myCore.PhonebookCenter.GetMirrorState());
+                myView.ShowPhonebookStatus(PhonebookType.SimPhonebook, myCore.PhonebookCenter.GetMirrorState());
             }
             PhonebookDataState tempState = myCore.PhonebookCenter.GetMirrorState();
-            // The SIM list is cleared in all three states. Under NoData the card's total entry
+            // The SIM list is cleared in all three states. Under Empty the card's total entry
             // count is still shown as capacity, while the two waiting states show 0 for both
             // counts. These counts are updated even while the saved book is active.
             switch (tempState)
             {
-                case PhonebookDataState.WaitingForQueued:
-                case PhonebookDataState.NoData:
-                case PhonebookDataState.WaitingForResponse:
+                case PhonebookDataState.NotAvailable:
+                case PhonebookDataState.Empty:
+                case PhonebookDataState.PbInitializing:
                     int oldEmptyEntryCount = 0;
-                    if (tempState == PhonebookDataState.NoData)
+                    if (tempState == PhonebookDataState.Empty)
                     {
                         oldEmptyEntryCount = myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount;
                     }
@@ -870,7 +870,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                                     myCore.PhonebookCenter.SavedPhonebook.Count);
                     break;
                 // The grid is disabled while SIM entries are being read in. It is enabled again in
-                // the Idle or ErrorOccured branch.
+                // the Ready or ErrorOccured branch.
                 case PhonebookDataState.EntriesAvailable:
                     if ((myView != null) && (myCore.PhonebookCenter.IsSimPhonebookActive == true))
                     {
@@ -881,7 +881,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                                 myCore.PhonebookCenter.SavedPhonebook.Count);
                     }
                     break;
-                case PhonebookDataState.Deleting:
+                case PhonebookDataState.Changing:
                     if ((myView != null) && (myCore.PhonebookCenter.IsSimPhonebookActive == true))
                     {
                         myView.DataGridEnable(false);
@@ -889,7 +889,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     break;
                 // The grid is rebuilt only when the SIM book has entries; otherwise it is left
                 // disconnected but enabled.
-                case PhonebookDataState.Idle:
+                case PhonebookDataState.Ready:
                 case PhonebookDataState.ErrorOccured:
                     if ((myView != null) && (myCore.PhonebookCenter.IsSimPhonebookActive == true))
                     {
@@ -899,7 +899,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                             ReplicateActiveBook();
                             myView.Synchronize();
                         }
-                        myView.ShowPhonebookStatus(PhonebookType.SimBook, 
+                        myView.ShowPhonebookStatus(PhonebookType.SimPhonebook, 
                                         myCore.PhonebookCenter.GetMirrorState());
                         myView.UpdatePhonebookCountDisplays(myCore.PhonebookCenter.SimBookSize,
                                         myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount, 
@@ -933,7 +933,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         {
             if ((myCore.PhonebookCenter.IsSimPhonebookActive == true) && (myView != null))
             {
-                myView.ShowPhonebookStatus(PhonebookType.SimBook, myCore.PhonebookCenter.GetMirrorState());
+                myView.ShowPhonebookStatus(PhonebookType.SimPhonebook, myCore.PhonebookCenter.GetMirrorState());
             }
         }
         #endregion
@@ -958,7 +958,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             {
                 myView.ShowSimPhonebookSelected(myCore.PhonebookCenter.SimBookSize,
                     myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount, myCore.PhonebookCenter.SavedPhonebook.Count);
-                myView.ShowPhonebookStatus(PhonebookType.SimBook, myCore.PhonebookCenter.GetMirrorState());
+                myView.ShowPhonebookStatus(PhonebookType.SimPhonebook, myCore.PhonebookCenter.GetMirrorState());
                 if (myCore.PhonebookCenter.SimPhonebook.Count > 0)
                 {
                     myView.Disconnect();
@@ -970,7 +970,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             {
                 myView.ShowSavedPhonebookSelected(myCore.PhonebookCenter.SimPhonebook.Count,
                     myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount, myCore.PhonebookCenter.SavedPhonebook.Count);
-                myView.ShowPhonebookStatus(PhonebookType.SavedBook, myCore.PhonebookCenter.SavedDataState);
+                myView.ShowPhonebookStatus(PhonebookType.SavedPhonebook, myCore.PhonebookCenter.SavedDataState);
                 if (myCore.PhonebookCenter.SavedPhonebook.Count > 0)
                 {
                     myView.Disconnect();

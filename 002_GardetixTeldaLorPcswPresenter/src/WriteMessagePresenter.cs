@@ -193,7 +193,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
          convBuffer = Encode7Bit( text );
          if ( convBuffer.Length > 0 )
          {
-            use = MessageFormat.Text7Bit;
+            use = MessageFormat.SevenBit;
             encLength = convBuffer.Length;
          }
          else
@@ -203,9 +203,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             // Encode8Bit returns an array as long as the text only when every character is in 0 to
             // 255; otherwise 16-bit is used.
             if ( convBuffer.Length == text.Length )
-               use = MessageFormat.Text8Bit;
+               use = MessageFormat.EightBit;
             else
-               use = MessageFormat.Text16Bit;
+               use = MessageFormat.SixteenBit;
          }
 
          return use;
@@ -247,12 +247,12 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             sMSCharacterSetUserSettings = myCore.ApplicationSettings.SMSCharacterSet;
 			}
 
-			// Currently we only support convertion from Text7Bit to Text16Bit
-      	if ( format == MessageFormat.Text7Bit )
+			// Currently we only support convertion from SevenBit to SixteenBit
+      	if ( format == MessageFormat.SevenBit )
       	{
-         	if ( ( sMSCharacterSetUserSettings & ( int )MessageFormat.Text16Bit ) == ( int )MessageFormat.Text16Bit )
+         	if ( ( sMSCharacterSetUserSettings & ( int )MessageFormat.SixteenBit ) == ( int )MessageFormat.SixteenBit )
          	{
-            	convertedFormat = MessageFormat.Text16Bit;
+            	convertedFormat = MessageFormat.SixteenBit;
             	canBeConverted = true;
 			 	}
       	}
@@ -294,15 +294,15 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
     	   {
             switch ( encoding )
             {
-            case MessageFormat.Text7Bit:
+            case MessageFormat.SevenBit:
                myMaxLength = (153*10);
                break;
 
-            case MessageFormat.Text8Bit :
+            case MessageFormat.EightBit :
                myMaxLength = (134*10);
                break;
 
-            case MessageFormat.Text16Bit:
+            case MessageFormat.SixteenBit:
                myMaxLength = (67*10);
                break;
             }
@@ -311,7 +311,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             #region switch ( encoding )
             switch ( encoding )
             {
-            case MessageFormat.Text7Bit:
+            case MessageFormat.SevenBit:
                leftover = encLength;
 
                // One part holds up to 160 characters; longer text uses 153 per part, e.g. 200
@@ -334,7 +334,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                }
                break;
 
-            case MessageFormat.Text8Bit:
+            case MessageFormat.EightBit:
                leftover = encLength;
                if ( leftover <= 140 )
                {
@@ -352,7 +352,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                }
                break;
 
-            case MessageFormat.Text16Bit:
+            case MessageFormat.SixteenBit:
                leftover = encLength;
                if ( leftover <= 70 )
                {
@@ -378,15 +378,15 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                // truncate text to 10 blocks
                switch ( encoding )
                {
-               case MessageFormat.Text7Bit:
+               case MessageFormat.SevenBit:
                   myBody = myBody.Substring( 0, Math.Min( 1530, myBody.Length ) );
                   break;
 
-               case MessageFormat.Text8Bit:
+               case MessageFormat.EightBit:
                   myBody = myBody.Substring( 0, 1340 );
                   break;
 
-               case MessageFormat.Text16Bit:
+               case MessageFormat.SixteenBit:
                   myBody = myBody.Substring( 0, 670 );
                   break;
                }

@@ -209,9 +209,9 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 			phonebookStateDictionary = new Dictionary<Card.PhonebookDataState, string>();
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.NotAvailable, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_NotAvailable);
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Empty, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Empty);
-			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Initializing, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Initializing);
+			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.PbInitializing, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Initializing);
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Retrieving, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Retrieving);
-			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Modifying, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Modifying);
+			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Changing, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Modifying);
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Ready, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Ready);
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.ReadCompleted, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_ReadCompleted);
 		}

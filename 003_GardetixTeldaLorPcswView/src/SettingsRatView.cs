@@ -139,11 +139,11 @@ namespace Gardetix.TeldaLor.Pcsw.View
         private void DataUpdate()
         {
             string selected;
-            if (myPresenter.RatPreference == CardInterface.CFUN_UMTS_ONLY)
+            if (myPresenter.RatPreference == Card.CardInterface.CFUN_UMTS_ONLY)
             {
                 selected = MiscStrings.RatType_UtmsHsdpaOnly;
             }
-            else if (myPresenter.RatPreference == CardInterface.CFUN_GPRS_2G_ONLY)
+            else if (myPresenter.RatPreference == Card.CardInterface.CFUN_GPRS_2G_ONLY)
             {
                 selected = MiscStrings.RatType_GprsEdgeOnly;
             }

@@ -5,7 +5,6 @@ using Gardetix.TeldaLor.Pcsw.Device;
 using Gardetix.TeldaLor.Pcsw.Presenter;
 using Gardetix.TeldaLor.Pcsw.View;
 using Xunit;
-using CardInterface = Gardetix.TeldaLor.Pcsw.Presenter.CardInterface;
 
 namespace WirelessManager.Tests
 {

@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+using Gardetix.TeldaLor.Pcsw.Card;
+using Gardetix.TeldaLor.Pcsw.Device;
+using Gardetix.TeldaLor.Pcsw.Presenter;
+using Gardetix.TeldaLor.Pcsw.View;
+using Xunit;
+
+namespace WirelessManager.Tests
+{
+    /// <summary>
+    /// The main window's jobs as PresenterCore joins MainPresenter and the views, on the card
+    /// stand-in (SIM PIN 1234), under Xvfb.
+    /// </summary>
+    public class MainViewTests
+    {
+        private const int TimeoutSeconds = 60;
+
+        /// <summary>
+        /// Starts the program the way Hawaii.Main does, without its message loop.
+        /// </summary>
+        private static PresenterCore StartProgram()
+        {
+            ICardCore card = new CardCore(new DeviceGcxx(), new Ras(), new GpsDevice());
+            PresenterCore core = new PresenterCore(card, new ViewCore(), false);
+            core.Start();
+            return core;
+        }
+
+        private static MainView MainWindow()
+        {
+            return Application.OpenForms.OfType<MainView>().Last();
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Pumps the message queue until the condition holds or the time is up.
+        /// </summary>
+        private static bool WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(TimeoutSeconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                if (condition())
+                {
+                    return true;
+                }
+                Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// Closes each popup as it opens (a modal box runs its own loop, so a timer does it) and
+        /// keeps its caption.
+        /// </summary>
+        private static System.Windows.Forms.Timer ClosePopups(List<string> captions)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.Modal)
+                    {
+                        captions.Add(form.Text);
+                        form.Close();
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        private static void PressKey(Control control, char key)
+        {
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { new KeyPressEventArgs(key) });
+        }
+
+        /// <summary>
+        /// Types the PIN into the main window's PIN box and confirms it with the OK button.
+        /// </summary>
+        private static void EnterPin(MainView view, string pin)
+        {
+            Assert.True(WaitFor(() => Find<TextBox>(view, "textBoxPin").Visible), "no PIN box");
+            Find<TextBox>(view, "textBoxPin").Text = pin;
+            Assert.True(WaitFor(() => Find<Button>(view, "buttonOk").Enabled), "OK stays disabled");
+            Find<Button>(view, "buttonOk").PerformClick();
+        }
+
+        [Fact]
+        public void WrongPinPopsUpThenRightPinWithEnterUnlocks()
+        {
+            PresenterCore core = StartProgram();
+            List<string> popups = new List<string>();
+            System.Windows.Forms.Timer closer = ClosePopups(popups);
+            try
+            {
+                MainView view = MainWindow();
+                TextBox pinBox = Find<TextBox>(view, "textBoxPin");
+
+                EnterPin(view, "0000");
+                Assert.True(WaitFor(() => popups.Count == 1), "no wrong PIN popup");
+                Assert.True(pinBox.Visible, "a wrong PIN unlocked the SIM");
+                Assert.Equal(string.Empty, pinBox.Text);
+
+                pinBox.Text = "1234";
+                PressKey(pinBox, '\r');
+                Assert.True(WaitFor(() => !pinBox.Visible), "the right PIN does not unlock");
+                Assert.Single(popups);
+            }
+            finally
+            {
+                closer.Stop();
+                core.Stop();
+            }
+        }
+
+        [Fact]
+        public void ConnectButtonConnectsAndDisconnects()
+        {
+            PresenterCore core = StartProgram();
+            try
+            {
+                MainView view = MainWindow();
+                EnterPin(view, "1234");
+                ConnectButton button = Find<ConnectButton>(view, "connectButton");
+
+                Assert.True(WaitFor(() => button.ImageIndex == (int)ConnectButtonState.Disconnected), "never ready to connect");
+                Click(button);
+                Assert.True(WaitFor(() => button.ImageIndex == (int)ConnectButtonState.Connected), "does not connect");
+                Click(button);
+                Assert.True(WaitFor(() => button.ImageIndex == (int)ConnectButtonState.Disconnected), "does not disconnect");
+            }
+            finally
+            {
+                core.Stop();
+            }
+        }
+
+        /// <summary>
+        /// File, Exit must end Application.Run; the program runs on a thread of its own so its
+        /// message loop is its own.
+        /// </summary>
+        [Fact]
+        public void ExitFromTheFileMenuEndsTheMessageLoop()
+        {
+            bool exitClicked = false;
+            Exception failure = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    PresenterCore core = StartProgram();
+                    System.Windows.Forms.Timer click = new System.Windows.Forms.Timer();
+                    click.Interval = 500;
+                    click.Tick += delegate
+                    {
+                        click.Stop();
+                        MainView view = MainWindow();
+                        ToolStripMenuItem file = (ToolStripMenuItem)Find<MenuStrip>(view, "menuStrip").Items[0];
+                        exitClicked = true;
+                        file.DropDownItems[0].PerformClick();
+                    };
+                    click.Start();
+                    Application.Run();
+                    click.Dispose();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            ui.IsBackground = true;
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+
+            Assert.True(ui.Join(TimeSpan.FromSeconds(TimeoutSeconds)), "Application.Run did not end");
+            Assert.Null(failure);
+            Assert.True(exitClicked);
+        }
+    }
+}
