@@ -11,8 +11,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
     Ambiguous       = 0,    // Not set, or contradictory
     TwoDigit        = 2,
     ThreeDigit      = 3,
-    Unknown         = -1,   // Erased, not read yet
-    One             = 1
+    Unknown         = -1    // Erased, not read yet
   };
 
   /// <summary>

@@ -184,9 +184,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                           switch( mncLength )
                           {
                              case MncLengthType.Unknown:
-                             case MncLengthType.ThreeDigit:
+                             case MncLengthType.Ambiguous:
 
-                               // With unknown or three-digit length, a three-digit profile MNC
+                               // With unknown or ambiguous length, a three-digit profile MNC
                                // also matches the two-digit code times ten, e.g. 20 read from the
                                // card matches 200.
                                if( threeDigit )
@@ -203,9 +203,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                                }
                                break;
 
-                             case MncLengthType.TwoDigit:
+                             case MncLengthType.ThreeDigit:
 
-                               // When the SIM reports a two-digit MNC, the three-digit value or
+                               // When the SIM reports a three-digit MNC, the three-digit value or
                                // ten times it is compared, e.g. 15 or 150.
                                if( mnc == networkCode3 ||
                                    mnc == networkCode3 * 10 )
@@ -213,7 +213,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
                                break;
 
-                             case MncLengthType.One:
+                             case MncLengthType.TwoDigit:
 
                                if( mnc == networkCode2 )
                                   found = true;

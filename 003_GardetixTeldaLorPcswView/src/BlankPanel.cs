@@ -139,6 +139,20 @@ namespace Gardetix.TeldaLor.Pcsw.View
         }
 
         /// <summary>
+        /// A page is shown before SettingsView hosts it, while it has no parent. Its window is
+        /// created here if showing did not create it, so that the page can marshal its updates
+        /// (Invoke) from the start.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            base.SetVisibleCore(value);
+            if (value && !IsHandleCreated)
+            {
+                CreateHandle();
+            }
+        }
+
+        /// <summary>
         /// Sets the button captions.
         /// </summary>
         private void SetLocalizableResources()

@@ -157,7 +157,7 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 		/// BuildConnectionTextDictionary
 		/// </summary>
 		private static void BuildConnectionTextDictionary() {
-			// Every ConnectionState value is listed once. Error maps to the general error text and
+			// Each ConnectionState value but ConnectingStart is listed once. Error maps to the general error text and
 			// NoConnection maps to the start message.
 			connectionTextDictionary = new Dictionary<Card.ConnectionState, string>();
 			connectionTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.ConnectionState.Disconnected, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_Disconnected);
@@ -210,10 +210,10 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.NotAvailable, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_NotAvailable);
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Empty, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Empty);
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.PbInitializing, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Initializing);
-			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Retrieving, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Retrieving);
+			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.EntriesAvailable, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Retrieving);
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Changing, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Modifying);
 			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Ready, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_Ready);
-			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.ReadCompleted, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_ReadCompleted);
+			phonebookStateDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookDataState.Normal, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Phonebook_Message_ReadCompleted);
 		}
 
 		/// <summary>

@@ -391,13 +391,13 @@ namespace Gardetix.TeldaLor.Pcsw.View
         /// <param name="state">the phonebook synch state</param>
         public void ShowPhonebookStatus(PhonebookType bookType, PhonebookDataState state)
         {
-            // True only once a copy or a refresh has completed.
-            bool enableToolbar = ((state == PhonebookDataState.PhonebookCopyCompleted)
-                || (state == PhonebookDataState.PhonebookRefreshComplete));
+            // True only once the SIM book is read (Ready) or the saved book holds entries (Normal).
+            bool enableToolbar = ((state == PhonebookDataState.Ready)
+                || (state == PhonebookDataState.Normal));
 
-            // Also true while a refresh is still running (ActiveRefreshing).
+            // Also true while the SIM book is still being read (PbInitializing).
             bool toolbarFindEnable = enableToolbar
-                || (state == PhonebookDataState.ActiveRefreshing);
+                || (state == PhonebookDataState.PbInitializing);
 
             // prevents cross-thread error
             labelStatus.Invoke(

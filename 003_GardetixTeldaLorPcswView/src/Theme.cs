@@ -434,7 +434,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
                             colorBlue = Convert.ToInt32(colorData[2]);
                             colorAlpha = Convert.ToInt32(colorData[3]);
 
-                            color = Color.FromArgb(colorRed, colorGreen, colorBlue, colorAlpha);
+                            color = Color.FromArgb(colorAlpha, colorRed, colorGreen, colorBlue);
                             this.ColorDefinitions.Add(keyName, color);
                         }
                         else

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Threading;
 using Gardetix.TeldaLor.Pcsw.Card;
 using Gardetix.TeldaLor.Pcsw.Device;
@@ -88,10 +89,10 @@ namespace WirelessManager.Tests
         }
 
         [Fact]
-        public void PhonebookEntryWrittenThroughSystemPhonebookReadsBack()
+        public void PhonebookEntryWrittenThroughSystemPhonebookGoesToAFreeSlot()
         {
-            Until(() => myCard.Phonebook.PhonebookData.TotalEntryCount > 0, 30);
             DataPhonebook book = myCard.Phonebook.PhonebookData;
+            Until(() => book.MirrorState == PhonebookDataState.Ready, 30);
             book.EraseChangeData();
             book.MirrorChangeType = PhonebookMirrorChangeType.AddEntries;
             book.AddChangeEntry(new PhonebookEntry("Kari Nordmann", string.Empty, "+4791234567", 0));
@@ -105,6 +106,8 @@ namespace WirelessManager.Tests
                 return answer != null && answer.Contains("Kari Nordmann");
             }, 20);
             Assert.Contains("\"+4791234567\"", answer);
+            Assert.Contains("Telda Service", answer);
+            Assert.Equal(2, book.SimPhonebookMirrorData[book.SimPhonebookMirrorData.Count - 1].SimIndex);
         }
 
         [Fact]
@@ -129,6 +132,261 @@ namespace WirelessManager.Tests
                 return received != null;
             }, 30);
             Assert.True(myCard.Messages.List.Count > before);
+        }
+
+        [Fact]
+        public void PinBlockedByThreeWrongPinsIsUnblockedWithPuk()
+        {
+            for (int tries = 2; tries >= 0; tries--)
+            {
+                myCard.Hardware.FacilityLockScChangePin("0000", "1234");
+                int left = tries;
+                Until(() => myCard.Hardware.LockRetryData.Chv1 == left || myCard.Hardware.Lock.Lock == LockType.Puk, 15);
+            }
+            Until(() => myCard.Hardware.Lock.Lock == LockType.Puk, 15);
+
+            myCard.Hardware.UnlockPuk("12345678", "1234");
+
+            Until(() => myCard.Hardware.Lock.Lock == LockType.Ready, 20);
+            Until(() => myCard.Hardware.LockRetryData.Chv1 == 3, 10);
+        }
+
+        [Fact]
+        public void RadioTurnsOffAndOnAgain()
+        {
+            Until(() => myCard.Network.Service.HasService, 30);
+            myCard.Hardware.DisableGsmRadio();
+            Until(() => !myCard.Hardware.Radio.IsOn && !myCard.Network.Service.HasService && myCard.Hardware.Radio.FunctionLevel == 4, 20);
+
+            myCard.Hardware.EnableGsmRadio(CardInterface.CFUN_AUTO_BAND);
+            Until(() => myCard.Hardware.Radio.IsOn && myCard.Network.Service.HasService && myCard.Hardware.Radio.FunctionLevel == 1, 30);
+        }
+
+        [Fact]
+        public void RadioAccessTechnologyFollowsTheChoice()
+        {
+            Until(() => myCard.Network.Service.HasService, 30);
+            myCard.Hardware.EnableGsmRadio(CardInterface.CFUN_GPRS_2G_ONLY);
+            Until(() => myCard.Network.Service.ServiceType == ServiceType.Edge, 30);
+
+            myCard.Hardware.EnableGsmRadio(CardInterface.CFUN_UMTS_ONLY);
+            Until(() => myCard.Network.Service.ServiceType == ServiceType.Hsdpa, 30);
+
+            myCard.Hardware.EnableGsmRadio(CardInterface.CFUN_AUTO_BAND);
+            Until(() => myCard.Hardware.Radio.FunctionLevel == 1 && myCard.Network.Service.HasService, 30);
+        }
+
+        [Fact]
+        public void ConnectsThroughTheDriverCountsAndDisconnects()
+        {
+            Until(() => myCard.Network.Service.HasService && myCard.Network.PacketAttach.IsAttached, 30);
+            ConnectionData status = myCard.Connection.Status;
+            myCard.Connection.Connect("internet", "", "", "", "", 0, true);
+            Until(() => status.State == ConnectionState.Connected, 30);
+            Assert.False(string.IsNullOrEmpty(status.IPAdress));
+            Until(() => myCard.Connection.Statistics.IsValid && myCard.Connection.Statistics.Milliseconds > 0, 10);
+
+            myCard.Connection.Disconnect();
+            Until(() => status.State == ConnectionState.Disconnected, 30);
+            Assert.Equal(ConnectionReason.UserInitiated, status.Reason);
+        }
+
+        [Fact]
+        public void ConnectsAndDisconnectsThroughDialUp()
+        {
+            Until(() => myCard.Network.Service.HasService && myCard.Network.PacketAttach.IsAttached, 30);
+            ConnectionData status = myCard.Connection.Status;
+            myCard.Connection.Connect("internet", "user", "secret", "", "", 0, false);
+            Until(() => status.State == ConnectionState.Connected, 30);
+            Assert.False(status.IsRasError);
+            Until(() => myCard.Connection.Statistics.Milliseconds > 0, 10);
+
+            myCard.Connection.Disconnect();
+            Until(() => status.State == ConnectionState.Disconnected, 30);
+            myCard.Connection.Connect("internet", "", "", "", "", 0, true);
+            myCard.Connection.Disconnect();
+        }
+
+        [Fact]
+        public void OperatorScanThenManualAndAutomaticSelection()
+        {
+            Until(() => myCard.Network.Service.HasService, 30);
+            myCard.Network.setOperatorFinished = false;
+            myCard.Network.retrieveOperatorlist(false, CardInterface.CFUN_AUTO_BAND, myCard.Hardware.Radio);
+            Until(() => myCard.Network.setOperatorFinished, 30);
+            ArrayList names = (ArrayList)myCard.Network.OperatorList[0];
+            Assert.Contains(names.ToArray(), n => n.ToString().Contains("Lor Net"));
+
+            myCard.Network.setOperatorFinished = false;
+            myCard.Network.SetOperator("AT+COPS=1,2,\"00102\",0", false, CardInterface.CFUN_AUTO_BAND, myCard.Hardware.Radio);
+            Until(() => myCard.Network.setOperatorFinished && myCard.Network.Service.LongOperatorName == "Lor Net", 30);
+            Assert.True(myCard.Network.blnManualOperator);
+
+            myCard.Network.SetOperator("AT+COPS=0,0", false, CardInterface.CFUN_AUTO_BAND, myCard.Hardware.Radio);
+            Until(() => myCard.Network.Service.LongOperatorName == "Telda Mobile", 30);
+        }
+
+        [Fact]
+        public void PreferredNetworksAreReadChangedAndApplied()
+        {
+            PreferredNetworkData data = myCard.Network.PreferredNetData;
+            myCard.Network.PopulateCOPNCache();
+            Until(() => data.PreferredNetworkState == PrefNetState.DoneReadCOPN, 20);
+            myCard.Network.PopulatePrefNetCache();
+            Until(() => data.PreferredNetworkState == PrefNetState.DoneReadPrefNet, 20);
+            Assert.Equal("Lor Net", data.PreferredNetworkCache[0].AlphaName);
+
+            data.PreferredNetworkCache.RemoveAt(0);
+            data.PreferredNetworkCache.Add(data.CopnCache.Find(n => n.Plmn == "00103"));
+            myCard.Network.UpdatePreferredList();
+            Until(() => data.PreferredNetworkState == PrefNetState.DoneWritePrefNet, 20);
+
+            Assert.Single(data.PreferredNetworkCache);
+            Assert.Equal("Fjord Tel", data.PreferredNetworkCache[0].AlphaName);
+            Assert.Equal(1, data.PreferredNetworkCache[0].PrefIndex);
+        }
+
+        [Fact]
+        public void PhoneLockSimPinLockAndPinChange()
+        {
+            FacilityLockData locks = myCard.Hardware.FacilityLockData;
+            Until(() => locks.ClckRead && locks.IsActiveSC, 30);
+
+            locks.ClckRead = false;
+            myCard.Hardware.FacilityLockPsControl("0000", true, false);
+            Until(() => locks.ClckRead && locks.PhoneLockState == PSLockState.StateOn, 15);
+            Assert.True(locks.IsActiveSC);
+            locks.ClckRead = false;
+            myCard.Hardware.FacilityLockPsControl("0000", false, false);
+            Until(() => locks.ClckRead && locks.PhoneLockState == PSLockState.StateOff, 15);
+            Assert.True(locks.IsActiveSC);
+
+            myCard.Hardware.FacilityLockScControl("1234", false);
+            Until(() => !locks.IsActiveSC, 15);
+            myCard.Hardware.FacilityLockScControl("1234", true);
+            Until(() => locks.IsActiveSC, 15);
+
+            locks.FacilityLockResponse = FacilityLockResponse.StateChanged;
+            myCard.Hardware.FacilityLockScChangePin("1234", "4321");
+            Until(() => locks.FacilityLockResponse == FacilityLockResponse.ResponseOk, 15);
+            locks.FacilityLockResponse = FacilityLockResponse.StateChanged;
+            myCard.Hardware.FacilityLockScChangePin("4321", "1234");
+            Until(() => locks.FacilityLockResponse == FacilityLockResponse.ResponseOk, 15);
+        }
+
+        [Fact]
+        public void CallForwardingIsSetQueriedAndCancelled()
+        {
+            Until(() => myCard.Network.Service.HasService, 30);
+            ServiceData service = myCard.Network.Service;
+            SetForwarding(1);
+            Assert.Equal(DivertCallResults.EnableSuccess, service.CallForwardResultVoiceAlways);
+            myCard.Network.GetCallForward("AT+CCFC=0,2", "AT+CCFC=1,2", "AT+CCFC=2,2", "AT+CCFC=3,2");
+            Until(() => service.HasUnconditionalCallForwardingRetrieveRoutineReturned && service.HasNotReachableCallForwardingRetrieveRoutineReturned, 30);
+            Assert.Equal("4791112222", service.CallForwardNumberVoiceAlways);
+
+            SetForwarding(0);
+            Assert.Equal(DivertCallResults.DisableSuccess, service.CallForwardResultVoiceAlways);
+            myCard.Network.GetCallForward("AT+CCFC=0,2", "AT+CCFC=1,2", "AT+CCFC=2,2", "AT+CCFC=3,2");
+            Until(() => service.HasUnconditionalCallForwardingRetrieveRoutineReturned, 30);
+            Assert.Equal(string.Empty, service.CallForwardNumberVoiceAlways);
+        }
+
+        /// <summary>Sets (mode 1) or cancels (mode 0) voice forwarding always, as the Divert page sends it.</summary>
+        private void SetForwarding(int mode)
+        {
+            myCard.Network.SetCallForward("AT+CCFC=0," + mode + ",\"4791112222\",145,1", "+4791112222",
+                "AT+CCFC=1,0,\"\",129,1", "", "AT+CCFC=2,0,\"\",129,1", "", "AT+CCFC=3,0,\"\",129,1", "",
+                "AT+CCFC=0,0,\"\",129,4", "", "AT+CCFC=0,0,\"\",129,16", "", "AT+CCFC=0,0,\"\",129,32", "");
+            Until(() => myCard.Network.Service.HaveAllCallForwardingSetRoutinesReturned(), 30);
+        }
+
+        [Fact]
+        public void InformationShowsSubscriberAndCardIdentity()
+        {
+            Until(() => !string.IsNullOrEmpty(myCard.Subscriber.Network.ICCID) && !string.IsNullOrEmpty(myCard.Subscriber.Network.VoicemailNumber)
+                && !string.IsNullOrEmpty(myCard.Hardware.Information.SerialNumber), 30);
+            Assert.Equal("001010123456789", myCard.Subscriber.Sim.Imsi);
+            Assert.Equal("+4740000100", myCard.Subscriber.Network.SmsServiceCenter);
+            Assert.Equal("+4740001234", myCard.Subscriber.Network.VoicemailNumber);
+            Assert.Equal("8900101123456789012", myCard.Subscriber.Network.ICCID);
+            Assert.Equal("F3507g", myCard.Hardware.Information.Model);
+            Assert.Equal("R2A07", myCard.Hardware.Information.Version);
+            Assert.Equal("004401823456781", myCard.Hardware.Information.SerialNumber);
+        }
+
+        [Fact]
+        public void TerminalCommandGetsTheCardsAnswer()
+        {
+            string answer = null;
+            myCard.SendATCmd("AT+CGMR", 10000, (s, e) => answer = e.Text);
+            Until(() => answer != null, 15);
+            Assert.StartsWith("R2A07", answer);
+            Assert.Contains("OK", answer);
+        }
+
+        [Fact]
+        public void GpsTurnsOnTracksAndTurnsOff()
+        {
+            Until(() => myCard.Hardware.Radio.IsOn, 30);
+            Assert.True(myCard.GPS.EnableGPS(GPSMode.Standalone, 1, false));
+            Until(() => myCard.GPS.GPSReceiverStatus.Status == GPSStatus.LockedAndTracking, 20);
+            Assert.Equal(GPSMode.Standalone, myCard.GPS.GPSControl.Mode);
+            Assert.True(myCard.GPS.OpenGPSPort());
+            Assert.StartsWith("$GP", myCard.GPS.ReadNMEASentence());
+            myCard.GPS.CloseGPSPort();
+
+            myCard.GPS.DisableGPS();
+            Until(() => myCard.GPS.GPSReceiverStatus.Status == GPSStatus.Off, 20);
+        }
+
+        [Fact]
+        public void SimToolkitTextIsShownAndAnswered()
+        {
+            bool shown = false;
+            myCard.STK.STKDisplay.Subscribe((s, e) => shown = true);
+            myCard.SendATCmd("AT*XSTKDISP=\"Top up now\"", 10000, null);
+            Until(() => shown, 10);
+            Assert.Equal("Top up now", myCard.STK.STKDisplay.DisplayText);
+
+            string answer = null;
+            myCard.STK.SendSTKDisplayResponse(true);
+            myCard.SendATCmd("AT", 10000, (s, e) => answer = e.Text);
+            Until(() => answer != null, 15);
+        }
+
+        [Fact]
+        public void IncomingCallRaisesTheCallEvent()
+        {
+            Until(() => myCard.Network.Service.HasService, 30);
+            bool called = false;
+            myCard.Phonebook.IncomingCallEvent.Subscribe((s, e) => called = true);
+            myCard.SendATCmd("AT*XRING=\"+4798765432\"", 10000, null);
+            Until(() => called, 10);
+            Assert.Equal("+CRING: VOICE", myCard.Phonebook.CringResponse);
+            Assert.Equal("+CLIP: \"+4798765432\",145", myCard.Phonebook.ClipResponse);
+        }
+
+        [Fact]
+        public void StatusReportOfASentMessageArrives()
+        {
+            Until(() => myCard.Network.Service.HasService, 30);
+            TextMessage message = new TextMessage("+4791234567", "Report back");
+            message.StatusReport = true;
+            Assert.True(myCard.Messages.Send(message, MessageValidityPeriod.OneDay, null));
+
+            Until(() =>
+            {
+                for (int i = 0; i < myCard.Messages.List.Count; i++)
+                {
+                    TextMessage m = myCard.Messages.List.GetMessage(i);
+                    if (m.StatusReport && m.Address == "+4791234567")
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }, 30);
         }
 
         [Fact]

@@ -135,13 +135,16 @@ namespace WirelessManager.Tests
         }
 
         [Fact]
-        public void ConnectButtonConnectsAndDisconnects()
+        public void EnableThenConnectButtonConnectsAndDisconnects()
         {
             PresenterCore core = StartProgram();
             try
             {
                 MainView view = MainWindow();
                 EnterPin(view, "1234");
+                Button enable = Find<Button>(view, "buttonEnable");
+                Assert.True(WaitFor(() => enable.Visible), "the radio does not wait to be enabled");
+                enable.PerformClick();
                 ConnectButton button = Find<ConnectButton>(view, "connectButton");
 
                 Assert.True(WaitFor(() => button.ImageIndex == (int)ConnectButtonState.Disconnected), "never ready to connect");
@@ -157,45 +160,42 @@ namespace WirelessManager.Tests
         }
 
         /// <summary>
-        /// File, Exit must end Application.Run; the program runs on a thread of its own so its
-        /// message loop is its own.
+        /// File, Exit must end Application.Run. A guard timer ends a loop that Exit leaves running,
+        /// so the test fails rather than hangs.
         /// </summary>
         [Fact]
         public void ExitFromTheFileMenuEndsTheMessageLoop()
         {
+            PresenterCore core = StartProgram();
             bool exitClicked = false;
-            Exception failure = null;
-            Thread ui = new Thread(() =>
+            bool timedOut = false;
+            System.Windows.Forms.Timer click = new System.Windows.Forms.Timer();
+            System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer();
+            click.Interval = 500;
+            click.Tick += delegate
             {
-                try
-                {
-                    PresenterCore core = StartProgram();
-                    System.Windows.Forms.Timer click = new System.Windows.Forms.Timer();
-                    click.Interval = 500;
-                    click.Tick += delegate
-                    {
-                        click.Stop();
-                        MainView view = MainWindow();
-                        ToolStripMenuItem file = (ToolStripMenuItem)Find<MenuStrip>(view, "menuStrip").Items[0];
-                        exitClicked = true;
-                        file.DropDownItems[0].PerformClick();
-                    };
-                    click.Start();
-                    Application.Run();
-                    click.Dispose();
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                }
-            });
-            ui.IsBackground = true;
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
+                click.Stop();
+                ToolStripMenuItem file = (ToolStripMenuItem)Find<MenuStrip>(MainWindow(), "menuStrip").Items[0];
+                exitClicked = true;
+                file.DropDownItems[0].PerformClick();
+            };
+            guard.Interval = TimeoutSeconds * 1000;
+            guard.Tick += delegate
+            {
+                guard.Stop();
+                timedOut = true;
+                core.Stop();
+                Application.Exit();
+            };
+            click.Start();
+            guard.Start();
 
-            Assert.True(ui.Join(TimeSpan.FromSeconds(TimeoutSeconds)), "Application.Run did not end");
-            Assert.Null(failure);
-            Assert.True(exitClicked);
+            Application.Run();
+            click.Dispose();
+            guard.Dispose();
+
+            Assert.True(exitClicked, "the loop ended before Exit was clicked");
+            Assert.False(timedOut, "Exit did not end Application.Run");
         }
     }
 }

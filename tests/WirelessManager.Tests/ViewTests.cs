@@ -168,7 +168,7 @@ namespace WirelessManager.Tests
 
                 Assert.True(view.IsDisposed);
                 Assert.True(page.IsDisposed);
-                Assert.Equal(CardInterface.CFUN_GPRS_2G_ONLY, myCore.UserSettings.RatPreference);
+                Assert.Equal(CardInterface.CFUN_GPRS_2G_ONLY, myCore.UserSettings.GetRAT(myCore.CardCore.Subscriber.Sim.SimTechnology));
                 Pump(() => myCore.CardCore.LastCfunSent == CardInterface.CFUN_GPRS_2G_ONLY, 30);
             }
             finally
