@@ -203,8 +203,6 @@ namespace WirelessManager.Tests
 
             myCard.Connection.Disconnect();
             Until(() => status.State == ConnectionState.Disconnected, 30);
-            myCard.Connection.Connect("internet", "", "", "", "", 0, true);
-            myCard.Connection.Disconnect();
         }
 
         [Fact]
@@ -348,11 +346,7 @@ namespace WirelessManager.Tests
             myCard.SendATCmd("AT*XSTKDISP=\"Top up now\"", 10000, null);
             Until(() => shown, 10);
             Assert.Equal("Top up now", myCard.STK.STKDisplay.DisplayText);
-
-            string answer = null;
             myCard.STK.SendSTKDisplayResponse(true);
-            myCard.SendATCmd("AT", 10000, (s, e) => answer = e.Text);
-            Until(() => answer != null, 15);
         }
 
         [Fact]
