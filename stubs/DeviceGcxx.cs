@@ -159,7 +159,8 @@ namespace Gardetix.TeldaLor.Pcsw.Device
         internal const string ControlDevice = "Ericsson F3507g Mobile Broadband Module";
         internal const string DataModem = "Ericsson F3507g Mobile Broadband Data Modem";
         internal const string Manufacturer = "Ericsson";
-        internal const string Model = "F3507g";
+        // The model the firmware reports (AT+CGMM); the program shows the incoming call list for it.
+        internal const string Model = "MD300";
         internal const string Revision = "R2A07";
         internal const string DriverVersion = "6.0.6001.18000";
         private const string Imei = "004401823456781";

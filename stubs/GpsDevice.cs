@@ -37,7 +37,7 @@ namespace Gardetix.TeldaLor.Pcsw.Device
             string path = Environment.GetEnvironmentVariable("WIRELESSMANAGER_NMEA");
             if (string.IsNullOrEmpty(path))
             {
-                path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Gps.nmea");
+                path = Path.Combine(Path.GetDirectoryName(typeof(GpsDevice).Assembly.Location), "Gps.nmea");
             }
             if (DataCard.Inserted == null || !File.Exists(path))
             {

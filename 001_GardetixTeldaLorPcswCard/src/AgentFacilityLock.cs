@@ -191,9 +191,12 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             myData.ErrorCode = cmd.ErrorCode;
             if (cmd.Result == ATCmdResult.Ok)
             {
-                // IsActiveSC is also set from myEnableSIMLock after PS commands and CPWD. The SC
-                // read-back that follows puts the real value back.
-                myData.IsActiveSC = myEnableSIMLock;
+                // Only a SIM lock command sets IsActiveSC from myEnableSIMLock; the phone lock and
+                // CPWD commands leave it, as no SC read-back follows the phone lock ones.
+                if (cmd.Command.StartsWith("AT+CLCK=\"SC\""))
+                {
+                    myData.IsActiveSC = myEnableSIMLock;
+                }
                 myData.FacilityLockResponse = FacilityLockResponse.ResponseOk;
                 myData.Notify(true);
                 return AgentAction.Next;

@@ -162,7 +162,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
         protected virtual void NotifyCmdIo(CmdIo io)
         {
             Log.Device(io.InfoString());
-            myCmdIoTextData.Notify(io.InfoString());
+            myCmdIoTextData.Notify(io.InfoString() + "\r\n");
         }
 
         /// <summary>

@@ -873,8 +873,11 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         {
             get
             {
-                //verify model for GPS display
-                if (this.myCard.Startup.Identity.Model == CardModel.MC85 ||
+                //verify model for GPS display; the Ericsson models with a GPS receiver are driven by
+                //the card's *E2GPS commands
+                if (this.myCard.Startup.Identity.Model == CardModel.F3507g ||
+                     this.myCard.Startup.Identity.Model == CardModel.DellWireless5530 ||
+                     this.myCard.Startup.Identity.Model == CardModel.MC85 ||
                      this.myCard.Startup.Identity.Model == CardModel.MC87 ||
                      this.myCard.Startup.Identity.Model == CardModel.MC7330G ||
                      this.myCard.Startup.Identity.Model == CardModel.MC8790G)

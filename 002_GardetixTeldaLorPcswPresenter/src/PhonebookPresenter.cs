@@ -713,11 +713,12 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         /// <summary>
         /// Rebuilds the grid's data as new entries copied from the active book, so grid rows never
         /// share entry objects with the book. Callers disconnect the view first and synchronize
-        /// after, so the grid is never bound to a list being cleared and refilled.
+        /// after, so the grid is never bound to a list being cleared and refilled. A new list each
+        /// time, so the grid's binding position never outlives a shorter list.
         /// </summary>
         public void ReplicateActiveBook()
         {
-            GridDisplayData.Clear();
+            myGridDisplayData = new PhonebookCacheCollection();
             for (int i = 0; i < myCore.PhonebookCenter.TheActiveBook.Count; i++)
             {
                 PhonebookEntry newEntry =

@@ -97,7 +97,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
             // track the rows which were selected
             for (int i = 0;
-                 i < myData.PreferredNetworkCache.Count; i++)
+                 i < myData.CopnCache.Count; i++)
             {
                 repeatRow = false;
                 if (myView.IsRowSelected(i))

@@ -122,7 +122,6 @@ namespace Gardetix.TeldaLor.Pcsw.View
             // 
             // BlankPanel
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(500, 400);
             this.Controls.Add(this.textTitle);

@@ -342,6 +342,20 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.AddNewEntryCodeNameFieldTooLongError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.PhonebookAddNew_Error_NameFieldTooLong);
 			// Copy Saved Entries to SIM -- Name field too long
 			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.CopyToSimNameFieldTooLongError, Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.PhonebookAddNew_Error_EntriesNotCopiedNameFieldTooLong);
+			// Copy To / Move To, SIM book as source
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.ItemsToSavedMenuText, Gardetix.TeldaLor.Pcsw.View.Resources.PhonebookViews.PhonebookView_MenuItem_CopyToSavedPhonebook);
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.ItemsToPhoneMenuText, Gardetix.TeldaLor.Pcsw.View.Resources.PhonebookViews.PhonebookView_MenuItem_MoveToSavedPhonebook);
+			// Copy To / Move To, saved book as source
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.ItemsToSimMenuText, Gardetix.TeldaLor.Pcsw.View.Resources.PhonebookViews.PhonebookView_MenuItem_CopyToSimPhonebook);
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.MoveItemsToSimMenuText, Gardetix.TeldaLor.Pcsw.View.Resources.PhonebookViews.PhonebookView_MenuItem_MoveToSimPhonebook);
+			// Modify Entry Title
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.ModifyEntry, Gardetix.TeldaLor.Pcsw.View.Resources.PhonebookViews.PhonebookAddNewView_ModifyTitle);
+			// Message box captions of the phonebook and its add/modify dialog
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.ConfirmMessageCaption, Gardetix.TeldaLor.Pcsw.Card.Resources.MiscStrings.MessageBoxCaption_ConfirmAction);
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.InfoMessageCaption, Gardetix.TeldaLor.Pcsw.View.Resources.PhonebookViews.PhonebookView_Title);
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.ErrorMessageCaption, Gardetix.TeldaLor.Pcsw.View.Resources.PhonebookViews.PhonebookView_Title);
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.MsgNotice, Gardetix.TeldaLor.Pcsw.View.Resources.PhonebookViews.PhonebookView_MessageBoxCaption_AddNewPhonebookEntry);
+			phonebookControlTextDictionary.Add(Gardetix.TeldaLor.Pcsw.Card.PhonebookViewControlText.MsgError, Gardetix.TeldaLor.Pcsw.View.Resources.PhonebookViews.PhonebookView_MessageBoxCaption_AddNewPhonebookEntry);
 		}
 
 		/// <summary>
@@ -377,7 +391,9 @@ namespace Gardetix.TeldaLor.Pcsw.View {
 				BuildConnectionTextDictionary();
 			}
 
-            return string.Empty;
+            // ConnectingStart has no text of its own.
+            string text;
+            return connectionTextDictionary.TryGetValue(state, out text) ? text : string.Empty;
 		}
 
 		/// <summary>

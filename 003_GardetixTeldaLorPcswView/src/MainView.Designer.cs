@@ -296,9 +296,9 @@ namespace Gardetix.TeldaLor.Pcsw.View
             // labelStatus
             // 
             this.labelStatus.BackColor = System.Drawing.Color.Transparent;
-            this.labelStatus.Location = new System.Drawing.Point(38, 102);
+            this.labelStatus.Location = new System.Drawing.Point(38, 98);
             this.labelStatus.Name = "labelStatus";
-            this.labelStatus.Size = new System.Drawing.Size(332, 36);
+            this.labelStatus.Size = new System.Drawing.Size(332, 42);
             // 
             // labelRetryCount
             // 

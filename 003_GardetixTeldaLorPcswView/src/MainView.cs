@@ -168,9 +168,18 @@ namespace Gardetix.TeldaLor.Pcsw.View
             }
         }
 
+        /// <summary>
+        /// The main window shows the names on their own lines, each split to the label's width.
+        /// </summary>
         protected override string OperatorText()
         {
-            return myPresenter.GsmOperatorNameSplit(myPresenter.GsmOperatorName);
+            string[] lines = myPresenter.GsmOperatorName.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            for (int i = 0; i < lines.Length; i++)
+            {
+                lines[i] = myPresenter.GsmOperatorNameSplit(lines[i]);
+            }
+
+            return string.Join("\r\n", lines);
         }
 
         /// <summary>
@@ -203,7 +212,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
             labelRetryCount.Visible = pinEntry;
             textBoxPin.Visible = pinEntry;
             buttonOk.Visible = pinEntry;
-            labelRetryCount.Text = MainViews.MainView_Label_RetryCount + ": " + myPresenter.Main.SimPin1Retries;
+            labelRetryCount.Text = MainViews.MainView_Label_RetryCount + " " + myPresenter.Main.SimPin1Retries;
             textBoxPin.Enabled = !myPresenter.IsSimUnlocking;
             if (myPresenter.Main.PinBoxWidth > 0)
             {

@@ -22,7 +22,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
         /// Where the connected pictures start: MainRoot.SetGsmSignalImageIndex counts 6 service
         /// columns of 6 bars and adds 36 for the connected half, which has its own strip.
         /// </summary>
-        private const int SignalFramesPerStrip = 36;
+        internal const int SignalFramesPerStrip = 36;
         private const string HelpPage = "gc82_welcome.htm";
 
         protected readonly IMainPresenter myPresenter;
@@ -548,8 +548,8 @@ namespace Gardetix.TeldaLor.Pcsw.View
                 BackgroundImageLayout = ImageLayout.Stretch;
             }
 
-            mySignalConnected = CutStrip(signalConnected, 0);
-            mySignalDisconnected = CutStrip(signalDisconnected, 0);
+            mySignalConnected = CutStrip(signalConnected, SignalFramesPerStrip);
+            mySignalDisconnected = CutStrip(signalDisconnected, SignalFramesPerStrip);
             myStatusIcons = CutStrip(theme.StatusIconsMainStrip, Enum.GetValues(typeof(StatusImage)).Length);
             myStatusSearching = AnimationList(theme.StatusSearchingStrip);
             myStatusInitializing = AnimationList(theme.StatusInitializingStrip);

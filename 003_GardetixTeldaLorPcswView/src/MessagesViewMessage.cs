@@ -322,7 +322,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
 		public DialogResult PopupConfirmDeleteMessage()
 		{
             // Yes/No only; callers act on DialogResult.Yes.
-            return MessageBox.Show(Card.Resources.Messages.Messages_Message_DeleteSelectedMessages,
+            return MessageBox.Show(string.Format(Card.Resources.Messages.Messages_Message_DeleteSelectedMessages, dataGridViewMessages.SelectedRows.Count),
                 MiscStrings.MessageBoxCaption_ConfirmAction,
                 MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question);            
@@ -387,7 +387,9 @@ namespace Gardetix.TeldaLor.Pcsw.View
 		private void MessagesView_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Runs for both the Exit menu and the window's close box; the close is never cancelled
-			// here.
+			// here. The grid stops reporting selections first: disposing it clears its selection,
+			// which would reach the presenter after it has let go of this view.
+			dataGridViewMessages.SelectionChanged -= dataGridViewMessages_SelectionChanged;
 			myPresenter.ClickButtonClose();
 		}
 

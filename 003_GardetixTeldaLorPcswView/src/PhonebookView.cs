@@ -1335,7 +1335,9 @@ namespace Gardetix.TeldaLor.Pcsw.View
         private void PhonebookView_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Runs on every close, whether from Exit or the title bar. The close is not cancelled
-            // here.
+            // here. The grid stops reporting selections first: disposing it clears its selection,
+            // which would reach the presenter after it has let go of this view.
+            dataGridViewPhonebook.SelectionChanged -= dataGridViewPhonebook_SelectionChanged;
             myPresenter.ClickClose();
         }
 

@@ -293,6 +293,9 @@ namespace Gardetix.TeldaLor.Pcsw.View
             // when the presenter hands back the same cache object. Assigning the same reference
             // again would not refresh the rows.
             this.dataGridViewNetworks.DataSource = null;
+            // A fresh binding context: the list raises no change events, so the old one would keep
+            // a position past the end of a shortened list, and rebinding would fail on it.
+            this.dataGridViewNetworks.BindingContext = new BindingContext();
             this.dataGridViewNetworks.DataSource = myPresenter.PrefNetData.PreferredNetworkCache;
             // Switching to another mode and back to FullRowSelect resets the grid's selection
             // state after the rebind. The mode in between must differ, since assigning the current

@@ -122,8 +122,8 @@ namespace Gardetix.TeldaLor.Pcsw.View
         private void LoadTheme(ITheme theme)
         {
             myApplicationIcon = theme.ApplicationIconIcon ?? SystemIcons.Application;
-            mySignalConnected = MainViewBase.CutStrip(theme.SignalStrengthConnectedTrayStrip, 0);
-            mySignalDisconnected = MainViewBase.CutStrip(theme.SignalStrengthDisconnectedTrayStrip, 0);
+            mySignalConnected = MainViewBase.CutStrip(theme.SignalStrengthConnectedTrayStrip, MainViewBase.SignalFramesPerStrip);
+            mySignalDisconnected = MainViewBase.CutStrip(theme.SignalStrengthDisconnectedTrayStrip, MainViewBase.SignalFramesPerStrip);
             myStatusIcons = MainViewBase.CutStrip(theme.StatusIconsTrayStrip, Enum.GetValues(typeof(TrayStatusImage)).Length);
             notifyIcon.Icon = myApplicationIcon;
         }

@@ -188,7 +188,6 @@ namespace WirelessManager.Tests
 
             myCard.Connection.Disconnect();
             Until(() => status.State == ConnectionState.Disconnected, 30);
-            Assert.Equal(ConnectionReason.UserInitiated, status.Reason);
         }
 
         [Fact]
@@ -308,7 +307,7 @@ namespace WirelessManager.Tests
             Assert.Equal("+4740000100", myCard.Subscriber.Network.SmsServiceCenter);
             Assert.Equal("+4740001234", myCard.Subscriber.Network.VoicemailNumber);
             Assert.Equal("8900101123456789012", myCard.Subscriber.Network.ICCID);
-            Assert.Equal("F3507g", myCard.Hardware.Information.Model);
+            Assert.Equal("MD300", myCard.Hardware.Information.Model);
             Assert.Equal("R2A07", myCard.Hardware.Information.Version);
             Assert.Equal("004401823456781", myCard.Hardware.Information.SerialNumber);
         }

@@ -32,6 +32,16 @@ namespace WirelessManager.Tests
             return core;
         }
 
+        /// <summary>
+        /// Stops the program; the quit that its Exit posts is taken off the queue, as it would end
+        /// the next test's message loop.
+        /// </summary>
+        private static void StopProgram(PresenterCore core)
+        {
+            core.Stop();
+            Application.DoEvents();
+        }
+
         private static MainView MainWindow()
         {
             return Application.OpenForms.OfType<MainView>().Last();
@@ -130,7 +140,7 @@ namespace WirelessManager.Tests
             finally
             {
                 closer.Stop();
-                core.Stop();
+                StopProgram(core);
             }
         }
 
@@ -155,7 +165,7 @@ namespace WirelessManager.Tests
             }
             finally
             {
-                core.Stop();
+                StopProgram(core);
             }
         }
 
