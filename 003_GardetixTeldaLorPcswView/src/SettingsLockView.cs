@@ -68,6 +68,9 @@ namespace Gardetix.TeldaLor.Pcsw.View
             this.myPresenter = presenter;
 
             this.InitializeComponent();
+            // The groups were scaled to the font in InitializeComponent; both widths follow them.
+            this.groupBoxSimLockMinWidth = this.groupBoxSimLockMinWidth * this.groupBoxSimLock.Width / this.groupBoxSimLockMaxWidth;
+            this.groupBoxSimLockMaxWidth = this.groupBoxSimLock.Width;
             // Runs after InitializeComponent because the controls do not exist before it. It
             // overwrites the designer's English text with resource strings.
             this.SetLocalizableResources();

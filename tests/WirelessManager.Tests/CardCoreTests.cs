@@ -184,10 +184,19 @@ namespace WirelessManager.Tests
             myCard.Connection.Connect("internet", "", "", "", "", 0, true);
             Until(() => status.State == ConnectionState.Connected, 30);
             Assert.False(string.IsNullOrEmpty(status.IPAdress));
-            Until(() => myCard.Connection.Statistics.IsValid && myCard.Connection.Statistics.Milliseconds > 0, 10);
+            TrafficIsCounted();
 
             myCard.Connection.Disconnect();
             Until(() => status.State == ConnectionState.Disconnected, 30);
+        }
+
+        /// <summary>Waits until the connection time counted by the statistics goes on growing.</summary>
+        private void TrafficIsCounted()
+        {
+            StatisticsData statistics = myCard.Connection.Statistics;
+            Until(() => statistics.IsValid && statistics.Milliseconds > 0, 10);
+            ulong first = statistics.Milliseconds;
+            Until(() => statistics.Milliseconds > first, 10);
         }
 
         [Fact]
@@ -198,7 +207,7 @@ namespace WirelessManager.Tests
             myCard.Connection.Connect("internet", "user", "secret", "", "", 0, false);
             Until(() => status.State == ConnectionState.Connected, 30);
             Assert.False(status.IsRasError);
-            Until(() => myCard.Connection.Statistics.Milliseconds > 0, 10);
+            TrafficIsCounted();
 
             myCard.Connection.Disconnect();
             Until(() => status.State == ConnectionState.Disconnected, 30);

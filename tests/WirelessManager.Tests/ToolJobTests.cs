@@ -1,0 +1,336 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Gardetix.TeldaLor.Pcsw.Card;
+using Gardetix.TeldaLor.Pcsw.Card.Resources;
+using Gardetix.TeldaLor.Pcsw.Presenter;
+using Gardetix.TeldaLor.Pcsw.View;
+using Gardetix.TeldaLor.Pcsw.View.Resources;
+using Xunit;
+
+namespace WirelessManager.Tests
+{
+    /// <summary>
+    /// The information, help, debug, GPS, toolkit and traffic screens, opened from the main and tray
+    /// presenters of the started program and read or driven through their views' controls.
+    /// </summary>
+    public class ToolJobTests : IClassFixture<StartedProgram>
+    {
+        private readonly PresenterCore myCore;
+        private readonly CardCore myCard;
+
+        public ToolJobTests(StartedProgram program)
+        {
+            myCore = program.Core;
+            myCard = program.Card;
+        }
+
+        private static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true)[0];
+        }
+
+        private static string TempFile()
+        {
+            return Path.Combine(Path.GetTempPath(), "wm-tools-" + Guid.NewGuid().ToString("N") + ".txt");
+        }
+
+        private void Connect()
+        {
+            PresenterTests.Pump(() => myCore.MainRoot.GsmHasService && myCore.ConnectionProfileManager.ActiveProfile != null);
+            myCore.MainRoot.ConnectDisconnect();
+            PresenterTests.Pump(() => myCore.MainRoot.RxBytes > 0);
+        }
+
+        private void Disconnect()
+        {
+            myCore.MainRoot.ConnectDisconnect();
+            PresenterTests.Pump(() => myCard.Connection.Status.State == ConnectionState.Disconnected);
+        }
+
+        [Fact]
+        public void PerformanceGraphsSampleTheRatesAndUsageSummaryResetsTheTotals()
+        {
+            Connect();
+            try
+            {
+                Form performance = (Form)myCore.MainPresenter.ClickMenuViewPerformance();
+                HistogramPresenter rx = myCore.PerformancePresenter.RxHistogramPresenter;
+                PresenterTests.Pump(() => rx.MaxRate > 0 && rx.GetRateAtIndex(rx.Index) > 0);
+                Assert.NotEqual(PresenterUtilities.FormatByteValue(0), Find<Label>(performance, "labelReceiveTotal").Text);
+                Find<Button>(performance, "buttonClear").PerformClick();
+                Assert.Equal(0UL, rx.GetRateAtIndex(rx.Index));
+                Find<Button>(performance, "buttonOK").PerformClick();
+                PresenterTests.Pump(() => myCore.PerformancePresenter.View == null);
+
+                Form usage = (Form)myCore.MainPresenter.ClickMenuViewUsageSummary();
+                try
+                {
+                    DataGridView grid = Find<DataGridView>(usage, "dataGridViewUsage");
+                    DataGridViewRow row = grid.Rows[0];
+                    string total = (string)row.Cells["columnTotal"].Value;
+                    Assert.NotEqual(PresenterUtilities.FormatByteValue(0), (string)row.Cells["columnSent"].Value);
+
+                    // The auto reset day is typed into its cell.
+                    grid.CurrentCell = row.Cells["columnAutoResetDay"];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = "15";
+                    grid.EndEdit();
+                    Assert.Equal(15, myCore.CumulativeStatistics.AutoResetDay);
+                    Assert.Equal("15", row.Cells["columnAutoResetDay"].Value);
+
+                    // Reset clears the cumulative total and keeps it as the previous one.
+                    Find<Button>(usage, "buttonReset").PerformClick();
+                    Assert.Equal(PresenterUtilities.FormatByteValue(0), myCore.CumulativeStatistics.CumulativeFormatted);
+                    Assert.NotEqual(PresenterUtilities.FormatByteValue(0), (string)row.Cells["columnPrevTotal"].Value);
+                    Assert.NotEqual(total, (string)row.Cells["columnTotal"].Value);
+                }
+                finally
+                {
+                    usage.Close();
+                }
+            }
+            finally
+            {
+                Disconnect();
+            }
+        }
+
+        [Fact]
+        public void InformationShowsSubscriberCardAndNotConnected()
+        {
+            PresenterTests.Pump(() => myCard.Subscriber.Network.ICCID.Length > 0 && myCard.Subscriber.Network.SmsServiceCenter.Length > 0);
+            Form view = (Form)myCore.MainPresenter.ClickMenuViewInformation();
+            try
+            {
+                Assert.Equal(myCard.Subscriber.Sim.Imsi, Find<Label>(view, "labelSubscriberNumber").Text);
+                Assert.Equal("+4740000100", Find<Label>(view, "labelServiceCenter").Text);
+                Assert.Equal(myCard.Subscriber.Network.ICCID, Find<Label>(view, "labelIccid").Text);
+                Assert.Equal(myCard.Hardware.Information.Model, Find<Label>(view, "labelCardModel").Text);
+                Assert.Equal(myCard.Hardware.Information.SerialNumber, Find<Label>(view, "labelSerialNumber").Text);
+                Assert.NotEqual(string.Empty, Find<Label>(view, "labelDriverVersion").Text);
+                Assert.Equal(Messages.Main_Message_Disconnected, Find<Label>(view, "labelConnectionStatus").Text);
+                Assert.Equal(MiscStrings.NotConnected, Find<Label>(view, "labelApn").Text);
+            }
+            finally
+            {
+                view.Close();
+            }
+        }
+
+        [Fact]
+        public void DiagnosticsChecksEveryStepAndSavesTheLog()
+        {
+            Form view = (Form)myCore.MainPresenter.ClickMenuHelpDiagnostics();
+            string file = TempFile();
+            try
+            {
+                PresenterTests.Pump(() => Find<Label>(view, "labelRegistered").Text == MiscStrings.Yes);
+                foreach (string name in new[] { "labelInserted", "labelCommunicating", "labelSimInserted", "labelSimUnlocked", "labelRadioOn", "labelConnectionProfile" })
+                {
+                    Assert.Equal(MiscStrings.Yes, Find<Label>(view, name).Text);
+                }
+                Assert.Equal(MiscStrings.No, Find<Label>(view, "labelConnected").Text);
+
+                myCore.DiagnosticsPresenter.ClickButtonSaveLog(file);
+                Assert.Contains("CardCore constructor", File.ReadAllText(file));
+            }
+            finally
+            {
+                view.Close();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void AboutFromTheTrayShowsCardIdentity()
+        {
+            string[] seen = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                AboutView about = Application.OpenForms.OfType<AboutView>().FirstOrDefault(form => form.Visible);
+                if (about != null)
+                {
+                    timer.Stop();
+                    seen = new[] { "labelSubscriberId", "labelIccid", "labelModemModel", "labelSerialNumber" }
+                        .Select(name => Find<Label>(about, name).Text).ToArray();
+                    Find<Button>(about, "buttonOk").PerformClick();
+                }
+            };
+            timer.Start();
+            // The About box is modal: this returns once the timer has read and closed it.
+            myCore.TrayPresenter.ClickMenuHelpAbout();
+            timer.Dispose();
+
+            Assert.Equal(new[] { myCard.Subscriber.Sim.Imsi, myCard.Subscriber.Network.ICCID, myCard.Hardware.Information.Model,
+                myCard.Hardware.Information.SerialNumber }, seen);
+            Assert.Equal(myCard.Version().Length + 1, myCore.AboutPresenter.Version().Length);
+        }
+
+        [Fact]
+        public void HelpFromTheMenusOpensTheHelpFileWithoutThrowing()
+        {
+            // Help.ShowHelp has no viewer here; the calls must reach it with the help file.
+            Assert.EndsWith("help.chm", myCore.UserHelp);
+            Assert.Null(Record.Exception(() => myCore.MainPresenter.ClickMenuHelp(null, "gc82_welcome.htm")));
+            Assert.Null(Record.Exception(() => myCore.TrayPresenter.ClickMenuHelp()));
+        }
+
+        [Fact]
+        public void LogViewerFiltersBySourceAndSavesTheLog()
+        {
+            Form view = (Form)myCore.MainPresenter.ClickMenuDebugLog();
+            string file = TempFile();
+            try
+            {
+                TextBox text = Find<TextBox>(view, "txtResponse");
+                foreach (string name in new[] { "checkBoxView", "checkBoxCard", "checkBoxDevice", "checkBoxWarnings", "checkBoxError" })
+                {
+                    Find<CheckBox>(view, name).Checked = false;
+                }
+                Assert.True(Find<CheckBox>(view, "checkBoxPresenter").Checked);
+                Find<Button>(view, "buttonClear").PerformClick();
+                PresenterTests.Pump(() => text.Text.Contains("PRES "));
+                Assert.DoesNotContain("CmdAt", text.Text);
+
+                myCore.MainPresenter.ClickMenuDebugSaveLog(file);
+                string saved = File.ReadAllText(file);
+                Assert.Contains("CmdAt", saved);
+                Assert.Contains("ClickMenuDebugSaveLog", saved);
+            }
+            finally
+            {
+                view.Close();
+                File.Delete(file);
+            }
+            Assert.Null(myCore.LogPresenter.View);
+        }
+
+        [Fact]
+        public void DeviceIoTraceShowsEachIoctlOnItsOwnLineAndHoldsItWhileNotScrolling()
+        {
+            Form view = (Form)myCore.MainPresenter.ClickMenuDebugIoctl();
+            try
+            {
+                TextBox text = Find<TextBox>(view, "txtOutput");
+                CheckBox scroll = Find<CheckBox>(view, "checkBoxScroll");
+                Connect();
+                PresenterTests.Pump(() => text.Lines.Count(line => line.Contains("GprsQueryStatistics")) >= 2);
+
+                // Held back while scrolling is off, written in order when it is back on.
+                scroll.Checked = false;
+                Find<Button>(view, "buttonClear").PerformClick();
+                DateTime until = DateTime.Now.AddSeconds(2.5);
+                PresenterTests.Pump(() => DateTime.Now > until);
+                Assert.Equal(string.Empty, text.Text);
+                scroll.Checked = true;
+                PresenterTests.Pump(() => text.Lines.Count(line => line.StartsWith("CmdIo ")) >= 3);
+            }
+            finally
+            {
+                Disconnect();
+                view.Close();
+            }
+            Assert.Null(myCore.IoctlPresenter.View);
+        }
+
+        [Fact]
+        public void GpsTurnsOnShowsTheFixInBothUnitsAndTurnsOff()
+        {
+            Assert.True(myCore.MainPresenter.IsGPSDisplay);
+            Form view = (Form)myCore.MainPresenter.ClickMenuGPS();
+            try
+            {
+                Button onOff = Find<Button>(view, "buttonGPSOnOff");
+                PresenterTests.Pump(() => onOff.Enabled);
+                onOff.PerformClick();
+                PresenterTests.Pump(() => Find<Label>(view, "labelLatitude").Text.StartsWith("N 59"));
+                Assert.Equal(Messages.GPS_Message_GPSStatusLockedAndTracking, Find<Label>(view, "labelReceiverStatus").Text);
+                Assert.StartsWith("E 10", Find<Label>(view, "labelLongitude").Text);
+                Assert.Matches(@"^12:15:1\d$", Find<Label>(view, "labelGPSTime").Text);
+                Assert.Equal(GPSViews.GPSMainView_Button_GPSOff, onOff.Text);
+
+                Find<RadioButton>(view, "radioButtonMetric").PerformClick();
+                PresenterTests.Pump(() => Find<Label>(view, "labelSpeedLabel").Text.Contains(GPSViews.GPSMainView_Label_KMH));
+                Find<RadioButton>(view, "radioButtonImperial").PerformClick();
+                PresenterTests.Pump(() => Find<Label>(view, "labelSpeedLabel").Text.Contains(GPSViews.GPSMainView_Label_MIH));
+
+                PresenterTests.Pump(() => onOff.Enabled);
+                onOff.PerformClick();
+                PresenterTests.Pump(() => !myCard.GPS.GPSReceiverStatus.GPSReceiverOn && onOff.Text == GPSViews.GPSMainView_Button_GPSOn);
+            }
+            finally
+            {
+                view.Close();
+            }
+        }
+
+        [Fact]
+        public void SimToolkitTextIsShownInTheMainWindowAndCancelIsAnswered()
+        {
+            MainView main = Application.OpenForms.OfType<MainView>().Last();
+            StringBuilder traffic = new StringBuilder();
+            EventHandler<CardTextEventArgs> record = (sender, e) => { lock (traffic) { traffic.Append(e.Text); } };
+            myCard.CmdAtData.Subscribe(record);
+            try
+            {
+                myCard.SendATCmd("AT*XSTKDISP=\"Toolkit says hi\"", 30000, (sender, e) => { });
+                PresenterTests.Pump(() => Find<Panel>(main, "panelStk").Visible);
+                Assert.Equal("Toolkit says hi", Find<Label>(main, "labelStk").Text);
+
+                Find<Button>(main, "buttonStkCancel").PerformClick();
+                Assert.False(Find<Panel>(main, "panelStk").Visible);
+                PresenterTests.Pump(() => { lock (traffic) { return traffic.ToString().Contains("AT*ESTKRES=0,18"); } });
+            }
+            finally
+            {
+                myCard.CmdAtData.Unsubscribe(record);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The cumulative usage total's automatic reset, read from its file as at program start.
+    /// </summary>
+    public class CumulativeUsageRuleTests
+    {
+        [Fact]
+        public void DueAutomaticResetKeepsTheTotalAsPreviousAndPlansTheNextMonth()
+        {
+            string oldHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string home = Path.Combine(Path.GetTempPath(), "wm-cumulative-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            try
+            {
+                string file = PresenterCore.GetFilePath(true) + "\\CumulativeUsageStatistics.bin";
+                using (BinaryWriter writer = new BinaryWriter(File.Create(file)))
+                {
+                    writer.Write("CumulativeUsageStatistics");
+                    writer.Write(DateTime.Now.AddMonths(-2).ToBinary());
+                    writer.Write(DateTime.Now.AddDays(-1).ToBinary());
+                    writer.Write(5000UL);
+                    writer.Write(0UL);
+                    writer.Write(31);
+                }
+
+                CumulativeUsageStatistics statistics = CumulativeUsageStatistics.GetPersistedStatistics(null);
+                Assert.Equal(0UL, statistics.PersistedCumulativeTotal);
+                Assert.Equal(PresenterUtilities.FormatByteValue(5000), statistics.PrevCumulativeFormatted);
+                Assert.Equal(31, statistics.AutoResetDay);
+
+                // The reset is stored with a next date in the future: loading again keeps it.
+                CumulativeUsageStatistics.AddToCumulative(100, 20);
+                CumulativeUsageStatistics.MakeCumulativePersistent();
+                Assert.Equal(120UL, CumulativeUsageStatistics.GetPersistedStatistics(null).PersistedCumulativeTotal);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldHome);
+                Directory.Delete(home, true);
+            }
+        }
+    }
+}
