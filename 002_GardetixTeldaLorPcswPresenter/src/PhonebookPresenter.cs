@@ -167,13 +167,13 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             myView.ShowSavedPhonebookSelected(myCore.PhonebookCenter.SimPhonebook.Count,
                 myCore.CardCore.Phonebook.PhonebookData.TotalEntryCount, myCore.PhonebookCenter.SavedPhonebook.Count);
             myView.Disconnect();
-            // The saved book's state follows from its size: Ready if it has entries, Empty if
+            // The saved book's state follows from its size: Normal if it has entries, Empty if
             // empty.
             if (myCore.PhonebookCenter.TheActiveBook.Count > 0)
             {
                 ReplicateActiveBook();
                 myView.Synchronize();
-                myCore.PhonebookCenter.SavedDataState = PhonebookDataState.Ready;
+                myCore.PhonebookCenter.SavedDataState = PhonebookDataState.Normal;
             }
             else
             {
@@ -827,11 +827,11 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                                 myCore.PhonebookCenter.SavedPhonebook.Count);
                 PhonebookDataState tempState = myCore.PhonebookCenter.SavedDataState;
                 myView.Disconnect();
-                // Only the Ready state rebuilds the grid. In every other state the grid stays
+                // Only the Normal state rebuilds the grid. In every other state the grid stays
                 // disconnected after the status update.
                 switch (tempState)
                 {
-                    case PhonebookDataState.Ready:
+                    case PhonebookDataState.Normal:
                         ReplicateActiveBook();
                         myView.Synchronize();
                         break;

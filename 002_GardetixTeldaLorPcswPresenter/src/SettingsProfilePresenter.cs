@@ -956,8 +956,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             EnableHeaderCompression = myEditProfile.EnableHeaderCompression;
             EnableDataCompression = myEditProfile.EnableDataCompression;
             // An unset profile has mode None, which is also the automatic choice.
-            RadioConnectionMode = myEditProfile.RadioConnectionMode != ConnectionMode.None ?
-                myEditProfile.RadioConnectionMode : ConnectionMode.None;
+            RadioConnectionMode = myEditProfile.RadioConnectionMode;
             AuthenticationProtocols = myEditProfile.AuthenticationProtocols;
 
 

@@ -155,6 +155,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
             {
                 AddNode("PreferredNetworks", SettingsViews.SettingsView_TreeViewNode_PreferredNetworks);
             }
+            AddNode("Bands", SettingsViews.BandView_Title);
             if (myPresenter.ShowRATAccess)
             {
                 AddNode("RAT", SettingsViews.SettingsView_TreeViewNode_GsmUmts);

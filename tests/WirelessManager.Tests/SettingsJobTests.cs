@@ -193,6 +193,59 @@ namespace WirelessManager.Tests
         }
 
         [Fact]
+        public void RestrictCallsAndBandsPagesShowWhileFlashStaysHidden()
+        {
+            Assert.Equal("Frequency Bands", Page("Bands").Controls.Find("textTitle", true)[0].Text);
+            Form page = Page("RestrictCalls");
+            TreeView tree = Find<TreeView>(mySettings, "treeViewSettings");
+            Assert.True(myCore.ApplicationSettings.RestrictCalls);
+            Assert.False(tree.Nodes.ContainsKey("FlashMemory"));
+            Assert.Equal("Restrict Calls", page.Controls.Find("textTitle", true)[0].Text);
+
+            // The page keeps nothing: a choice leaves it clean and OK only clears the flag.
+            Find<RadioButton>(page, "radioButtonOutAll").Checked = true;
+            Assert.False(Find<Button>(page, "buttonApply").Enabled);
+            Click(page, "buttonOk");
+            Assert.False(myCore.SettingsPresenter.PageIsDirty);
+            mySettings.Close();
+        }
+
+        [Fact]
+        public void RadioPowerSwitchesOffAtOnceAndOnOnlyAfterTheWarningIsAccepted()
+        {
+            RadioData radio = myCard.Hardware.Radio;
+            Form page = Page("RadioPower");
+            Find<CheckBox>(page, "checkBoxRadioEnable").Checked = false;
+            Find<ComboBox>(page, "comboBoxStartup").SelectedIndex = (int)RadioStartup.EnableRadio;
+            Click(page, "buttonApply");
+            PresenterTests.Pump(() => !radio.IsOn && !radio.IsTurningOff);
+            Assert.Equal((int)RadioStartup.EnableRadio, myCore.UserSettings.RadioStartup);
+
+            // Switching on asks first (modal): No keeps the page and the radio off, Yes saves and closes.
+            Find<CheckBox>(page, "checkBoxRadioEnable").Checked = true;
+            foreach (DialogResult answer in new[] { DialogResult.No, DialogResult.Yes })
+            {
+                Timer reply = new Timer { Interval = 100 };
+                reply.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (box != null)
+                    {
+                        reply.Stop();
+                        box.DialogResult = answer;
+                    }
+                };
+                reply.Start();
+                Click(page, "buttonOk");
+                reply.Dispose();
+                Assert.Equal(answer == DialogResult.Yes, mySettings.IsDisposed);
+                Assert.Equal(answer == DialogResult.Yes, myCore.UserSettings.EnableRadio);
+                Assert.True(answer == DialogResult.Yes || !radio.IsOn);
+            }
+            PresenterTests.Pump(() => radio.IsOn && myCard.Network.Service.HasService);
+        }
+
+        [Fact]
         public void LaunchButtonStartsTheProgramItWasGiven()
         {
             string dir = Path.Combine(Path.GetTempPath(), "wm-launch-" + Guid.NewGuid().ToString("N"));

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Gardetix.TeldaLor.Pcsw.Card;
 using Gardetix.TeldaLor.Pcsw.Card.Resources;
@@ -218,7 +219,7 @@ namespace WirelessManager.Tests
                 TextBox text = Find<TextBox>(view, "txtOutput");
                 CheckBox scroll = Find<CheckBox>(view, "checkBoxScroll");
                 Connect();
-                PresenterTests.Pump(() => text.Lines.Count(line => line.Contains("GprsQueryStatistics")) >= 2);
+                PresenterTests.Pump(() => Regex.Matches(text.Text, "GprsQueryStatistics[^\n]*\n").Count >= 2);
 
                 // Held back while scrolling is off, written in order when it is back on.
                 scroll.Checked = false;
@@ -227,7 +228,7 @@ namespace WirelessManager.Tests
                 PresenterTests.Pump(() => DateTime.Now > until);
                 Assert.Equal(string.Empty, text.Text);
                 scroll.Checked = true;
-                PresenterTests.Pump(() => text.Lines.Count(line => line.StartsWith("CmdIo ")) >= 3);
+                PresenterTests.Pump(() => Regex.Matches(text.Text, "(^|\n)CmdIo ").Count >= 3);
             }
             finally
             {
@@ -251,7 +252,9 @@ namespace WirelessManager.Tests
                 Assert.Equal(Messages.GPS_Message_GPSStatusLockedAndTracking, Find<Label>(view, "labelReceiverStatus").Text);
                 Assert.StartsWith("E 10", Find<Label>(view, "labelLongitude").Text);
                 Assert.Matches(@"^12:15:1\d$", Find<Label>(view, "labelGPSTime").Text);
+                // The button now offers to turn the receiver off.
                 Assert.Equal(GPSViews.GPSMainView_Button_GPSOff, onOff.Text);
+                Assert.NotEqual(GPSViews.GPSMainView_Button_GPSOn, onOff.Text);
 
                 Find<RadioButton>(view, "radioButtonMetric").PerformClick();
                 PresenterTests.Pump(() => Find<Label>(view, "labelSpeedLabel").Text.Contains(GPSViews.GPSMainView_Label_KMH));
@@ -298,7 +301,7 @@ namespace WirelessManager.Tests
     public class CumulativeUsageRuleTests
     {
         [Fact]
-        public void DueAutomaticResetKeepsTheTotalAsPreviousAndPlansTheNextMonth()
+        public void DueAutomaticResetKeepsTheTotalAsPreviousAndPlansTheNextReset()
         {
             string oldHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             string home = Path.Combine(Path.GetTempPath(), "wm-cumulative-" + Guid.NewGuid().ToString("N"));
