@@ -1063,6 +1063,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
          mySimPuk1Retries = myCard.Hardware.LockRetryData.Unbl_chv1;
          mySimPuk2Retries = myCard.Hardware.LockRetryData.Unbl_chv2;
          mySimNetworkRetries = myCard.Hardware.LockRetryData.Unbl_network;
+         NotifySubscribers();
       }
 
       /// <summary>

@@ -32,6 +32,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
         [NonSerialized]
         private object myLock;
+
+        [NonSerialized]
+        private List<TextMessage> myStoredSimInbox;
         #endregion
 
         /// <summary>
@@ -71,13 +74,21 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
         #region Start
         /// <summary>
-        /// Starts taking in the messages the card reads from the SIM.
+        /// Starts taking in the messages the card reads from the SIM. The SIM inbox holds only what
+        /// the card lists; the stored copies from Messages.bin just lend their Opened flag.
         /// </summary>
         public void Start(PresenterCore core)
         {
             myCore = core;
             myLock = new object();
+            myStoredSimInbox = mySimInbox;
+            mySimInbox = new List<TextMessage>();
             myCore.CardCore.Messages.IncomingMessageData.Subscribe(OnIncomingMessage);
+            DataMessages listed = myCore.CardCore.Messages.MessagesData;
+            for (int i = 0; i < listed.Count; i++)
+            {
+                OnIncomingMessage(this, new CardObjectEventArgs(listed.GetMessage(i)));
+            }
         }
         #endregion
 
@@ -309,21 +320,21 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 int index = mySimInbox.IndexOf(message);
                 if (index < 0)
                 {
-                    index = mySimInbox.FindIndex(delegate(TextMessage stored)
+                    index = myStoredSimInbox.FindIndex(delegate(TextMessage stored)
                     {
                         return stored.SimIndex == message.SimIndex && stored.Address == message.Address
                             && stored.DateTime == message.DateTime;
                     });
+                    mySimInbox.Add(message);
                     if (index >= 0)
                     {
                         // The stored copy gives way to the card's object, which the SIM changes act on.
-                        message.Opened = message.Opened || mySimInbox[index].Opened;
-                        mySimInbox[index] = message;
+                        message.Opened = message.Opened || myStoredSimInbox[index].Opened;
+                        myStoredSimInbox.RemoveAt(index);
                         action = MessageAction.None;
                     }
                     else
                     {
-                        mySimInbox.Add(message);
                         arrived = !message.Opened;
                         myHasUnopenedMessage = myHasUnopenedMessage || arrived;
                     }

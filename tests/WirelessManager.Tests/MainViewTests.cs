@@ -131,6 +131,8 @@ namespace WirelessManager.Tests
                 Assert.True(WaitFor(() => popups.Count == 1), "no wrong PIN popup");
                 Assert.True(pinBox.Visible, "a wrong PIN unlocked the SIM");
                 Assert.Equal(string.Empty, pinBox.Text);
+                Label retries = Find<Label>(view, "labelRetryCount");
+                Assert.True(WaitFor(() => retries.Text.EndsWith(" 2")), "retries left not lowered: " + retries.Text);
 
                 pinBox.Text = "1234";
                 PressKey(pinBox, '\r');

@@ -111,10 +111,14 @@ namespace WirelessManager.Tests
                 && Find(myCore.MessageCenter, MessageFolder.Sent, text) != null);
             Assert.True(myCore.MessageCenter.HasUnopenedMessage);
 
-            // Read back from Messages.bin as at program start.
+            // The SIM loses its welcome message; read back from Messages.bin as at program start.
+            TextMessage welcome = Find(myCore.MessageCenter, MessageFolder.SimInbox, "Welcome to Telda Mobile");
+            myCard.Messages.Delete(welcome);
+            Pump(() => welcome.PduList.Count == 0);
             MessageCenter before = myCore.MessageCenter;
             myCore.StartMessageCenter();
             Assert.NotSame(before, myCore.MessageCenter);
+            Assert.Null(Find(myCore.MessageCenter, MessageFolder.SimInbox, welcome.Text));
             TextMessage stored = Find(myCore.MessageCenter, MessageFolder.SimInbox, text);
             Assert.Equal(OwnNumber, stored.Address);
             Assert.False(stored.Opened);
