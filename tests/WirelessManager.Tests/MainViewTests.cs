@@ -147,7 +147,7 @@ namespace WirelessManager.Tests
         }
 
         [Fact]
-        public void EnableThenConnectButtonConnectsAndDisconnects()
+        public void EnableShowsTheOperatorThenConnectButtonConnectsAndDisconnects()
         {
             PresenterCore core = StartProgram();
             try
@@ -157,6 +157,12 @@ namespace WirelessManager.Tests
                 Button enable = Find<Button>(view, "buttonEnable");
                 Assert.True(WaitFor(() => enable.Visible), "the radio does not wait to be enabled");
                 enable.PerformClick();
+                // Registered: the window shows operator, service type and signal bars (the theme's
+                // pictures lie beside the program, not the test runner, so the bars' frame is read).
+                Label operatorName = Find<Label>(view, "labelOperator");
+                Label service = Find<Label>(view, "labelServiceType");
+                Assert.True(WaitFor(() => operatorName.Text.Contains("Telda Mobile") && service.Text == "Hsdpa"
+                    && core.MainRoot.SignalImageIndex != SignalStrengthImageIdentifier.NoService), "shown: " + operatorName.Text + " / " + service.Text);
                 ConnectButton button = Find<ConnectButton>(view, "connectButton");
 
                 Assert.True(WaitFor(() => button.ImageIndex == (int)ConnectButtonState.Disconnected), "never ready to connect");

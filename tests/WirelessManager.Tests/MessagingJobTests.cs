@@ -109,7 +109,7 @@ namespace WirelessManager.Tests
         }
 
         [Fact]
-        public void ForwardedUnicodeTextComesBackThroughTheCardAsItWasWritten()
+        public void ForwardedUnicodeTextComesBackThroughTheCardAsItWasWrittenAndShowsInTheReadView()
         {
             const string text = "Привет, Жук";
             TextMessage original = new TextMessage("+4790000200", "forward me");
@@ -120,15 +120,29 @@ namespace WirelessManager.Tests
                 myCore.MessagesPresenter.ClickTreeNode("NodeReceived");
                 SelectRow(myCore.MessagesPresenter, view, "forward me");
                 Form write = (Form)myCore.MessagesPresenter.ClickButtonForward();
-                Assert.Equal("forward me", Find<TextBox>(write, "textBoxBody").Text);
+                TextBox body = Find<TextBox>(write, "textBoxBody");
+                Button send = Find<Button>(write, "buttonSend");
+                Assert.Equal("forward me", body.Text);
+                // Send waits for an address.
+                Assert.False(send.Enabled);
                 Find<TextBox>(write, "textBoxAddress").Text = OwnNumber;
-                Find<TextBox>(write, "textBoxBody").Text = text;
-                Find<Button>(write, "buttonSend").PerformClick();
+                body.Text = text;
+                Assert.NotEqual(string.Empty, Find<Label>(write, "labelCharacters").Text);
+                Assert.True(send.Enabled);
+                send.PerformClick();
                 Assert.True(write.IsDisposed);
 
                 PresenterTests.Pump(() => Message(MessageFolder.SimInbox, text) != null
                     && Message(MessageFolder.Sent, text) != null);
                 Assert.Equal(MessageFormat.SixteenBit, Message(MessageFolder.Sent, text).Format);
+
+                ReadMessagePresenter read = new ReadMessagePresenter(myCore, Message(MessageFolder.SimInbox, text), MessageFolder.SimInbox);
+                read.Start();
+                Form shown = (Form)read.View;
+                Assert.Equal(text, Find<TextBox>(shown, "textBoxBody").Text);
+                Assert.EndsWith(OwnNumber.TrimStart('+'), Find<TextBox>(shown, "textBoxAddress").Text);
+                shown.Close();
+                Assert.Null(read.View);
             }
             finally
             {
@@ -208,6 +222,7 @@ namespace WirelessManager.Tests
                 PresenterTests.Pump(() => book.SimPhonebook.Count > 0);
                 Assert.True(book.ProcessNewEntryAdd(new PhonebookEntry("Zed Test", "M", "+4790000111", 0), true));
                 PresenterTests.Pump(() => At("AT+CPBR=1,100").Contains("\"Zed Test"));
+                Assert.Contains("Telda Service", At("AT+CPBR=1,100"));
 
                 // The SIM book, sorted by name, shows the new entry last; it is clicked and moved.
                 presenter.ClickSimPhonebookIcon();

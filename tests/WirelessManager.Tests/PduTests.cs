@@ -125,35 +125,28 @@ namespace WirelessManager.Tests
         }
 
         [Fact]
-        public void StatusReportFromCdsBecomesMessage()
+        public void StatusReportFromCdsBecomesMessageReadingDeliveredOrNot()
         {
             SystemMessages messages = new SystemMessages(null);
-            // SMS-STATUS-REPORT without SMSC: first octet 06, MR 2A, recipient, SCTS, discharge
-            // time, status 00 (received by the recipient).
-            string report = "062A0B911346610089F6" + Scts + "20806291832408" + "00";
             MethodInfo parser = typeof(SystemMessages).GetMethod("MessageStatusParser",
                 BindingFlags.Instance | BindingFlags.NonPublic);
+            // SMS-STATUS-REPORT without SMSC: first octet 06, MR 2A, recipient, SCTS, discharge
+            // time, status 00 (received by the recipient), then 40 (permanent error).
+            foreach (string status in new[] { "00", "40" })
+            {
+                string report = "062A0B911346610089F6" + Scts + "20806291832408" + status;
+                Assert.True((bool)parser.Invoke(messages, new object[] { "+CDS: 25," + report }));
+            }
 
-            Assert.True((bool)parser.Invoke(messages, new object[] { "+CDS: 25," + report }));
-
-            Assert.Equal(1, messages.List.Count);
+            Assert.Equal(2, messages.List.Count);
             TextMessage message = messages.List.GetMessage(0);
             Assert.True(message.StatusReport);
             Assert.Equal("+31641600986", message.Address);
             Assert.Equal(new DateTime(2002, 8, 26, 19, 37, 41), message.DateTime);
             Assert.Contains("Delivered", message.Text);
+            Assert.DoesNotContain("Not Delivered", message.Text);
             Assert.EndsWith("Status Code : 0", message.Text);
-        }
-
-        [Fact]
-        public void PermanentErrorStatusReadsNotDelivered()
-        {
-            SystemMessages messages = new SystemMessages(null);
-            string report = "062A0B911346610089F6" + Scts + "20806291832408" + "40";
-            typeof(SystemMessages).GetMethod("MessageStatusParser", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(messages, new object[] { "+CDS: 25," + report });
-
-            Assert.Contains("Not Delivered", messages.List.GetMessage(0).Text);
+            Assert.Contains("Not Delivered", messages.List.GetMessage(1).Text);
         }
     }
 }

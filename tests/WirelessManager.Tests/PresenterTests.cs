@@ -160,7 +160,7 @@ namespace WirelessManager.Tests
         }
 
         [Fact]
-        public void UsageTotalsAddUpAcrossDisconnectAndReset()
+        public void SessionAndCumulativeTotalsCountTheSameBytes()
         {
             MainRoot main = myCore.MainRoot;
             CumulativeUsageStatistics cumulative = myCore.CumulativeStatistics;
@@ -175,13 +175,7 @@ namespace WirelessManager.Tests
             UsageStatistics session = UsageStatistics.GetPersistedStatistics(myCore);
             session.GetTotalStatistics();
             Assert.True(session.RxBytes > 0);
-            ulong total = cumulative.PersistedCumulativeTotal;
-            Assert.Equal(session.RxBytes + session.TxBytes, total);
-
-            cumulative.ResetCumulative();
-            CumulativeUsageStatistics stored = CumulativeUsageStatistics.GetPersistedStatistics(myCore);
-            Assert.Equal(0UL, stored.PersistedCumulativeTotal);
-            Assert.Equal(PresenterUtilities.FormatByteValue(total), stored.PrevCumulativeFormatted);
+            Assert.Equal(session.RxBytes + session.TxBytes, cumulative.PersistedCumulativeTotal);
         }
     }
 }

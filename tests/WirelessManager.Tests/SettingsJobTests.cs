@@ -156,6 +156,20 @@ namespace WirelessManager.Tests
         }
 
         [Fact]
+        public void RatPageOkStoresTheChoiceAndSendsItToTheCard()
+        {
+            Form page = Page("RAT");
+            ComboBox rat = Find<ComboBox>(page, "comboBoxSelectAccessTechnologies");
+            Assert.Equal(3, rat.Items.Count);
+            rat.SelectedItem = Gardetix.TeldaLor.Pcsw.Card.Resources.MiscStrings.RatType_GprsEdgeOnly;
+            Click(page, "buttonOk");
+
+            Assert.True(mySettings.IsDisposed);
+            Assert.Equal(CardInterface.CFUN_GPRS_2G_ONLY, myCore.UserSettings.GetRAT(myCard.Subscriber.Sim.SimTechnology));
+            PresenterTests.Pump(() => myCard.LastCfunSent == CardInterface.CFUN_GPRS_2G_ONLY && myCard.Network.Service.HasService);
+        }
+
+        [Fact]
         public void SimPinLockIsSwitchedOffAndOnWithThePinShownInsideItsGroup()
         {
             FacilityLockData locks = myCard.Hardware.FacilityLockData;

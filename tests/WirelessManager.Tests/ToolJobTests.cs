@@ -106,10 +106,10 @@ namespace WirelessManager.Tests
             Form view = (Form)myCore.MainPresenter.ClickMenuViewInformation();
             try
             {
-                Assert.Equal(myCard.Subscriber.Sim.Imsi, Find<Label>(view, "labelSubscriberNumber").Text);
+                Assert.Equal("001010123456789", Find<Label>(view, "labelSubscriberNumber").Text);
                 Assert.Equal("+4740000100", Find<Label>(view, "labelServiceCenter").Text);
-                Assert.Equal(myCard.Subscriber.Network.ICCID, Find<Label>(view, "labelIccid").Text);
-                Assert.Equal(myCard.Hardware.Information.Model, Find<Label>(view, "labelCardModel").Text);
+                Assert.Equal("8900101123456789012", Find<Label>(view, "labelIccid").Text);
+                Assert.Equal("MD300", Find<Label>(view, "labelCardModel").Text);
                 Assert.Equal(myCard.Hardware.Information.SerialNumber, Find<Label>(view, "labelSerialNumber").Text);
                 Assert.NotEqual(string.Empty, Find<Label>(view, "labelDriverVersion").Text);
                 Assert.Equal(Messages.Main_Message_Disconnected, Find<Label>(view, "labelConnectionStatus").Text);
@@ -178,6 +178,52 @@ namespace WirelessManager.Tests
             Assert.EndsWith("help.chm", myCore.UserHelp);
             Assert.Null(Record.Exception(() => myCore.MainPresenter.ClickMenuHelp(null, "gc82_welcome.htm")));
             Assert.Null(Record.Exception(() => myCore.TrayPresenter.ClickMenuHelp()));
+        }
+
+        [Fact]
+        public void TerminalSendsTypedCommandAndShowsTheAnswer()
+        {
+            Form view = (Form)myCore.StartTerminalPresenter();
+            try
+            {
+                TextBox command = Find<TextBox>(view, "textBoxCommand");
+                Button send = Find<Button>(view, "buttonSend");
+                TextBox response = Find<TextBox>(view, "txtResponse");
+
+                // Without "show all" the box shows only the reply to the command sent.
+                Find<CheckBox>(view, "checkBoxShowAll").Checked = false;
+                Assert.False(send.Enabled);
+                command.Text = "AT+CGMI";
+                Assert.True(send.Enabled);
+                send.PerformClick();
+
+                Assert.Equal(string.Empty, command.Text);
+                PresenterTests.Pump(() => response.Text.Contains("Ericsson"));
+            }
+            finally
+            {
+                view.Close();
+            }
+            Assert.Null(myCore.TermPresenter.View);
+        }
+
+        [Fact]
+        public void MiniViewSwitchesBackAndTheTrayHidesAndShowsTheMainWindow()
+        {
+            MainPresenter main = myCore.MainPresenter;
+            Form mini = (Form)main.ClickButtonMiniView(20, 20);
+            Assert.IsType<MiniView>(mini);
+            Assert.True(mini.Visible);
+            Form window = (Form)main.ClickButtonMainView(20, 20);
+            Assert.IsType<MainView>(window);
+            Assert.True(window.Visible);
+            Assert.False(mini.Visible);
+
+            myCore.TrayPresenter.ClickMenuHide();
+            Assert.True(myCore.MainRoot.MainViewHidden);
+            Assert.False(window.Visible);
+            myCore.TrayPresenter.ClickMenuHide();
+            Assert.True(window.Visible);
         }
 
         [Fact]
