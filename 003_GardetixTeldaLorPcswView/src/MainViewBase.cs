@@ -388,7 +388,8 @@ namespace Gardetix.TeldaLor.Pcsw.View
                     text = Messages.Main_Message_NoSimCard;
                     break;
                 case RadioState.SimLocked:
-                    text = myPresenter.IsSimPukLocked ? Messages.Main_Message_SimPukLocked
+                    text = myPresenter.IsSimPukLocked
+                        ? Messages.Main_Message_SimPukLocked.Replace("[TotalRemaining]", myPresenter.Main.SimPuk1Retries.ToString())
                         : string.Format(DataTranslation.SimLockText(myPresenter.SimLock),
                             myPresenter.Main.SimPin1Retries, myPresenter.Main.SimPuk1Retries);
                     break;

@@ -213,10 +213,16 @@ namespace Gardetix.TeldaLor.Pcsw.View
         }
 
         /// <summary>
-        /// Shows the dialog with the number of PUK tries left.
+        /// Shows the dialog with the number of PUK tries left; a card event calls this from a card
+        /// thread.
         /// </summary>
         public void Start()
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new SetFunction(Start));
+                return;
+            }
             Show();
             if (WindowState == FormWindowState.Minimized)
             {

@@ -1,5 +1,6 @@
 namespace Gardetix.TeldaLor.Pcsw.View
 {
+    using System;
     using System.Windows.Forms;
     using Gardetix.TeldaLor.Pcsw.Presenter;
 
@@ -24,10 +25,17 @@ namespace Gardetix.TeldaLor.Pcsw.View
         private ReadMessageView readMessagesView;
 
         /// <summary>
-        /// Constructs a new ViewCore.
+        /// A hidden control made on the UI thread, as in MainViewBase: the PUK dialog is asked for
+        /// from card threads and is made through it.
+        /// </summary>
+        private readonly Control myInvoker = new Control();
+
+        /// <summary>
+        /// Constructs a new ViewCore on the UI thread.
         /// </summary>
         public ViewCore()
         {
+            IntPtr handle = myInvoker.Handle;
         }
 
         /// <summary>
@@ -420,7 +428,13 @@ namespace Gardetix.TeldaLor.Pcsw.View
         /// </summary>
         public IPukLockView NewPukLockView(IPukLockPresenter presenter)
         {
-            return new PukLockView(presenter);
+            if (myInvoker.InvokeRequired)
+            {
+                return (IPukLockView)myInvoker.Invoke(new Func<IPukLockPresenter, IPukLockView>(NewPukLockView), presenter);
+            }
+            PukLockView view = new PukLockView(presenter);
+            IntPtr handle = view.Handle;
+            return view;
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace WirelessManager.Tests
 
     /// <summary>
     /// The card rules and branches the presenter-level tests do not reach: card identity and signal,
-    /// PUK unblock, dial-up connection, phone lock and PIN change, cancelled call forwarding.
+    /// dial-up connection, phone lock and PIN change, cancelled call forwarding.
     /// </summary>
     public class CardCoreTests : IClassFixture<StartedCard>
     {
@@ -65,23 +65,6 @@ namespace WirelessManager.Tests
             Assert.Equal(CardModel.F3507g, myCard.Startup.Identity.Model);
             Until(() => myCard.Network.Signal.IsValid && myCard.Network.Signal.Csq != 99, 30);
             Assert.Equal(-113 + 2 * myCard.Network.Signal.Csq, myCard.Network.Signal.Dbm);
-        }
-
-        [Fact]
-        public void PinBlockedByThreeWrongPinsIsUnblockedWithPuk()
-        {
-            for (int tries = 2; tries >= 0; tries--)
-            {
-                myCard.Hardware.FacilityLockScChangePin("0000", "1234");
-                int left = tries;
-                Until(() => myCard.Hardware.LockRetryData.Chv1 == left || myCard.Hardware.Lock.Lock == LockType.Puk, 15);
-            }
-            Until(() => myCard.Hardware.Lock.Lock == LockType.Puk, 15);
-
-            myCard.Hardware.UnlockPuk("12345678", "1234");
-
-            Until(() => myCard.Hardware.Lock.Lock == LockType.Ready, 20);
-            Until(() => myCard.Hardware.LockRetryData.Chv1 == 3, 10);
         }
 
         [Fact]

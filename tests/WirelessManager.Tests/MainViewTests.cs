@@ -146,6 +146,62 @@ namespace WirelessManager.Tests
             }
         }
 
+        /// <summary>
+        /// Three wrong PINs open the PUK window on the UI thread; PINs that differ are refused
+        /// before anything is sent, a wrong PUK lowers the attempts left, the right one unblocks.
+        /// </summary>
+        [Fact]
+        public void ThreeWrongPinsOpenThePukWindowWhichUnblocksTheSimWithANewPin()
+        {
+            PresenterCore core = StartProgram();
+            List<string> popups = new List<string>();
+            System.Windows.Forms.Timer closer = ClosePopups(popups);
+            try
+            {
+                MainView view = MainWindow();
+                Label retries = Find<Label>(view, "labelRetryCount");
+                for (int left = 2; left >= 0; left--)
+                {
+                    EnterPin(view, "1111");
+                    Assert.True(WaitFor(() => retries.Text.EndsWith(" " + left) || !retries.Visible), "no wrong PIN: " + retries.Text);
+                }
+                Assert.True(WaitFor(() => Application.OpenForms.OfType<PukLockView>().Any()), "no PUK window");
+                PukLockView puk = Application.OpenForms.OfType<PukLockView>().Single();
+                Assert.False(puk.InvokeRequired);
+                Label status = Find<Label>(view, "labelStatus");
+                Assert.True(WaitFor(() => status.Text.Contains("N=10 ")), status.Text);
+
+                int shown = popups.Count;
+                EnterPuk(puk, "12345678", "4321", "4322");
+                Assert.True(popups.Count > shown && puk.Visible, "differing PINs not refused");
+                EnterPuk(puk, "11111111", "4321", "4321");
+                Assert.True(WaitFor(() => Application.OpenForms.OfType<PukLockView>().Any(form => form != puk
+                    && Find<Label>(form, "labelRetries").Text == "9")), "the wrong PUK's attempt not counted");
+                Assert.True(WaitFor(() => status.Text.Contains("N=9 ")), status.Text);
+
+                EnterPuk(Application.OpenForms.OfType<PukLockView>().Single(), "12345678", "4321", "4321");
+                Button enable = Find<Button>(view, "buttonEnable");
+                Assert.True(WaitFor(() => enable.Visible && !Application.OpenForms.OfType<PukLockView>().Any()), "not unblocked");
+                FacilityLockData locks = core.CardCore.Hardware.FacilityLockData;
+                locks.FacilityLockResponse = FacilityLockResponse.StateChanged;
+                core.CardCore.Hardware.FacilityLockScChangePin("4321", "1234");
+                Assert.True(WaitFor(() => locks.FacilityLockResponse == FacilityLockResponse.ResponseOk), "the new PIN is not the SIM's");
+            }
+            finally
+            {
+                closer.Stop();
+                StopProgram(core);
+            }
+        }
+
+        private static void EnterPuk(PukLockView view, string puk, string pin1, string pin2)
+        {
+            Find<TextBox>(view, "textBoxPuk").Text = puk;
+            Find<TextBox>(view, "textBoxPin1").Text = pin1;
+            Find<TextBox>(view, "textBoxPin2").Text = pin2;
+            Find<Button>(view, "buttonEnter").PerformClick();
+        }
+
         [Fact]
         public void EnableShowsTheOperatorThenConnectButtonConnectsAndDisconnects()
         {
