@@ -327,7 +327,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
     /// <summary>
     /// Checks each button in order and stops at the first problem, showing one message that ends
-    /// with the button number.
+    /// with the button number or names the missing file.
     /// </summary>
     private bool ValidateSettings()
     {
@@ -349,7 +349,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         if (myExecutableBtn1.Trim() != MiscStrings.DefaultEMailClient && myExecutableBtn1.Trim() != MiscStrings.DefaultWebBrowser &&
           !File.Exists(myExecutableBtn1.Trim()))
         {
-          MessageDisplay.ShowStatusMessage(Messages.SettingsLaunch_Error_File_Nonexistent + " 1", MiscStrings.ApplicationName, MessageDisplay.Severity.Information);
+          MessageDisplay.ShowStatusMessage(string.Format(Messages.SettingsLaunch_Error_File_Nonexistent, myExecutableBtn1.Trim()), MiscStrings.ApplicationName, MessageDisplay.Severity.Information);
           return false;
         }
       }
@@ -366,7 +366,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       {
         if (myExecutableBtn2.Trim() != MiscStrings.DefaultEMailClient && myExecutableBtn2.Trim() != MiscStrings.DefaultWebBrowser && !File.Exists(myExecutableBtn2.Trim()))
         {
-          MessageDisplay.ShowStatusMessage(Messages.SettingsLaunch_Error_File_Nonexistent + " 2", MiscStrings.ApplicationName, MessageDisplay.Severity.Information);
+          MessageDisplay.ShowStatusMessage(string.Format(Messages.SettingsLaunch_Error_File_Nonexistent, myExecutableBtn2.Trim()), MiscStrings.ApplicationName, MessageDisplay.Severity.Information);
           return false;
         }
       }
@@ -383,7 +383,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       {
         if (myExecutableBtn3.Trim() != MiscStrings.DefaultEMailClient && myExecutableBtn3.Trim() != MiscStrings.DefaultWebBrowser && !File.Exists(myExecutableBtn3.Trim()))
         {
-          MessageDisplay.ShowStatusMessage(Messages.SettingsLaunch_Error_File_Nonexistent + " 3", MiscStrings.ApplicationName, MessageDisplay.Severity.Information);
+          MessageDisplay.ShowStatusMessage(string.Format(Messages.SettingsLaunch_Error_File_Nonexistent, myExecutableBtn3.Trim()), MiscStrings.ApplicationName, MessageDisplay.Severity.Information);
           return false;
         }
       }

@@ -328,8 +328,9 @@ namespace Gardetix.TeldaLor.Pcsw.View
 					}
 
 					labelCOMPort.Text         = myPresenter.COMPort;
-					labelReceiverStatus.Text  = DataTranslation.GPSStatusText(myPresenter.ReceiverStatus);
-					labelGPSMode.Text         = DataTranslation.GPSModeText(myPresenter.GPSMode);
+					// The GPS code gives nothing for the texts' {0}.
+					labelReceiverStatus.Text  = string.Format(DataTranslation.GPSStatusText(myPresenter.ReceiverStatus), string.Empty);
+					labelGPSMode.Text         = string.Format(DataTranslation.GPSModeText(myPresenter.GPSMode), string.Empty);
 					labelLatitude.Text        = myPresenter.LatitudePosition+" "+myPresenter.DDMMSSLatitude;
 					labelLongitude.Text       = myPresenter.LongitudePosition+" "+myPresenter.DDMMSSLongitude;
 					labelAltitude.Text        = myPresenter.Altitude;

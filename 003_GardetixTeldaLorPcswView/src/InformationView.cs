@@ -215,7 +215,8 @@ namespace Gardetix.TeldaLor.Pcsw.View
             this.labelIccid               .Text = myPresenter.Iccid;
             // Connection state is the only value passed through DataTranslation. The other fields
             // are shown exactly as the presenter returns them.
-            this.labelConnectionStatus    .Text = DataTranslation.ConnectionStateText(myPresenter.ConnectionState);
+            this.labelConnectionStatus    .Text = string.Format(DataTranslation.ConnectionStateText(myPresenter.ConnectionState),
+                myPresenter.PresenterCore.MainPresenter.ActiveProfile);
             this.labelApn                 .Text = myPresenter.Apn;
             this.labelIpAddress           .Text = myPresenter.IpAddress;
             this.labelDnsAddress          .Text = myPresenter.DnsAddress;

@@ -414,12 +414,12 @@ namespace Gardetix.TeldaLor.Pcsw.View
                     break;
                 case RadioState.Idle:
                     text = myPresenter.SetOperatorInProcess ? Messages.Main_Message_Searching
-                        : DataTranslation.ConnectionStateText(myPresenter.ConnectionState);
+                        : string.Format(DataTranslation.ConnectionStateText(myPresenter.ConnectionState), myPresenter.ActiveProfile);
                     break;
                 case RadioState.Connecting:
                     text = myPresenter.ConnectionState == ConnectionState.Disconnected
                         ? string.Format(Messages.Main_Message_ConnectingTo, myPresenter.ActiveProfile)
-                        : DataTranslation.ConnectionStateText(myPresenter.ConnectionState);
+                        : string.Format(DataTranslation.ConnectionStateText(myPresenter.ConnectionState), myPresenter.ActiveProfile);
                     break;
                 case RadioState.Disconnecting:
                     text = Messages.Main_Message_Disconnecting;

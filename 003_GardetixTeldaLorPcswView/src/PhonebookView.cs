@@ -558,12 +558,10 @@ namespace Gardetix.TeldaLor.Pcsw.View
         /// <param name="whichText">the type of error message</param>
         public void PopupErrorInfoMessage(PhonebookViewControlText whichText)
         {
-            // get the message the caller requested.
+            // get the message the caller requested; a {0} in it takes the text searched for.
             string message = string.Format(
-                DataTranslation.PhonebookViewControlText(whichText));
+                DataTranslation.PhonebookViewControlText(whichText), RetrieveFindText());
 
-            // No arguments are given to string.Format, so this text must contain no placeholder. A
-            // {0} throws FormatException, and literal braces must be doubled.
             MessageBox.Show(
                 message,
                 DataTranslation.PhonebookViewControlText(PhonebookViewControlText.ErrorMessageCaption),

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Gardetix.TeldaLor.Pcsw.Card;
 using Gardetix.TeldaLor.Pcsw.Card.Resources;
@@ -245,6 +246,29 @@ namespace WirelessManager.Tests
                 presenter.ClickToolBarFind();
                 Assert.False(book.IsSimPhonebookActive);
                 Assert.Equal("Zed Test", grid.SelectedRows[0].Cells["Name"].Value);
+
+                // A text no entry holds: the error box names it and the window stays.
+                List<string> shown = new List<string>();
+                Timer closer = new Timer();
+                closer.Interval = 100;
+                closer.Tick += delegate
+                {
+                    for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                    {
+                        Form box = Application.OpenForms[i];
+                        if (box.Modal)
+                        {
+                            shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                            box.Close();
+                        }
+                    }
+                };
+                closer.Start();
+                find.Text = "zzz";
+                presenter.ClickToolBarFind();
+                closer.Stop();
+                Assert.Contains("zzz", Assert.Single(shown));
+                Assert.True(view.Visible);
             }
             finally
             {
