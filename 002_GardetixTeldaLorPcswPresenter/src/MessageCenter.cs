@@ -63,11 +63,12 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         }
 
         /// <summary>
-        /// Set when a new unread message arrives, for the new-message indicator.
+        /// Set when a new unread message arrives, for the new-message indicator; it shows only
+        /// while the SIM inbox holds an unread message, whose count the indicator shows.
         /// </summary>
         public bool HasUnopenedMessage
         {
-            get { return myHasUnopenedMessage; }
+            get { return myHasUnopenedMessage && GetSimInboxUnreadSimMessageCount() > 0; }
             set { myHasUnopenedMessage = value; }
         }
         #endregion
@@ -156,7 +157,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         }
 
         /// <summary>
-        /// Moves every complete message from the SIM inbox to received, freeing its SIM slots.
+        /// Moves every complete, read message from the SIM inbox to received, freeing its SIM slots.
         /// </summary>
         public void MoveFromInbox()
         {
@@ -168,7 +169,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
             foreach (TextMessage message in messages)
             {
-                if (message.Complete)
+                if (message.Complete && message.Opened)
                 {
                     DeleteMessage(MessageFolder.SimInbox, message);
                     message.SimIndex = 0;
@@ -272,12 +273,20 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         }
 
         /// <summary>
-        /// A sent message moves from the outbox to sent; a failed one stays in the outbox.
+        /// A sent message moves from the outbox to sent; a failed one stays in the outbox. One
+        /// deleted from the outbox meanwhile stays gone.
         /// </summary>
         private void OnMessageSent(object sender, CardObjectEventArgs e)
         {
             TextMessage message = e.Object as TextMessage;
             Log.Presenter("MessageCenter send finished, failed " + message.SendFailed);
+            lock (myLock)
+            {
+                if (!myOutbox.Contains(message))
+                {
+                    return;
+                }
+            }
 
             if (message.SendFailed)
             {

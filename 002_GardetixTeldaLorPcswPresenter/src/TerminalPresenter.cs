@@ -163,7 +163,11 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       if (key == '\r')
       {
         Log.Presenter("Terminal User Pressed Enter");
-        SendCommand();
+        // As the Send button, which is disabled while SendEnabled is false.
+        if (SendEnabled)
+        {
+          SendCommand();
+        }
         return true;
       }
       else

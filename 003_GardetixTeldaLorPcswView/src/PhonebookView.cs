@@ -917,8 +917,8 @@ namespace Gardetix.TeldaLor.Pcsw.View
         /// </summary>
         public string ReturnExportFileName()
         {
-            // Neither the DialogResult is checked nor FileName reset. After Cancel the caller gets
-            // the name from the last accepted save, or an empty string if there was none.
+            // Cleared first, as for import: a cancelled dialog returns an empty name.
+            saveFileDialog.FileName = String.Empty;
             saveFileDialog.ShowDialog();
             return saveFileDialog.FileName;
         }

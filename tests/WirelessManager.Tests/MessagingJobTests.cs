@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Gardetix.TeldaLor.Pcsw.Card;
@@ -189,9 +190,27 @@ namespace WirelessManager.Tests
                 Assert.Null(Message(MessageFolder.Outbox, text));
                 Assert.False(failed.SendFailed);
                 PresenterTests.Pump(() => Message(MessageFolder.SimInbox, text) != null);
+
+                // Radio off, a new message waits in the outbox; deleted there, it is not sent
+                // and does not come back once the radio is on.
+                myCore.MainPresenter.ClickButtonEnableRadio();
+                PresenterTests.Pump(() => !myCard.Hardware.Radio.IsOn);
+                PhonebookCacheCollection to = new PhonebookCacheCollection();
+                to.Add(new PhonebookEntry(null, OwnNumber));
+                myCore.MessageCenter.Send(to, "Gone " + text, MessageFormat.Unknown, false);
+                myCore.MessageCenter.DeleteMessage(MessageFolder.Outbox, Message(MessageFolder.Outbox, "Gone " + text));
+                myCore.MainPresenter.ClickButtonEnableRadio();
+                myCore.MessageCenter.Send(to, "After " + text, MessageFormat.Unknown, false);
+                PresenterTests.Pump(() => Message(MessageFolder.Sent, "After " + text) != null);
+                Assert.Null(Message(MessageFolder.Sent, "Gone " + text));
+                foreach (DataGridViewRow row in Find<DataGridView>(view, "dataGridViewMessages").Rows)
+                {
+                    Assert.DoesNotContain(row.Cells.Cast<DataGridViewCell>(), cell => ("Gone " + text).Equals(cell.Value));
+                }
             }
             finally
             {
+                PresenterTests.Pump(() => myCard.Network.Service.HasService);
                 view.Close();
             }
         }
@@ -258,7 +277,8 @@ namespace WirelessManager.Tests
                         Form box = Application.OpenForms[i];
                         if (box.Modal)
                         {
-                            shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                            FieldInfo message = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                            shown.Add(message == null ? box.Text : (string)message.GetValue(box));
                             box.Close();
                         }
                     }
@@ -269,6 +289,15 @@ namespace WirelessManager.Tests
                 closer.Stop();
                 Assert.Contains("zzz", Assert.Single(shown));
                 Assert.True(view.Visible);
+
+                // Export, then Cancel: the file of the last export is not written again.
+                string exported = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+                ((SaveFileDialog)typeof(PhonebookView).GetField("saveFileDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).FileName = exported;
+                closer.Start();
+                presenter.ClickMenuFileExport();
+                closer.Stop();
+                Assert.Equal(2, shown.Count);
+                Assert.False(File.Exists(exported));
             }
             finally
             {

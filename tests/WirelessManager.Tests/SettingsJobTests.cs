@@ -82,10 +82,22 @@ namespace WirelessManager.Tests
             Assert.True(myCore.UserSettings.HideToTray);
             Assert.True(myCore.UserSettings.ConfirmExit);
 
+            // Only read messages move: the SIM's unread welcome stays. Once it is read, the
+            // new-message number (unread SIM messages) is hidden, though Received holds an unread one.
             page = Page("Messages");
+            PresenterTests.Pump(() => myCore.MessageCenter.GetSimInboxUnreadSimMessageCount() == 1);
+            myCore.MessageCenter.AddMessage(MessageFolder.Received, new TextMessage("+4790000200", "unread") { Opened = false });
             Find<CheckBox>(page, "checkBoxMoveInbox").Checked = true;
             Click(page, "buttonOk");
             Assert.True(myCore.UserSettings.MoveFromInbox);
+            Assert.Equal(1, myCore.MessageCenter.GetSimInboxUnreadSimMessageCount());
+            Form messages = (Form)myCore.StartMessagesPresenter();
+            myCore.MessagesPresenter.ClickTreeNode("NodeInbox");
+            myCore.MessagesPresenter.SelectRows(Find<DataGridView>(messages, "dataGridViewMessages").Rows.Cast<DataGridViewRow>().ToList());
+            ((Form)myCore.MessagesPresenter.ClickButtonOpen()).Close();
+            messages.Close();
+            Assert.Equal(0, myCore.MessageCenter.GetSimInboxUnreadSimMessageCount());
+            Assert.False(myCore.MainPresenter.NewMessage);
         }
 
         [Fact]

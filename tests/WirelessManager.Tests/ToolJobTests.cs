@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -193,6 +194,9 @@ namespace WirelessManager.Tests
                 // Without "show all" the box shows only the reply to the command sent.
                 Find<CheckBox>(view, "checkBoxShowAll").Checked = false;
                 Assert.False(send.Enabled);
+                // Enter in the empty box sends nothing, as the disabled Send button.
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(command, new object[] { new KeyPressEventArgs('\r') });
                 command.Text = "AT+CGMI";
                 Assert.True(send.Enabled);
                 send.PerformClick();
@@ -295,7 +299,7 @@ namespace WirelessManager.Tests
                 PresenterTests.Pump(() => onOff.Enabled);
                 onOff.PerformClick();
                 PresenterTests.Pump(() => Find<Label>(view, "labelLatitude").Text.StartsWith("N 59"));
-                Assert.Equal(Messages.GPS_Message_GPSStatusLockedAndTracking, Find<Label>(view, "labelReceiverStatus").Text);
+                Assert.Equal(string.Format(Messages.GPS_Message_GPSStatusLockedAndTracking, string.Empty), Find<Label>(view, "labelReceiverStatus").Text);
                 Assert.StartsWith("E 10", Find<Label>(view, "labelLongitude").Text);
                 Assert.Matches(@"^12:15:1\d$", Find<Label>(view, "labelGPSTime").Text);
                 // The button now offers to turn the receiver off.
