@@ -217,6 +217,7 @@ namespace Gardetix.TeldaLor.Pcsw.Device
         private Network myServing;
         private int myAct;
         private int myRegStat;
+        private bool myReselecting;
         private bool myAttachWanted = true;
 
         // Packet data
@@ -907,6 +908,13 @@ namespace Gardetix.TeldaLor.Pcsw.Device
             }
             if (level != myCfun)
             {
+                // A radio that stays on in another mode loses its network while the mode changes,
+                // then searches and registers again.
+                myReselecting = IsRadioOn && level != 0 && level != 4;
+                if (myReselecting)
+                {
+                    Later(1500, () => { myReselecting = false; UpdateRegistration(); });
+                }
                 myCfun = level;
                 if (myE2cfunReports)
                 {
@@ -923,7 +931,11 @@ namespace Gardetix.TeldaLor.Pcsw.Device
             Network serving = null;
             int act = 0;
             int stat = 0;
-            if (IsRadioOn && SimReady && myCopsMode != 2)
+            if (myReselecting)
+            {
+                stat = 2;
+            }
+            else if (IsRadioOn && SimReady && myCopsMode != 2)
             {
                 Network wanted = myCopsMode == 1 ? myNetworks.Find(n => n.Plmn == myManualPlmn) : myNetworks[0];
                 act = wanted == null ? -1 : Technology(wanted, myCopsMode == 1 ? myManualAct : -1);

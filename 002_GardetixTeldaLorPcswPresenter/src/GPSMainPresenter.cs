@@ -257,14 +257,14 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
                     if (myGPSUnitSettings == GPSUserSettings.GPSUnitSettingType.Metric)
                     {
-                        return mySpeed.ToString("##0.00");
+                        // The parser gives mph; 1.609344 km to the mile, e.g. 10 knots = 11.51 mph
+                        // = 18.52 km/h. Unlike altitude, a zero speed is still shown.
+                        double speed = mySpeed * 1.609344;
+                        return speed.ToString("##0.00");
                     }
                     else
                     {
-                        // Converts with the factor 1.61, e.g. 10 * 1.61 = 16.10. Unlike altitude,
-                        // a zero speed is still shown.
-                        double speed = mySpeed * 1.61;
-                        return speed.ToString("####0.00");
+                        return mySpeed.ToString("####0.00");
                     }
                 }
                 catch

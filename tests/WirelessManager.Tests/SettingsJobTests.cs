@@ -178,7 +178,10 @@ namespace WirelessManager.Tests
 
             Assert.True(mySettings.IsDisposed);
             Assert.Equal(CardInterface.CFUN_GPRS_2G_ONLY, myCore.UserSettings.GetRAT(myCard.Subscriber.Sim.SimTechnology));
-            PresenterTests.Pump(() => myCard.LastCfunSent == CardInterface.CFUN_GPRS_2G_ONLY && myCard.Network.Service.HasService);
+            // The card registers again in the new mode, and the main window leaves "Searching".
+            Label status = Find<Label>(Application.OpenForms.OfType<MainView>().Last(), "labelStatus");
+            PresenterTests.Pump(() => myCard.LastCfunSent == CardInterface.CFUN_GPRS_2G_ONLY && myCard.Network.Service.HasService
+                && status.Text != Gardetix.TeldaLor.Pcsw.Card.Resources.Messages.Main_Message_Searching);
         }
 
         [Fact]

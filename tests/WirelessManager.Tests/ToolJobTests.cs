@@ -306,10 +306,13 @@ namespace WirelessManager.Tests
                 Assert.Equal(GPSViews.GPSMainView_Button_GPSOff, onOff.Text);
                 Assert.NotEqual(GPSViews.GPSMainView_Button_GPSOn, onOff.Text);
 
+                // The fix moves at 10 knots: 18.52 km/h, 11.51 mph.
                 Find<RadioButton>(view, "radioButtonMetric").PerformClick();
-                PresenterTests.Pump(() => Find<Label>(view, "labelSpeedLabel").Text.Contains(GPSViews.GPSMainView_Label_KMH));
+                PresenterTests.Pump(() => Find<Label>(view, "labelSpeedLabel").Text.Contains(GPSViews.GPSMainView_Label_KMH)
+                    && Find<Label>(view, "labelSpeed").Text == "18.52");
                 Find<RadioButton>(view, "radioButtonImperial").PerformClick();
-                PresenterTests.Pump(() => Find<Label>(view, "labelSpeedLabel").Text.Contains(GPSViews.GPSMainView_Label_MIH));
+                PresenterTests.Pump(() => Find<Label>(view, "labelSpeedLabel").Text.Contains(GPSViews.GPSMainView_Label_MIH)
+                    && Find<Label>(view, "labelSpeed").Text == "11.51");
 
                 PresenterTests.Pump(() => onOff.Enabled);
                 onOff.PerformClick();
