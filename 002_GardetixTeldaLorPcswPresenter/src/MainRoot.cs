@@ -744,6 +744,8 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
          myConnectionTerminated = false;
          TxBytes = 0;
          RxBytes = 0;
+         myTxRate = 0;
+         myRxRate = 0;
          TotalSeconds = 0;
       }
          else

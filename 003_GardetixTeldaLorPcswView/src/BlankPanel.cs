@@ -138,12 +138,22 @@ namespace Gardetix.TeldaLor.Pcsw.View
         }
 
         /// <summary>
-        /// A page is shown before SettingsView hosts it, while it has no parent. Its window is
-        /// created here if showing did not create it, so that the page can marshal its updates
-        /// (Invoke) from the start.
+        /// A page is shown before SettingsView hosts it. It is first placed in the open settings
+        /// window, so that its window is made there, once. Its window is created here if showing
+        /// did not create it, so that the page can marshal its updates (Invoke) from the start.
         /// </summary>
         protected override void SetVisibleCore(bool value)
         {
+            SettingsView host = null;
+            foreach (Form form in Application.OpenForms)
+            {
+                host = form as SettingsView ?? host;
+            }
+            if (value && Parent == null && host != null)
+            {
+                host.SetSubView((ISettingsSubView)this);
+                return;
+            }
             base.SetVisibleCore(value);
             if (value && !IsHandleCreated)
             {

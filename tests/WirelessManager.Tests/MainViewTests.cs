@@ -224,8 +224,12 @@ namespace WirelessManager.Tests
                 Assert.True(WaitFor(() => button.ImageIndex == (int)ConnectButtonState.Disconnected), "never ready to connect");
                 Click(button);
                 Assert.True(WaitFor(() => button.ImageIndex == (int)ConnectButtonState.Connected), "does not connect");
+                Label rxRate = Find<Label>(view, "labelRxRate"), txRate = Find<Label>(view, "labelTxRate");
+                Assert.True(WaitFor(() => rxRate.Text != "0 Kbps"), "no traffic");
                 Click(button);
                 Assert.True(WaitFor(() => button.ImageIndex == (int)ConnectButtonState.Disconnected), "does not disconnect");
+                // The rates read 0 with the other counters once disconnected.
+                Assert.True(WaitFor(() => rxRate.Text == "0 Kbps" && txRate.Text == "0 Kbps"), "rates: " + rxRate.Text + " / " + txRate.Text);
             }
             finally
             {
