@@ -51,7 +51,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         {
             if (label != null)
             {
-                label.Text = text;
+                SetText(label, text);
             }
 
             if (label == null || severity >= Severity.Warning)
@@ -67,7 +67,23 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         {
             if (label != null)
             {
-                label.Text = string.Empty;
+                SetText(label, string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Sets the label's text on the thread that owns its status strip.
+        /// </summary>
+        private static void SetText(ToolStripStatusLabel label, string text)
+        {
+            ToolStrip strip = label.GetCurrentParent();
+            if (strip != null && strip.InvokeRequired)
+            {
+                strip.BeginInvoke((MethodInvoker)delegate { label.Text = text; });
+            }
+            else
+            {
+                label.Text = text;
             }
         }
 
