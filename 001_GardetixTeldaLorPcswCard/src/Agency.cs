@@ -168,11 +168,14 @@ namespace Gardetix.TeldaLor.Pcsw.Card {
 	{
 	    get
 	    {
-		if (myList.Count > myIndex)
+		lock (myList)
 		{
-		    return myList[myIndex];
+		    if (myList.Count > myIndex)
+		    {
+			return myList[myIndex];
+		    }
+		    return null;
 		}
-		return null;
 	    }
 	}
 
@@ -226,17 +229,17 @@ namespace Gardetix.TeldaLor.Pcsw.Card {
 	/// </summary>
 	internal bool IsExpress
 	{ 
-	    get { return (myList.Count == 1 && myList[0].Type != CmdType.At); }
+	    get { lock (myList) { return (myList.Count == 1 && myList[0].Type != CmdType.At); } }
 	}
 
 	protected void AddCmd( Cmd cmd )
 	{
-	    myList.Add( cmd );
+	    lock (myList) { myList.Add( cmd ); }
 	}
 
 	protected void ClearCmds()
 	{
-	    myList.Clear();
+	    lock (myList) { myList.Clear(); }
 	}
 
 	internal void Flush()
