@@ -308,6 +308,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
                     }
                 }
                 
+                myData.IsValid = true;
                 return AgentAction.Next;
             }
 
