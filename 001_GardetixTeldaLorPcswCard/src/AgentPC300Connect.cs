@@ -126,7 +126,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
 
             tmp = sb.ToString();
 
-            Log.Card("Convert " + parameter + "to" + tmp);
+            Log.Card("Convert parameter");
             return tmp;
 
         }
