@@ -169,7 +169,7 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             // Each 3-byte entry is BCD with nibbles swapped. For example 13 F0 10 gives "31001"
             // plus "310010": the F high nibble marks a 2-digit MNC, so the second string is padded
             // with 0.
-            for (int i = 4; (i < arrByte.Length) && (arrByte[i] != 255) && (j < arrStr.Length - 2); i += 3)
+            for (int i = 4; (i + 2 < arrByte.Length) && (arrByte[i] != 255) && (j < arrStr.Length - 2); i += 3)
             {
               sb = new System.Text.StringBuilder();
               sb.Append((char)((arrByte[i] & 15) + 48));
