@@ -451,7 +451,14 @@ namespace Gardetix.TeldaLor.Pcsw.Card
                     {
                         // ...so we append a comma and try to extract the following line of text and convert it.
                         convertedLine += ",";
-                        line = ExtractNextLine();
+                        string dataLine = ExtractNextLine();
+                        if (dataLine == null)
+                        {
+                            // The data line has not arrived yet: keep the report line for a later pass.
+                            myRxString = line + "\r\n" + myRxString;
+                            break;
+                        }
+                        line = dataLine;
                         convertedLine += ConvertParameters(line, false, ref myUcs2Conversion);
                     }
                     // Handle the line.
