@@ -191,7 +191,10 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             string lineData;
             while ((lineData = reader.ReadLine()) != null)
             {
-
+                if (lineData.Trim().Length == 0)
+                {
+                    continue;
+                }
                 string[] itemStrings = lineData.Split('-');
                 for (int i = 0; i < itemStrings.Length; ++i)
                 {
