@@ -664,13 +664,14 @@ namespace Gardetix.TeldaLor.Pcsw.Card
             if (myPayloadLength > availableSeptets) myPayloadLength = availableSeptets;
             if (myPayloadLength < 0) myPayloadLength = 0;
 
-            // Coding group 00 is general data coding, where bits 2-3 select the alphabet. The
-            // reserved value 0x0C matches no case.
-            if ((dataCoding & 0xC0) == 0) // 00
+            // Coding groups 00 and 01 (automatic deletion) are general data coding, where bits 2-3
+            // select the alphabet. The reserved value 0x0C is read as the default alphabet.
+            if ((dataCoding & 0x80) == 0) // 0x
             {
                 switch (dataCoding & 0x0C)    // check bits 2 and 3 ( 012345 67 )
                 {
                     case 0x00: // 00 0000 00 bit 2 and 3 all clear 7 bit default
+                    default:
                         {
                             byte[] tempMessage = Utilities.StringToHexBytes(myUserData);
                             myPackedBytes = SmsUtilities.SeptetsToOctets(tempMessage, myPayloadLength, padBits);
@@ -716,6 +717,17 @@ namespace Gardetix.TeldaLor.Pcsw.Card
                             break;
                         }
                 }
+            }
+            else if ((dataCoding & 0xF0) == 0xE0) // 1110 message waiting, UCS2
+            {
+                myPackedBytes = Utilities.StringToHexBytes(myUserData);
+                myEncodedBytes = new EncodedBytes(myPackedBytes, MessageFormat.SixteenBit);
+            }
+            else // message waiting with the default alphabet, and reserved groups
+            {
+                byte[] tempMessage = Utilities.StringToHexBytes(myUserData);
+                myPackedBytes = SmsUtilities.SeptetsToOctets(tempMessage, myPayloadLength, padBits);
+                myEncodedBytes = new EncodedBytes(myPackedBytes, MessageFormat.SevenBit);
             }
         }
         #endregion Constructors

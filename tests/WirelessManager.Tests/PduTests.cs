@@ -44,6 +44,9 @@ namespace WirelessManager.Tests
             Assert.Equal(new DateTime(2002, 8, 26, 19, 37, 41), message.DateTime);
             Assert.Equal(3, message.SimIndex);
             Assert.True(message.Complete);
+
+            // Coding group 01 (automatic deletion) carries the same 7-bit alphabet.
+            Assert.Equal("How are you?", new PduMessage(Deliver("04", "40", "0C" + "C8F71D14969741F977FD07"), 1, MessageType.ReceivedRead).Text);
         }
 
         [Fact]
