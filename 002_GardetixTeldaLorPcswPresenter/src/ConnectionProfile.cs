@@ -207,11 +207,12 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
         /// <summary>
         /// Copy constructor; the network code list gets its own array so changing the copy does not
-        /// change the source, while ThreeDigitMnc is not copied and stays false.
+        /// change the source, and ThreeDigitMnc is copied with the other settings.
         /// </summary>
         internal ConnectionProfile(ConnectionProfile profile)
         {
             myMcc = profile.MobileCountryCode;
+            myThreeDigitMnc = profile.ThreeDigitMnc;
             myName = profile.Name;
             myUsername = profile.UserName;
             myPassword = profile.Password;
