@@ -100,6 +100,11 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                         mncLengthString = "2 digit MNC";
                     }
 
+                    if (csvLine.Length < mncIndex + 6)
+                    {
+                        continue;
+                    }
+
                     profile.MobileNetworkCodes = ParseMobileNetworkCodeString(csvLine[mncIndex + 1], profile.ThreeDigitMnc);
                     profile.Name = csvLine[mncIndex + 2];
                     profile.Apn = csvLine[mncIndex + 3];
