@@ -124,7 +124,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter {
             DateTime time = myNISTTime.ToLocalTime();
             // The offset is internet time minus the local clock, so a positive value means the PC
             // clock is behind.
-            myTimeOffSet = myNISTTime.Subtract(DateTime.Now);
+            myTimeOffSet = myNISTTime.Subtract(DateTime.UtcNow);
 
             if (myNISTTime == DateTime.MinValue) {
                 myIsCorrectNISTTime = false;
