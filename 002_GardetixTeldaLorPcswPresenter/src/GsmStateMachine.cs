@@ -68,6 +68,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                         newState = RadioState.Initializing;
                         break;
                     case RadioState.Initializing:
+                    case RadioState.NoSim:
                         newState = StateInitializing();
                         break;
                     case RadioState.SimLocked:
