@@ -226,8 +226,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         /// </summary>
         public void Erase()
         {
-            // A fresh array zeroes all samples; maxRate and myIndex are kept as they were.
+            // A fresh array zeroes all samples and maxRate is cleared; myIndex is kept as it was.
             mySamples = new Sample[numberOfSamplesInWindow];
+            maxRate = 0;
             myView.Synchronize();
         }
 
@@ -281,9 +282,13 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             mySamples[myIndex].Rate = rate;                         // Get a sample
 
             // Get the maximum
-            if (maxRate < rate)
+            maxRate = 0;
+            foreach (Sample sample in mySamples)
             {
-                maxRate = rate;
+                if (maxRate < sample.Rate)
+                {
+                    maxRate = sample.Rate;
+                }
             }
 
             myView.Synchronize();
