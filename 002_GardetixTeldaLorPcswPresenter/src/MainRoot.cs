@@ -548,7 +548,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
          
          if (myCard.Subscriber.Sim.PlmnStrings != null)
          {
-            while ( myCard.Subscriber.Sim.PlmnStrings[i] != string.Empty && i < 15)
+            while (i < 15 && i < myCard.Subscriber.Sim.PlmnStrings.Length && myCard.Subscriber.Sim.PlmnStrings[i] != string.Empty)
             {                                        
                if (myCard.Subscriber.Sim.PlmnStrings[i].Equals(plmn))
                {
