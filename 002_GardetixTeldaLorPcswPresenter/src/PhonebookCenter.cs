@@ -855,7 +855,11 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
     // new .csv data.
     public bool ReplaceActiveBook(string sourceFileName)
     {
-      // The active book is emptied before the file is read, so a failed read leaves it empty.
+      // The file is read into a scratch book first, so a read that yields nothing leaves the
+      // active book untouched.
+      PhonebookCacheCollection newEntries = new PhonebookCacheCollection();
+      if (ReadPhonebookFile(sourceFileName, newEntries) == false && newEntries.Count == 0)
+        return false;
       theActiveBook.Clear();
       bool returnValue;
 
@@ -1190,10 +1194,10 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
               case ('\"'):
                 state = CsvParserStates.EscapeQuote;
                 continue;
-              // A newline inside an open quote ends the field but not the line, and the state
-              // stays InQuotes. Text after it is collected into the next field of the same line.
-              case ('\n'):   // Syntax Error if this ever happens
-                NewField();
+              // A newline inside an open quote is kept as part of the field, and the state
+              // stays InQuotes.
+              case ('\n'):
+                fieldAssembly.Append(p[0]);
                 continue;
               default:
                 fieldAssembly.Append(p[0]);
@@ -1243,8 +1247,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         }
       }
 
-      // A last line without a trailing newline is never passed to NewLine, so its fields are not
-      // in inputLines and it is not imported.
+      // A last line without a trailing newline is passed to NewLine here, so it is imported too.
+      if (state != CsvParserStates.StartOfField || fields.Count > 0)
+        NewLine();
       fs.Close();
       parser.Close();
 
@@ -1342,9 +1347,14 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         {
           inputFormatOk = true;
           // Line 0 is the header, so data starts at 1. Each line is indexed by column position, so
-          // a data line shorter than the header throws.
+          // a data line too short to hold every needed column is skipped.
+          int lastNeededColumn = Math.Max(Math.Max(Math.Max(firstNameLocation, middleNameLocation),
+              Math.Max(lastNameLocation, businessPhoneLocation)),
+              Math.Max(Math.Max(business2PhoneLocation, homePhoneLocation), mobilePhoneLocation));
           for (int line = 1; line < inputLines.Count; line++)
           {
+            if (inputLines[line].Count <= lastNeededColumn)
+              continue;
             StringBuilder fullName = new StringBuilder();
             // The name is built as "Last, First Middle", for example "Lee, Ann B". The comma makes
             // ExportPhonebook quote it later.
@@ -1452,8 +1462,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
           // cell passes AddIfNumberOk.
           for (int line = 0; line < inputLines.Count; line++)
           {
-            // textFieldNumber can be beyond the end of a line shorter than the widest one, which
-            // throws here.
+            // A line too short to hold both the name and the number column is skipped.
+            if (inputLines[line].Count <= Math.Max(textFieldNumber, digitFieldNumber))
+              continue;
             string theName = inputLines[line][textFieldNumber];
             if (theName != string.Empty
               && CheckForDateData(theName) == false)

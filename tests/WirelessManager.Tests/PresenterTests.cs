@@ -152,6 +152,14 @@ namespace WirelessManager.Tests
                 book.ProcessNewEntryAdd(new PhonebookEntry("Bob", "W", "4790000002", 0), false);
                 Assert.True(book.MergeWithActiveBook(file));
                 Assert.Equal(new[] { "Ann", "Bob" }, Names(book.SavedPhonebook));
+
+                // An empty file replaces nothing; a last line without a line break comes in.
+                File.WriteAllText(file, "");
+                Assert.False(book.ReplaceActiveBook(file));
+                Assert.Equal(new[] { "Ann", "Bob" }, Names(book.SavedPhonebook));
+                File.WriteAllText(file, "Cy,4790000003");
+                Assert.True(book.ReplaceActiveBook(file));
+                Assert.Equal(new[] { "Cy" }, Names(book.SavedPhonebook));
             }
             finally
             {
