@@ -73,6 +73,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         /// grid mid-change. The caller sets the toolbar state itself right after.
         /// </summary>
         private bool bypassSelectionChangedEvent;
+        private bool handlersRemoved;
         private int searchFailCount;
         public int SearchFailCount
         {
@@ -125,6 +126,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             myCore.PhonebookCenter.SavedDataChanged.UnsubscribeInternal(OnSavedDataChange);
             myCore.PhonebookCenter.SimProgressChangedPropagate.UnsubscribeInternal(OnSimUpdateProgress);
             myCore.PhonebookCenter.CardChangedPropagate.UnsubscribeInternal(OnCardChange);
+            handlersRemoved = true;
 
             myView = null;
         }
@@ -866,9 +868,12 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     {
                         myView.Disconnect();
                     }
-                    myView.UpdatePhonebookCountDisplays(0, 
-                                    oldEmptyEntryCount, 
-                                    myCore.PhonebookCenter.SavedPhonebook.Count);
+                    if (myView != null)
+                    {
+                        myView.UpdatePhonebookCountDisplays(0, 
+                                        oldEmptyEntryCount, 
+                                        myCore.PhonebookCenter.SavedPhonebook.Count);
+                    }
                     break;
                 // The grid is disabled while SIM entries are being read in. It is enabled again in
                 // the Ready or ErrorOccured branch.
@@ -948,6 +953,14 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             if (myView == null)
             {
                 myView = myCore.ViewCore.NewPhonebookView(this);
+            }
+            if (handlersRemoved)
+            {
+                myCore.PhonebookCenter.SimDataChangedPropagate.SubscribeInternal(OnSimDataChange);
+                myCore.PhonebookCenter.SavedDataChanged.SubscribeInternal(OnSavedDataChange);
+                myCore.PhonebookCenter.SimProgressChangedPropagate.SubscribeInternal(OnSimUpdateProgress);
+                myCore.PhonebookCenter.CardChangedPropagate.SubscribeInternal(OnCardChange);
+                handlersRemoved = false;
             }
             myView.Start();
             myView.ShowPhonebookHeader(false);
