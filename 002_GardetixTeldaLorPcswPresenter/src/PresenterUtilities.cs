@@ -124,9 +124,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             if (negative)
             {
                 string newValue = string.Empty;
-                // Only upper-case hex digits are inverted; lower-case or other characters are
+                // Only hex digits are inverted, in either case; other characters are
                 // dropped silently.
-                foreach (char c in value.ToCharArray())
+                foreach (char c in value.ToUpperInvariant().ToCharArray())
                 {
                     switch (c)
                     {
@@ -213,6 +213,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             //Copy all the files & Replaces any files with the same name
             string destFile = string.Empty;
             FileInfo f = null;
+            bool success = true;
             // GetFiles lists only this level; subfolders are handled by the recursion below.
             FileInfo[] files = source.GetFiles();
             try
@@ -238,6 +239,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                         MessageDisplay.ShowStatusMessage(string.Format(Messages.SettingsFlash_Error_CouldNotCopy, f.Name), MessageDisplay.Severity.Error);
                         // Pumps messages so the status text shows while the copy is blocking.
                         Application.DoEvents();
+                        success = false;
                     }
 
                 }
@@ -257,13 +259,15 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 if ((di.Name != "System Volume Information") && !(di.Name.ToLower().Contains("recycle")))
                 {
                     string destDirectory = Path.Combine(destination.FullName, di.Name);
-                    // A failed subfolder copy is ignored here; only a file error at this level
-                    // makes the result false.
-                    CopyDirectory(di, new DirectoryInfo(destDirectory));
+                    // A failed subfolder copy also makes the result false.
+                    if (!CopyDirectory(di, new DirectoryInfo(destDirectory)))
+                    {
+                        success = false;
+                    }
                 }
             }
 
-            return true;
+            return success;
 
         }
 
