@@ -62,9 +62,11 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         private void OnEpinEvent(object sender, System.EventArgs e)
         {
             myNumRetries = myCore.CardCore.Hardware.LockRetryData.Unbl_chv1;
-            // Assumes the view is open; this handler stays subscribed after FormClosing sets
-            // myView to null.
-            myView.Synchronize();
+            // This handler stays subscribed after FormClosing sets myView to null.
+            if (myView != null)
+            {
+                myView.Synchronize();
+            }
         }
 
         public void OnCardChange(object sender, System.EventArgs e)
