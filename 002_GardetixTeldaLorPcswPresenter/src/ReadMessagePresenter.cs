@@ -196,6 +196,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             // Delete it from SIM, and save it to Received list
             myCore.MessageCenter.DeleteMessage(MessageFolder.SimInbox, myTextMessage);
             myCore.MessageCenter.AddMessage(MessageFolder.Received, myTextMessage);
+            myFolder = MessageFolder.Received;
 
             myView.Synchronize();
         }
