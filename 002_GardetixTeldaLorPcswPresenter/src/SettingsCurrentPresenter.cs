@@ -449,7 +449,8 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             string opNumber;
             // An active connection is dropped before the operator change; OnOperatorList
             // reconnects it when the reply comes back.
-            if (myPresenter.PresenterCore.CardCore.Connection.Status.IsConnected == true)
+            if (myPresenter.PresenterCore.CardCore.Connection.Status.IsConnected == true
+                && (myAutochecked == true || (myOperatorNumber != null && (myOperatorNumber.Trim() != "" || ReEnableRequired == true))))
             {
                 myPresenter.PresenterCore.MainRoot.ConnectDisconnect();
                 reconnect = true;
@@ -463,7 +464,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     myPresenter.PresenterCore.UserSettings.GetRAT(myPresenter.PresenterCore.CardCore.Subscriber.Sim.SimTechnology),
                     myPresenter.PresenterCore.CardCore.Hardware.GetRadioData());
             }
-            else if (myOperatorNumber != null)
+            else if (myOperatorNumber != null && (myOperatorNumber.Trim() != "" || ReEnableRequired == true))
             {
                 myClickedSetButton = true;
                 setOperatorFinished = false;
