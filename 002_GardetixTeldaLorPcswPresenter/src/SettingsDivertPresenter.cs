@@ -168,7 +168,8 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 // Only the always voice number is checked for the international prefix on start;
                 // the other international flags keep their values until a card result arrives in
                 // OnDivertCall.
-                this.myIsVoiceIntlAlwaysChecked = this.myCallForwardNumberVoiceAlways.Contains("+011");
+                this.myIsVoiceIntlAlwaysChecked = this.myCallForwardNumberVoiceAlways.StartsWith("+011") ||
+                    this.myCallForwardNumberVoiceAlways.StartsWith("011");
             }
 
             // These subscriptions are made on every Start call, and Stop removes none of them.
@@ -622,7 +623,8 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             Utilities.CultureOverride();
             // The card message is shown only when the label already has text, so it updates a
             // running operation's status rather than starting a new one.
-            if ((this.myView.SettingsViewStatusStrip.Items[0] as ToolStripStatusLabel).Text != string.Empty)
+            if (this.myView != null &&
+                (this.myView.SettingsViewStatusStrip.Items[0] as ToolStripStatusLabel).Text != string.Empty)
             {
                 MessageDisplay.ShowStatusMessage(
                     myPresenter.PresenterCore.CardCore.Network.Service.StatusMessage,
