@@ -236,8 +236,8 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     return;
                 }
                 DestinationDirectory = new DirectoryInfo(HostSaveFolder);
-                AreAllFilesPresent(SourceDirectory);
-                CopyFiles(SourceDirectory, DestinationDirectory, true);                
+                if (AreAllFilesPresent(SourceDirectory))
+                    CopyFiles(SourceDirectory, DestinationDirectory, true);                
             }
         }
 
@@ -264,8 +264,8 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                     return;
                 }
                 DestinationDirectory = new DirectoryInfo(HostSaveFolder);
-                AreAllFilesPresent(DestinationDirectory);
-                CopyFiles(DestinationDirectory, SourceDirectory, false);
+                if (AreAllFilesPresent(DestinationDirectory))
+                    CopyFiles(DestinationDirectory, SourceDirectory, false);
             }
         }
 
