@@ -93,9 +93,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
       myAutoLaunchBtn2 = myPresenter.PresenterCore.UserSettings.AutoLaunchBtn2;
       myAutoLaunchBtn3 = myPresenter.PresenterCore.UserSettings.AutoLaunchBtn3;
 
-      myExecutableBtn1 = myPresenter.PresenterCore.UserSettings.ExecutableBtn1;
-      myExecutableBtn2 = myPresenter.PresenterCore.UserSettings.ExecutableBtn2;
-      myExecutableBtn3 = myPresenter.PresenterCore.UserSettings.ExecutableBtn3;
+      myExecutableBtn1 = ToDisplayExecutable(myPresenter.PresenterCore.UserSettings.ExecutableBtn1);
+      myExecutableBtn2 = ToDisplayExecutable(myPresenter.PresenterCore.UserSettings.ExecutableBtn2);
+      myExecutableBtn3 = ToDisplayExecutable(myPresenter.PresenterCore.UserSettings.ExecutableBtn3);
 
       myIconBtn1 = myPresenter.PresenterCore.UserSettings.IconBtn1;
       myIconBtn2 = myPresenter.PresenterCore.UserSettings.IconBtn2;
@@ -114,6 +114,22 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
     public override void AfterViewLoad()
     {
+    }
+
+    /// <summary>
+    /// Maps the stored default-program markers back to their display strings.
+    /// </summary>
+    private static string ToDisplayExecutable(string stored)
+    {
+      if (stored == "<Default Web Browser>")
+      {
+        return MiscStrings.DefaultWebBrowser;
+      }
+      if (stored == "<Default EMail Client>")
+      {
+        return MiscStrings.DefaultEMailClient;
+      }
+      return stored;
     }
 
     public override void Stop()
