@@ -142,7 +142,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             this.myConnectAtStartup = myPresenter.PresenterCore.UserSettings.ConnectAtStartup;
             this.myIncomingCallNotify = myPresenter.PresenterCore.UserSettings.IncomingCallNotify;
             this.myApplicationAutoStart = myPresenter.PresenterCore.UserSettings.ApplicationAutoStart;
-            this.currentTheme = myPresenter.PresenterCore.Theme.ThemeName;
+            this.currentTheme = myPresenter.PresenterCore.UserSettings.Theme;
 
             // Synchronize can raise the check-box handlers, so it must stay inside the startingUp
             // window. Otherwise opening the page would mark it dirty.
