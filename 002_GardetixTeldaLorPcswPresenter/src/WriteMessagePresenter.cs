@@ -387,7 +387,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                   break;
 
                case MessageFormat.SixteenBit:
-                  myBody = myBody.Substring( 0, 670 );
+                  myBody = myBody.Substring( 0, Math.Min( 670, myBody.Length ) );
                   break;
                }
                myView.SynchronizeMessage();

@@ -162,6 +162,13 @@ namespace WirelessManager.Tests
                 TextBox body = Find<TextBox>(write, "textBoxBody");
                 body.Text = "Hello Жук";
                 Assert.Equal("Hello ", body.Text);
+
+                // Sent as UCS2, "{" still counts two septets: the 336th passes ten parts and is
+                // taken off.
+                myCore.UserSettings.SmsCharacterSet = (int)MessageFormat.SixteenBit;
+                body.Text = new string('{', 335);
+                body.Text += "{";
+                Assert.Equal(new string('{', 335), body.Text);
             }
             finally
             {
