@@ -73,6 +73,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
             PaintEventArgs pEventArgs1 = new PaintEventArgs(myGraphics1, rect);
             myGraphics1.Clear(this.BackColor);
             this.InvokePaint(this, pEventArgs1);
+            myGraphics1.Dispose();
         }
 
         protected override void OnPaint(PaintEventArgs e)
