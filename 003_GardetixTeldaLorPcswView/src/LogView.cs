@@ -519,8 +519,10 @@ namespace Gardetix.TeldaLor.Pcsw.View
             dialog.CheckPathExists = true;
             dialog.DefaultExt = ".txt";
             dialog.Filter = "Text Documents (*.txt)|*.txt";
-            dialog.ShowDialog();
-            myPresenter.ClickButtonSave(dialog.FileName);
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                myPresenter.ClickButtonSave(dialog.FileName);
+            }
         }
 
         /// <!--[M{D} U] -->
