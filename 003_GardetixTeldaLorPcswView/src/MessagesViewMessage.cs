@@ -257,7 +257,7 @@ namespace Gardetix.TeldaLor.Pcsw.View
             // Nothing happens when no row is selected.
             if (this.myRowIndex > -1)
             {
-                DataGridViewRow row = dataGridViewMessages.Rows[myRowIndex];
+                DataGridViewRow row = dataGridViewMessages.SelectedRows[0];
                 row.Cells[0].Value = imageListMessage.Images[1];
 
                  dataGridViewMessages.Refresh();
