@@ -196,7 +196,6 @@ namespace Gardetix.TeldaLor.Pcsw.Card
                             if ( (status.State != ConnectionState.Connected) ||
                                  (myData.State != ConnectionState.Disconnecting) )
                             {
-                                // See JIRA ticket: MDEVEXT-16697
                                 // The event is received here late, due to that the connect with BP 3.5 API internally
                                 // went the AT way. The modem only supports one connection at a time. In this scenario,
                                 // first connection is lost and the connection is then reestablish with new call path.

@@ -505,9 +505,6 @@ namespace Gardetix.TeldaLor.Pcsw.View
         /// Click event for button save object to file.
         /// Call the function on the presenter.
         /// </summary>
-        /// <requirement>
-        /// SEC00027445 - Log View Component
-        /// </requirement>
         private void buttonSave_Click(object sender, EventArgs e)
         {
             Log.View("LogView Click Save");
@@ -532,9 +529,6 @@ namespace Gardetix.TeldaLor.Pcsw.View
         /// Click event for button clear trace log.
         /// Call the function on the presenter.
         /// </summary>
-        /// <requirement>
-        /// SEC00027446 - Log View Component
-        /// </requirement>
         private void buttonClear_Click(object sender, EventArgs e)
         {
             myPresenter.ClickButtonClear();
