@@ -229,9 +229,12 @@ namespace Gardetix.TeldaLor.Pcsw.Card
                         break;
                     default:
                         // "+CME ERROR: 3" not Allowed if the phone is alone
-                        // and the user tries to deactivate the phone lock.
+                        // and the user tries to deactivate the phone lock. As for a wrong code, the
+                        // queued read-back still runs, so the state set before the command is
+                        // replaced by the card's.
                         myData.FacilityLockResponse = FacilityLockResponse.ResponseOther;
-                        break;
+                        myData.Notify(true);
+                        return AgentAction.Next;
                 }
                 myData.Notify(true);
                 return AgentAction.Abort;

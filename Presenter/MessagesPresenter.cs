@@ -577,11 +577,12 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             List<TextMessage> array = new List<TextMessage>(selectedMessages);
             for (int index = 0; index < array.Count; index++)
             {
-                TextMessage message = array[index];
-
-                // Copy leaves the inbox entry in place and only adds the message to Received, with
-                // its SimIndex reset to 0.
-                message.SimIndex = 0;
+                // Copy leaves the inbox entry, with its SIM slot, in place and adds a new message
+                // with the same sender, text, date, read state and kind to Received.
+                TextMessage message = new TextMessage(array[index].Address, array[index].Text);
+                message.DateTime = array[index].DateTime;
+                message.Opened = array[index].Opened;
+                message.StatusReport = array[index].StatusReport;
                 myCore.MessageCenter.AddMessage(MessageFolder.Received, message);
                 GetHasUnopened();
             }

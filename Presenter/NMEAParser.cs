@@ -331,9 +331,9 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         private void ParseRMCSentence(string CurrentNMEASentence)
         {
             string[] ArrayOfNMEA = CurrentNMEASentence.Split(',');
-            // RMC fields are read only if the sentence has at least 13 comma fields; shorter ones
-            // leave all values unchanged.
-            if (ArrayOfNMEA.Length < 13)
+            // RMC fields are read only if the sentence has at least the 12 comma fields of NMEA
+            // 2.0 (2.3 adds a 13th, the mode); shorter ones leave all values unchanged.
+            if (ArrayOfNMEA.Length < 12)
             {
                 return;
             }
@@ -384,9 +384,13 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
             string strLongitude;
             string strAltitude;
 
-            // No field count check: a GGA sentence with fewer than 15 fields throws
-            // IndexOutOfRangeException from this method.
+            // A GGA sentence with fewer than 15 fields, such as a line cut short, leaves all
+            // values unchanged.
             string[] ArrayOfNMEA = CurrentNMEASentence.Split(delimiter);
+            if (ArrayOfNMEA.Length < 15)
+            {
+                return;
+            }
             string strGPSTime = ArrayOfNMEA[1].ToString();
 
             this.myLatestGpsTime = strGPSTime;
@@ -471,6 +475,10 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         private void ParseGSASentence(string CurrentNMEASentence)
         {
             string[] ArrayOfNMEA = CurrentNMEASentence.Split(',');
+            if (ArrayOfNMEA.Length < 18)
+            {
+                return;
+            }
 
             string strVDOPvalue = ArrayOfNMEA[17].ToString(); // includes CRC
         }
@@ -515,6 +523,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 if (Latitude.StartsWith("unknown"))
                 {
                     this.myDecimalLatitude = Latitude;
+                    this.myDecimalLatitudeEnglish = Latitude;
                 }
                 else
                 {
@@ -566,6 +575,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
                 if (Longitude.StartsWith("unknown"))
                 {
                     this.myDecimalLongitude = Longitude;
+                    this.myDecimalLongitudeEnglish = Longitude;
                 }
                 else
                 {

@@ -342,6 +342,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
             // Read the stored UserSettings.
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new SettingsBinder();
 
             // Go persistent?
             if (myPersistence)
@@ -402,6 +403,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
 
             // Read the stored GPS UserSettings.
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new SettingsBinder();
 
             // Go persistent?
             if (myPersistence)

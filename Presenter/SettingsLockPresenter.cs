@@ -15,8 +15,8 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         private PresenterCore myCore;
         /// <summary>
         /// Set by OK before applying, and by a StateChanged response. When it ends true after a
-        /// response, the page closes. A failed response clears it, so the page stays open for a new
-        /// attempt.
+        /// response, the page closes. A failed response, Apply and Start clear it, so the page
+        /// stays open for a new attempt and a reopened page waits for its own OK.
         /// </summary>
         private bool myCloseAfterApply;
 
@@ -145,6 +145,7 @@ namespace Gardetix.TeldaLor.Pcsw.Presenter
         public override void Start()
         {
             startingUp = true;
+            myCloseAfterApply = false;
             if (myView == null)
             {
                 myView = myPresenter.PresenterCore.ViewCore.SettingsLockView(this);

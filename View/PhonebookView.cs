@@ -409,12 +409,12 @@ namespace Gardetix.TeldaLor.Pcsw.View
             // set if command menu items are enabled
             labelStatus.Invoke(
                 new SetBooleanFunction(Enable1),
-                new object[] { enableToolbar });
+                new object[] { toolbarFindEnable });
 
             // set if command menu items are enabled
             labelStatus.Invoke(
                 new SetBooleanFunction(Enable2),
-                new object[] { toolbarFindEnable });
+                new object[] { enableToolbar });
         }
 
 

@@ -100,6 +100,20 @@ namespace WirelessManager.Tests
             Until(() => locks.ClckRead && locks.PhoneLockState == PSLockState.StateOff, 15);
             Assert.True(locks.IsActiveSC);
 
+            // A PIN change the card refuses (the lock is off) leaves the state it reads back.
+            int heard = 0;
+            EventHandler count = (sender, e) => heard++;
+            locks.Subscribe(count);
+            myCard.Hardware.FacilityLockScControl("1234", false);
+            // The answer and the read-back.
+            Until(() => heard == 2 && !locks.IsActiveSC, 15);
+            locks.Unsubscribe(count);
+            locks.FacilityLockResponse = FacilityLockResponse.StateChanged;
+            myCard.Hardware.FacilityLockScChangePin("1234", "4321");
+            Until(() => locks.FacilityLockResponse == FacilityLockResponse.ResponseOther && !locks.IsActiveSC, 15);
+            myCard.Hardware.FacilityLockScControl("1234", true);
+            Until(() => locks.IsActiveSC, 15);
+
             locks.FacilityLockResponse = FacilityLockResponse.StateChanged;
             myCard.Hardware.FacilityLockScChangePin("1234", "4321");
             Until(() => locks.FacilityLockResponse == FacilityLockResponse.ResponseOk, 15);

@@ -98,6 +98,14 @@ namespace WirelessManager.Tests
                 Assert.True(message.Opened);
                 PresenterTests.Pump(() => At("AT+CMGR=" + simIndex).Contains("+CMGR: 1,"));
 
+                // Copy puts a message of its own in Received; the inbox one keeps its SIM slot.
+                SelectRow(messages, view, welcome);
+                messages.ClickButtonCopy();
+                TextMessage copy = Message(MessageFolder.Received, welcome);
+                Assert.NotSame(message, copy);
+                Assert.Equal(simIndex, message.SimIndex);
+                myCore.MessageCenter.DeleteMessage(MessageFolder.Received, copy);
+
                 SelectRow(messages, view, welcome);
                 messages.ClickButtonSave();
                 Assert.Null(Message(MessageFolder.SimInbox, welcome));
@@ -247,6 +255,12 @@ namespace WirelessManager.Tests
             try
             {
                 PresenterTests.Pump(() => book.SimPhonebook.Count > 0);
+                // While the SIM book is read, find works and add, import and export wait.
+                ToolStrip bar = Find<ToolStrip>(view, "toolStripMain");
+                ((IPhonebookView)view).ShowPhonebookStatus(PhonebookType.SimPhonebook, PhonebookDataState.PbInitializing);
+                Assert.True(bar.Items["toolStripButtonFind"].Enabled);
+                Assert.False(bar.Items["toolStripButtonNew"].Enabled);
+                ((IPhonebookView)view).ShowPhonebookStatus(PhonebookType.SimPhonebook, PhonebookDataState.Ready);
                 Assert.True(book.ProcessNewEntryAdd(new PhonebookEntry("Zed Test", "M", "+4790000111", 0), true));
                 PresenterTests.Pump(() => At("AT+CPBR=1,100").Contains("\"Zed Test"));
                 Assert.Contains("Telda Service", At("AT+CPBR=1,100"));

@@ -190,6 +190,24 @@ namespace WirelessManager.Tests
             FacilityLockData locks = myCard.Hardware.FacilityLockData;
             PresenterTests.Pump(() => locks.ClckRead && locks.IsActiveSC);
             Form page = Page("Locks");
+            // An OK whose PIN is too short sends nothing (its error box is closed); the page,
+            // closed and opened again, stays open when the card next reads the locks.
+            Find<RadioButton>(page, "radioButtonSimOff").Checked = true;
+            Find<MaskedTextBox>(page, "textCurrentPin").Text = "12";
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+            closer.Start();
+            Click(page, "buttonOk");
+            closer.Stop();
+            mySettings.Close();
+            page = Page("Locks");
+            bool told = false;
+            EventHandler heard = (sender, e) => told = true;
+            locks.Subscribe(heard);
+            locks.Notify(true);
+            PresenterTests.Pump(() => told);
+            locks.Unsubscribe(heard);
+            Assert.False(mySettings.IsDisposed);
             foreach (string choice in new[] { "radioButtonSimOff", "radioButtonSimOn" })
             {
                 Find<RadioButton>(page, choice).Checked = true;

@@ -322,6 +322,18 @@ namespace WirelessManager.Tests
             {
                 view.Close();
             }
+
+            // An NMEA 2.0 RMC (no mode field) gives the speed; a line cut short is passed over;
+            // a lost fix leaves no old position as the current one.
+            NMEAParser nmea = new NMEAParser(myCore);
+            nmea.ParseNmeaString("$GPGGA,121510.00,5954.4820,N,01044.8010,E,1,08,1.1,23.4,M,39.5,M,,*53");
+            nmea.ParseNmeaString("$GPRMC,121510.00,A,5954.4820,N,01044.8010,E,10.0,41.7,140524,2.1,E*3E");
+            Assert.Equal(11.50779, nmea.GetCurrentSpeed(), 5);
+            nmea.ParseNmeaString("$GPGGA,121511.00,5954.48");
+            nmea.ParseNmeaString("$GPGSA,A,3,04,05");
+            nmea.ParseNmeaString("$GPGGA,121512.00,,,,,0,00,,,M,,M,,*66");
+            Assert.DoesNotContain("59.9", nmea.GetDecimalLatitude());
+            Assert.DoesNotContain("10.7", nmea.GetDecimalLongitude());
         }
 
         [Fact]
