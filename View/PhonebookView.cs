@@ -391,9 +391,11 @@ namespace Gardetix.TeldaLor.Pcsw.View
         /// <param name="state">the phonebook synch state</param>
         public void ShowPhonebookStatus(PhonebookType bookType, PhonebookDataState state)
         {
-            // True only once the SIM book is read (Ready) or the saved book holds entries (Normal).
+            // True once the SIM book is read (Ready), the saved book holds entries (Normal) or
+            // either book is known to be empty (Empty), so a first entry can be added or imported.
             bool enableToolbar = ((state == PhonebookDataState.Ready)
-                || (state == PhonebookDataState.Normal));
+                || (state == PhonebookDataState.Normal)
+                || (state == PhonebookDataState.Empty));
 
             // Also true while the SIM book is still being read (PbInitializing).
             bool toolbarFindEnable = enableToolbar

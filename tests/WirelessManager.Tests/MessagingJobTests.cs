@@ -255,11 +255,14 @@ namespace WirelessManager.Tests
             try
             {
                 PresenterTests.Pump(() => book.SimPhonebook.Count > 0);
-                // While the SIM book is read, find works and add, import and export wait.
+                // While the SIM book is read, find works and add, import and export wait; an empty
+                // book takes a first entry.
                 ToolStrip bar = Find<ToolStrip>(view, "toolStripMain");
                 ((IPhonebookView)view).ShowPhonebookStatus(PhonebookType.SimPhonebook, PhonebookDataState.PbInitializing);
                 Assert.True(bar.Items["toolStripButtonFind"].Enabled);
                 Assert.False(bar.Items["toolStripButtonNew"].Enabled);
+                ((IPhonebookView)view).ShowPhonebookStatus(PhonebookType.SavedPhonebook, PhonebookDataState.Empty);
+                Assert.True(bar.Items["toolStripButtonNew"].Enabled);
                 ((IPhonebookView)view).ShowPhonebookStatus(PhonebookType.SimPhonebook, PhonebookDataState.Ready);
                 Assert.True(book.ProcessNewEntryAdd(new PhonebookEntry("Zed Test", "M", "+4790000111", 0), true));
                 PresenterTests.Pump(() => At("AT+CPBR=1,100").Contains("\"Zed Test"));
